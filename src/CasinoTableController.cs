@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class CasinoTableController : MonoBehaviour
+{
+    // Game Object
+    public CasinoTableSpinItem casinoTableSpinItem;
+
+    //设置角度的分割线
+    static float[] dividLine = new float[] { 0f, 60f, 120f, 180.0f, 240f, 360f };
+
+    // button func
+    public void OnSpin()
+    {
+
+        // random which part
+        int i = Random.Range(1, dividLine.Length);
+
+        float dv1 = dividLine[i-1];
+        float dv2 = dividLine[i];
+        //取出大于等于左边距，小于右边距随机数
+        float leftRotation = Random.Range(dv1, dv2);
+
+
+        leftRotation = 130;
+        leftRotation += 720 * 4;
+        casinoTableSpinItem.OnSpin(leftRotation);
+
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

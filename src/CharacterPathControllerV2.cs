@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CharacterPathControllerV2 : MonoBehaviour
+{
+    
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Move : MonoBehaviour {
+	private Vector3 originalPosition;
+	public float speed = 10;
+	public bool reset;
+	// Use this for initialization
+	void Start () {
+		originalPosition = transform.position;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		 // Moves speed units along x every frame, so the speed depends on frame rate. Setting
+		 // reset snaps back to the Start position once.
+		 transform.position += new Vector3(speed, 0, 0);
+		if(reset)
+		{
+			transform.position = originalPosition;
+			reset = false;
+		}
+	}
+}

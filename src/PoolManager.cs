@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class PoolManager {
+	public static readonly SpawnPoolsDict Pools = new SpawnPoolsDict();
+	
+}

@@ -1,0 +1,73 @@
+using UnityEngine;
+using System.Collections;
+
+public class ProtectTarget : MonoBehaviour {
+    public NumGroupSign numGroupSign;
+	public float hp = 100;
+    private float maxHp;
+
+    private StoryController sc;
+    private void Start ()
+    {
+        sc = GameObject.Find("StoryController").GetComponent<StoryController>();
+	    maxHp = hp;
+        sc.OnNPCUpdateHp(hp / maxHp);
+	}
+
+    /// <summary>
+    /// Damage counts only while the story controller is in protect mode.
+    /// </summary>
+    public void ApplyDamage(Damage d) {
+        float damage = d.damage;
+        if (sc.isProtectMode)
+        {
+            // Once hp reaches 0, later hits skip this block, so die starts only once.
+            if (hp > 0)
+            {
+                hp -= damage;
+                // Shown percent never drops below 1 here; for example, hp 0.5 of max 100 gives 0,
+                // shown as 1.
+                int npcHp = (int)((hp/ maxHp) * 100);
+                if (npcHp < 0)
+                {
+                    npcHp = 0;
+                }
+                if (npcHp == 0)
+                {
+                    npcHp = 1;
+                }
+                numGroupSign.setNum(npcHp);
+                if (hp <= 0)
+                {
+                    // Clamped so the ratio sent to the StoryController is never negative.
+                    hp = 0;
+                    StartCoroutine(die());
+                }
+            }
+            else if(sc.isProtectMode)
+            {
+                numGroupSign.setNum(0);
+            }
+            sc.OnNPCUpdateHp(hp / maxHp);
+        }
+    }
+
+	public void ApplyDamageFromLeft(Damage d) {
+		ApplyDamage (d);	
+	}
+
+	public void ApplyDamageFromRight(Damage d) {
+		ApplyDamage (d);	
+	}
+
+	public virtual IEnumerator die () {
+		// Tag is cleared before the one-frame wait that precedes the die message and destruction.
+		this.gameObject.tag = "Untagged";
+		yield return new WaitForSeconds (0);
+		GameObject.Find("StoryController").SendMessage("OnNPCDie");
+		Destroy (gameObject);
+	}
+	
+	void Update () {
+	}
+}

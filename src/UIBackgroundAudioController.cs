@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class UIBackgroundAudioController : MonoBehaviour {
+    public GameObject backgroundAudio;
+	// Use this for initialization
+	void Start () {
+        // A copy is made only when no object with this exact name exists, so coming back to the
+        // scene adds no second player.
+        if (GameObject.Find("UIBackgroundAudio") == null) {
+            GameObject orginalAudio = Instantiate(backgroundAudio) as GameObject;
+            // UIButtonSoundGobal finds the player by this name.
+            orginalAudio.name = "UIBackgroundAudio";
+        }
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

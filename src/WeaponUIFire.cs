@@ -1,0 +1,136 @@
+using UnityEngine;
+
+public class WeaponUIFire : MonoBehaviour {
+
+	public float speed;
+	public float fireSpeed;
+	
+	class WeaponIdleState : FSMBaseState
+	{
+		private float endTime;
+		private WeaponUIFire weaponUIFire;
+		public WeaponIdleState(FSMStateMachine stateMachine,WeaponUIFire weaponUIFire) : base(stateMachine)
+		{
+			this.weaponUIFire = weaponUIFire;
+		}
+		
+		public override void DoEnter()
+		{
+			endTime = Time.time + Random.Range(2f,4f);
+		}
+		
+		public override void DoExecute()
+		{
+			if(Time.time > endTime)
+			{
+				weaponUIFire.changeToRandomState();
+			}
+		}
+		
+		public override void DoExit()
+		{
+		}
+	}
+	
+	private WeaponIdleState idleState;
+
+	class FireState : FSMBaseState
+	{
+		private float endTime;
+		private float lastFireTime;
+		private WeaponUIFire weaponUIFire;
+		public FireState(FSMStateMachine stateMachine,WeaponUIFire weaponUIFire) : base(stateMachine)
+		{
+			this.weaponUIFire = weaponUIFire;
+		}
+		
+		public override void DoEnter()
+		{
+			float rate=weaponUIFire.fireSpeed*2;
+			float range = weaponUIFire.fireSpeed*10;
+			if(rate>1) rate=1;
+			if(range>3) range =3;
+			endTime = Time.time + Random.Range(rate,range);
+			lastFireTime = -1;
+		}
+		
+		public override void DoExecute()
+		{
+			if(Time.time > lastFireTime + weaponUIFire.fireSpeed) {
+				weaponUIFire.Fire();
+				lastFireTime = Time.time;
+			}
+			
+			if(Time.time > endTime) {
+				weaponUIFire.stateMachine.changeToNextState(weaponUIFire.idleState);
+			}
+		}
+		
+		public override void DoExit()
+		{
+			
+		}
+	}
+	
+	private FireState fireState;
+	private FSMStateMachine stateMachine;
+	
+	void changeToRandomState()
+	{
+		if(Random.Range(0,2) == 0)
+			stateMachine.changeToNextState(fireState);
+		else
+			stateMachine.changeToNextState(idleState);
+	}
+	
+	void Fire() {
+		 Animation[] ans = transform.GetComponentsInChildren<Animation>();
+	     Animation animation=null;
+		foreach(Animation an in ans){
+			if(an.gameObject.activeSelf){
+				animation=an;
+				break;
+			}
+		}
+		if(animation!=null){
+			animation[curAnim.GetFire()].normalizedTime=0;
+			   animation.Play(curAnim.GetFire());
+		}
+	   
+
+	}
+	
+	ObjectAnimName curAnim;
+	void OnDisable()
+	{
+		
+	}
+	
+	void OnEnable()
+	{
+		if(stateMachine == null)
+		{
+			stateMachine = new FSMStateMachine();
+			idleState = new WeaponIdleState(stateMachine,this);
+			fireState = new FireState(stateMachine,this);
+		}
+		transform.localRotation = Quaternion.identity;
+		changeToRandomState();
+		curAnim = ObjectAnimNameMgr.GetInstance().CreateObjectAnim(this.gameObject.name);
+	}
+	
+	public void SetFireSpeed(float fireSpeed)
+	{
+		this.fireSpeed = fireSpeed;
+	}
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		stateMachine.FSMUpdate();
+	}
+}

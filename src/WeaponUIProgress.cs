@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class WeaponUIProgress : MonoBehaviour {
+	
+	public float rate=0.5f;
+	public float nextLevelRate = 0.6f;
+	
+	public float screenRate=1f;
+	
+	public Texture2D progressBarTexture;
+	public Material mat;
+	public string shaderName = "WeaponUIProgress";
+	
+	public MeshFilter meshFilter;
+	public bool initForce;
+	
+	float duration;
+	float speed;
+	
+	float startTime;
+	float targetNextLevelRate;
+	float targetRate;
+	
+	const int CELL_WIDTH = 11;
+	const int CELL_HEIGHT = 16;
+	
+	public static Vector3 AdjustScaleByCellWidth(Vector3 _scale)
+	{
+		Vector3 retScale = Vector3.zero;
+		Vector3 vec = _scale;
+        int w = (int)(vec.x * 1.00f  / CELL_WIDTH) * CELL_WIDTH + 5;
+        retScale = new Vector3(w, CELL_HEIGHT, vec.z);
+
+		return retScale;
+	}
+
+	public static Vector3 GetScaleByRate(UISprite _bg, double _rate, double _maxRate, UISprite _dst){
+		
+		Vector3 vec = _bg.transform.localScale;
+		vec.x -= 5;
+		float rate = (float)_rate / (float)_maxRate;
+		
+		return new Vector3(rate * vec.x, _dst.transform.localScale.y, _dst.transform.localScale.z);
+	}
+	
+	public void aimTo(float rate,float nextLevelRate,float time)
+	{
+		
+	}
+	public void clearAim()
+	{
+		this.targetRate = 0;
+		this.targetNextLevelRate = 0;
+	}
+	// Use this for initialization
+	void Start () {
+		this.initalRenderer();
+	}
+	
+	void initalRenderer(){
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
