@@ -13,19 +13,19 @@ public class BossAI : ZombieAI
 		return 1.2f;
 	}
 
-	protected void OnChangedToDead()
+	protected override void OnChangedToDead()
 	{
 	}
 
-	protected void OnChangedToIdle()
+	protected override void OnChangedToIdle()
 	{
 	}
 
-	protected void OnChangedToMove()
+	protected override void OnChangedToMove()
 	{
 	}
 
-	protected void OnMove()
+	protected override void OnMove()
 	{
 		if (this.obstacle != null)
 		{
@@ -56,11 +56,11 @@ public class BossAI : ZombieAI
 		this.agent.SetDestination(this.target);
 	}
 
-	protected void resetSpeed()
+	protected override void resetSpeed()
 	{
 	}
 
-	private void Start()
+	protected override void Start()
 	{
 		base.Start();
 		this.obstacle = base.gameObject.GetComponent<NavMeshObstacle>();
@@ -73,7 +73,7 @@ public class BossAI : ZombieAI
 		this.agent.ActivateCurrentOffMeshLink(true);
 	}
 
-	private void Update()
+	protected override void Update()
 	{
 		base.Update();
 	}

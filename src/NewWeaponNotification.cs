@@ -63,11 +63,11 @@ public class NewWeaponNotification : MonoBehaviour {
 		weaponSprite.spriteName = weapon.name;
 		// Background width is the max ratio times maxProcessBgWidth plus 12, e.g. 0.5*204+12 =
 		// 114. Height stays 13.
-		damageProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3(w.maxRdamage*maxProcessBgWidth+12,13,0));
-		accProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3(w.maxRacc*maxProcessBgWidth+12,13,0));
-		fireProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3(w.maxRfireRate*maxProcessBgWidth+12,13,0));
-		reloadProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3(w.maxRreloadRate*maxProcessBgWidth+12,13,0));
-		clipProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3(w.maxRammo*maxProcessBgWidth+12,13,0));
+		damageProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRdamage*maxProcessBgWidth+12,13,0));
+		accProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRacc*maxProcessBgWidth+12,13,0));
+		fireProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRfireRate*maxProcessBgWidth+12,13,0));
+		reloadProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRreloadRate*maxProcessBgWidth+12,13,0));
+		clipProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRammo*maxProcessBgWidth+12,13,0));
 		// Fill bars are sized against their backgrounds, so the backgrounds must be scaled first.
 		accProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(accProgressBg,weapon.Racc,weapon.maxRacc,accProgress);
 		fireProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(fireProgressBg,weapon.RfireRate,weapon.maxRfireRate, fireProgress);

@@ -22,6 +22,7 @@ public class ObjectAnimNameMgr
     public static ObjectAnimNameMgr GetInstance(){
         if (_instance == null){
             _instance = new ObjectAnimNameMgr();
+            _instance.InitAnimName();
         }
         return _instance;
     }

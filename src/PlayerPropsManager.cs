@@ -341,6 +341,7 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 		this.snipUIManager.GetComponent<SplashBloodController>().SplashBlood();
 	}
 	void Start () {
+		this.enemyTag="Player";
 		this.zombieMotionSpeed=1f;
 		this.setting=GameSetting.GetInstance();
 		this.headLargenRate=1f;

@@ -33,8 +33,8 @@ public class WeaponConfiguration
 	public class BaseCommodity
 	{
 		public int unlockLevel;
-		public Resource resource;
-		public Resource unLockResource;
+		public Resource resource = new Resource();
+		public Resource unLockResource = new Resource();
 		int _cash;
 		int _gold;
 		public int cash {

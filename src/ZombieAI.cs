@@ -16,6 +16,7 @@ public class ZombieAI : MonoBehaviour
     public float meleeAttackRange = 2f;//近战攻击范围
     public float attackReloadTime = 1f;//攻击间隔时间
     public float angularSpeed = 360f;//僵尸的转向速度
+    public float moveSpeed = 1f;//僵尸的移动速度
 	public bool isLive=true;
 	
 
@@ -85,17 +86,19 @@ public class ZombieAI : MonoBehaviour
 
     protected virtual void GotDamage(float damage)
     {
-
+        hp -= damage;
     }
 
+    // Hits the target; the zombie acts again after attackReloadTime.
     protected virtual void OnAttack()
     {
-
+        GetTargetObject().SendMessage("ApplyDamage", attackPoint, SendMessageOptions.DontRequireReceiver);
+        Invoke("OnAttackOver", attackReloadTime / playerPropsManager.zombieMotionSpeed);
     }
 
     protected virtual void OnAttackOver()
     {
-       
+        action = Action.none;
     }
 
     public virtual void OnBodyAttacked(float damage)
@@ -160,9 +163,14 @@ public class ZombieAI : MonoBehaviour
 
     }
 
+    // Turns towards the target and walks forward.
     protected virtual void OnMove()
     {
-
+        float rate = playerPropsManager.zombieMotionSpeed;
+        Vector3 dirVector = GetTargetObject().transform.position - zombieObject.transform.position;
+        dirVector.y = 0;
+        zombieObject.transform.rotation = Quaternion.RotateTowards(zombieObject.transform.rotation, Quaternion.LookRotation(dirVector), angularSpeed * rate * Time.deltaTime);
+        zombieObject.transform.position += zombieObject.transform.forward * moveSpeed * rate * Time.deltaTime;
     }
 
     public virtual void OnUpdateZombieTarget()

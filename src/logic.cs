@@ -572,8 +572,8 @@ public class TopMenuController : MonoBehaviour
     void updateUIContent()
     {
 
-        cashLabel.text = playerConfiguration.cash.ToString();
-        goldLabel.text = playerConfiguration.gold.ToString();
+        cashLabel.text = playerConfiguration.resource.cash.ToString();
+        goldLabel.text = playerConfiguration.resource.gold.ToString();
         levelLabel.text = playerConfiguration.GetLevel().ToString();
     }
 }
@@ -1171,7 +1171,7 @@ public class Tutorials_1_Controller : TutorialsBase
             controller.ShowMaskDisappear();
             enabled = false;
 
-            GameSetting.GetInstance().playerConfiguration.sensitivity = 0.5;
+            GameSetting.GetInstance().playerConfiguration.sensitivity = 0.5f;
 
             Destroy(gameObject, 0.4f);
         }

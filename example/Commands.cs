@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+// The typed commands of the start: what a player's touches, keys and eyes do, and the host's clock.
+public static class Commands
+{
+    public const string Help =
+        "send <object> <message> [arg]  send a button's message to a named object (path like a/b)\n" +
+        "click <object>                 touch the button: OnPress(true), OnPress(false), OnClick\n" +
+        "touch <x> <y>                  touch the screen at a point (960x640, origin bottom left)\n" +
+        "drag <x1> <y1> <x2> <y2> [n]   drag over n frames (default 10)\n" +
+        "key <KeyCode>                  press and release a key (e.g. Escape)\n" +
+        "step [n]                       run n frames (default 1)\n" +
+        "wait <seconds>                 run the game for that many seconds\n" +
+        "show [object]                  the screen as text: active labels and sprites by path\n" +
+        "level                          the loaded level\n" +
+        "quit";
+
+    static bool registered;
+
+    public static void Start(string level = "GamePanel")
+    {
+        if (!registered) { Levels.RegisterAll(); registered = true; }
+        Host.Reset();
+        Application.LoadLevel(level);
+        Host.Frame();
+        Host.Frame();
+    }
+
+    public static string Run(string line)
+    {
+        string[] p = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        if (p.Length == 0) return "";
+        try
+        {
+            switch (p[0].ToLowerInvariant())
+            {
+                case "help": return Help;
+                case "quit": case "exit": return null;
+                case "send": return Send(p[1], p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null);
+                case "click": return Click(p[1]);
+                case "touch": Host.Touch(new Vector2(F(p[1]), F(p[2]))); Frames(3); return "";
+                case "drag":
+                    int n = p.Length > 5 ? int.Parse(p[5]) : 10;
+                    Host.Drag(new Vector2(F(p[1]), F(p[2])), new Vector2(F(p[3]), F(p[4])), n);
+                    Frames(n + 3); return "";
+                case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), p[1], true)); Frames(2); return "";
+                case "step": Frames(p.Length > 1 ? int.Parse(p[1]) : 1); return "";
+                case "wait": Host.Run(F(p[1])); return "";
+                case "show": return Show(p.Length > 1 ? p[1] : null);
+                case "level": return "level: " + Application.loadedLevelName;
+                default: return "unknown command '" + p[0] + "' (type 'help')";
+            }
+        }
+        catch (IndexOutOfRangeException) { return "missing argument (type 'help')"; }
+        catch (FormatException) { return "bad number (type 'help')"; }
+        catch (ArgumentException e) { return e.Message; }
+    }
+
+    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static void Frames(int n) { for (int i = 0; i < n; i++) Host.Frame(); }
+
+    static GameObject Find(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null) throw new ArgumentException("no active object '" + path + "'");
+        return go;
+    }
+
+    static string Send(string path, string message, string arg)
+    {
+        GameObject go = Find(path);
+        if (arg == null) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+        else go.SendMessage(message, Arg(arg), SendMessageOptions.DontRequireReceiver);
+        Frames(2);
+        return "";
+    }
+
+    static object Arg(string s)
+    {
+        int i; float f; bool b;
+        if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+        if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+        if (bool.TryParse(s, out b)) return b;
+        return s;
+    }
+
+    static string Click(string path)
+    {
+        GameObject go = Find(path);
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(2);
+        return "";
+    }
+
+    public static string Show(string under = null)
+    {
+        StringBuilder sb = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
+        IEnumerable<Transform> roots = under != null ? new[] { Find(under).transform }
+            : UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.parent == null);
+        foreach (Transform t in roots) Walk(t, Path(t), sb);
+        return sb.ToString().TrimEnd();
+    }
+
+    static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+
+    static void Walk(Transform t, string path, StringBuilder sb)
+    {
+        if (!t.gameObject.activeSelf) return;
+        UILabel label = t.GetComponent<UILabel>();
+        if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) sb.Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
+        UISprite sprite = t.GetComponent<UISprite>();
+        if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
+        foreach (Transform c in t) Walk(c, path + "/" + c.name, sb);
+    }
+}

@@ -1,0 +1,164 @@
+using UnityEngine;
+
+// The main map "GamePanel": GameEntry on "PanelLogic", the top bar, the map's buttons and its popups.
+public static class GamePanelLevel
+{
+    public static void Register()
+    {
+        Host.RegisterLevel("GamePanel", BuildLevel);
+        Host.RegisterPrefab("Gift/Announcement", () =>
+        {
+            AnnouncementDialogCtrl c = Build.Add<AnnouncementDialogCtrl>("Announcement", null);
+            Build.Button(c.transform, "Close", c.gameObject, "OnClose");
+            return c.gameObject;
+        });
+    }
+
+    static void BuildLevel()
+    {
+        Transform panel = Build.Root();
+        GameEntry entry = Build.Add<GameEntry>("PanelLogic", null);
+        GameObject e = entry.gameObject;
+        entry.root = panel.GetComponentInParent<UIRoot>();
+        entry.topBarLogic = Prefabs.TopBar(panel);
+        Prefabs.Music(null);
+        Build.Add<CountdownTimer>("CountdownTimer", null);
+
+        entry.mapButtonPanel = Build.Obj("Map", panel).transform;
+        entry.killAllMapButton = MapButton("KillAllButton", "mapKillAll");
+        entry.protectMapButton = MapButton("ProtectButton", "mapProtect");
+        entry.bossMapButton = MapButton("BossButton", "mapBoss");
+        entry.timeLimitMapButton = MapButton("TimeLimitButton", "mapTimeLimit");
+        entry.missionInfoParent = Build.Obj("MissionInfoParent", panel).transform;
+        entry.missionInfoObject = Host.Prefab(MissionInfo);
+        entry.specialOffParent = Build.Obj("Popups", panel).transform;
+
+        Transform bottom = Build.Obj("Bottom", panel).transform;
+        foreach (string f in new[] { "OnShop", "OnWeaponManager", "OnEquipManager", "OnSlot", "OnCasinoTable", "OnTools",
+                     "OnPushToBank", "OnPushToBankMap", "OnProfile", "OnEndlessSniper", "OnAnnouncement", "OnDebug" })
+            Build.Button(bottom, f.Substring(2), e, f);
+        entry.spinnerBtn = Build.Button(bottom, "Spinner", e, "OnSpinner");
+        entry.spinnerNewSignObject = Build.Sprite(entry.spinnerBtn.transform, "New", "new").gameObject;
+        entry.newSprite = Build.Sprite(bottom.Find("WeaponManager"), "New", "new");
+        GameObject rate = Build.Button(bottom, "Rate", e, "OnPressRateBtn");
+        rate.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
+        UIButtonMessage release = rate.AddComponent<UIButtonMessage>();
+        release.target = e;
+        release.functionName = "OnReleaseRateBtn";
+        release.trigger = UIButtonMessage.Trigger.OnRelease;
+        entry.dailyTaskBtn = Build.Button(bottom, "DailyTasks", e, "OnDailyTasks");
+        entry.dailyTaskBtn.AddComponent<TweenScale>().style = UITweener.Style.PingPong;
+        entry.onlineRewardBtn = Build.Button(bottom, "OnlineRewards", e, "OnOnlineRewards");
+        entry.onlineRewardBtn.AddComponent<TweenRotation>().style = UITweener.Style.Loop;
+        entry.specialOffBtn = Build.Button(bottom, "SpecialOff", e, "OnSpecialOff");
+        entry.vungleButton = Build.Obj("Vungle", bottom);
+        entry.vungleGold = Build.Obj("VungleGold", bottom);
+        entry.fromFirstLoadObject = Build.Obj("FromFirstLoad", panel);
+        entry.fromFirstLoadObject.SetActive(false);
+
+        entry.debugMissionGameObject = Build.Obj("DebugMissions", panel);
+        entry.debugMapButtonPanel = Build.Add<UIGrid>("Grid", entry.debugMissionGameObject.transform).transform;
+        Build.Button(entry.debugMissionGameObject.transform, "Reset", e, "OnDebugReset");
+        Build.Button(entry.debugMissionGameObject.transform, "Generate", e, "generateDebugStory");
+        entry.debugMissionGameObject.SetActive(false);
+        entry.mapButton = Host.Prefab(() =>
+        {
+            GameObject b = Build.Obj("DebugMapButton");
+            b.AddComponent<BoxCollider>();
+            b.AddComponent<DebugMapButton>();
+            return b;
+        });
+
+        entry.newWeaponNotification = NewWeapon(panel, entry);
+        entry.profilePanel = Profile(panel);
+        entry.luckOfMoneyGameObject = Prefabs.LuckOfMoney();
+        entry.panelHint = Host.Prefab(() =>
+        {
+            GameObject hint = Build.Obj("PanelHint");
+            Build.Label(hint.transform, "Text", "Coming soon");
+            return hint;
+        });
+        MapPopups.Add(entry, panel);
+    }
+
+    static GameObject MapButton(string name, string sprite)
+    {
+        return Host.Prefab(() =>
+        {
+            GameObject b = Build.Obj(name);
+            b.AddComponent<BoxCollider>();
+            b.AddComponent<UISprite>().spriteName = sprite;
+            MapButton m = b.AddComponent<MapButton>();
+            m.functionName = "OnShowMissionInfo";
+            m.colorChangerSprie = Build.Sprite(b.transform, "Color", "mapButtonColor");
+            return b;
+        });
+    }
+
+    static GameObject MissionInfo()
+    {
+        MissionInfoController c = Build.Add<MissionInfoController>("MissionInfo", null);
+        Transform t = c.transform;
+        c.missionDescription = Build.Label(t, "Description");
+        c.recommendObj = Build.Button(t, "RecommendWeapon", c.gameObject, "OnGotoRecomendWeapon");
+        c.recommendWeaponSprite = Build.Sprite(c.recommendObj.transform, "Weapon");
+        c.rewardSlotObjects = new GameObject[3];
+        c.rewardSlotSprites = new UISprite[3];
+        c.rewardSlotLabels = new UILabel[3];
+        for (int i = 0; i < 3; i++)
+        {
+            c.rewardSlotObjects[i] = Build.Obj("Reward" + i, t);
+            c.rewardSlotSprites[i] = Build.Sprite(c.rewardSlotObjects[i].transform, "Sprite");
+            c.rewardSlotLabels[i] = Build.Label(c.rewardSlotObjects[i].transform, "Num");
+        }
+        c.difficultySprites = new UISprite[5];
+        for (int i = 0; i < 5; i++) c.difficultySprites[i] = Build.Sprite(t, "Difficulty" + i);
+        Build.Button(t, "Start", c.gameObject, "OnStart");
+        Build.Button(t, "Close", c.gameObject, "OnClose");
+        return c.gameObject;
+    }
+
+    static NewWeaponNotification NewWeapon(Transform panel, GameEntry entry)
+    {
+        NewWeaponNotification n = Build.Add<NewWeaponNotification>("NewWeapon", panel);
+        Transform t = n.transform;
+        n.gameEntry = entry;
+        n.itemSprite = Build.Sprite(t, "Item");
+        n.name = Build.Label(t, "Name");
+        n.price = Build.Label(t, "Price");
+        n.priceSprite = Build.Sprite(t, "PriceSign");
+        n.weaponSprite = Build.Sprite(t, "Weapon");
+        n.damageLabel = Build.Label(t, "Damage");
+        n.damageProgress = Build.Sprite(t, "DamageBar", "bar");
+        n.accProgress = Build.Sprite(t, "AccBar", "bar");
+        n.fireProgress = Build.Sprite(t, "FireBar", "bar");
+        n.reloadProgress = Build.Sprite(t, "ReloadBar", "bar");
+        n.clipProgress = Build.Sprite(t, "ClipBar", "bar");
+        n.damageProgressBg = Build.Sprite(t, "DamageBg", "barBg");
+        n.accProgressBg = Build.Sprite(t, "AccBg", "barBg");
+        n.fireProgressBg = Build.Sprite(t, "FireBg", "barBg");
+        n.reloadProgressBg = Build.Sprite(t, "ReloadBg", "barBg");
+        n.clipProgressBg = Build.Sprite(t, "ClipBg", "barBg");
+        n.star = Prefabs.Stars(t);
+        Build.Button(t, "Buy", n.gameObject, "OnBuy");
+        Build.Button(t, "Close", n.gameObject, "OnClose");
+        n.gameObject.SetActive(false);
+        return n;
+    }
+
+    static GameObject Profile(Transform panel)
+    {
+        ProfileManager p = Build.Add<ProfileManager>("Profile", panel);
+        Transform t = p.transform;
+        p.gameObject.AddComponent<TweenScale>();
+        p.level = Build.Label(t, "Level");
+        p.levelRateProgress = Build.Slider(t, "LevelRate");
+        p.missions = Build.Label(t, "Missions");
+        p.kills = Build.Label(t, "Kills");
+        p.deaths = Build.Label(t, "Deaths");
+        p.headshots = Build.Label(t, "Headshots");
+        Build.Button(t, "Close", p.gameObject, "OnClose");
+        p.gameObject.SetActive(false);
+        return p.gameObject;
+    }
+}

@@ -1,0 +1,7 @@
+public class AKAnimName : ObjectAnimName
+{
+	public AKAnimName()
+	{
+		SetObjName("AK47");
+	}
+}

@@ -1,0 +1,7 @@
+public class BoltAnimName : ObjectAnimName
+{
+	public BoltAnimName()
+	{
+		SetObjName("bolt");
+	}
+}

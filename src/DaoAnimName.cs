@@ -1,0 +1,7 @@
+public class DaoAnimName : ObjectAnimName
+{
+	public DaoAnimName()
+	{
+		SetObjName("dao");
+	}
+}

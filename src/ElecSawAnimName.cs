@@ -1,0 +1,7 @@
+public class ElecSawAnimName : ObjectAnimName
+{
+	public ElecSawAnimName()
+	{
+		SetObjName("electricSaw");
+	}
+}

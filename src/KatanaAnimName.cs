@@ -1,0 +1,7 @@
+public class KatanaAnimName : ObjectAnimName
+{
+	public KatanaAnimName()
+	{
+		SetObjName("Katana");
+	}
+}

@@ -1,0 +1,7 @@
+public class MFourAnimName : ObjectAnimName
+{
+	public MFourAnimName()
+	{
+		SetObjName("M4");
+	}
+}

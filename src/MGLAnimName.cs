@@ -1,0 +1,7 @@
+public class MGLAnimName : ObjectAnimName
+{
+	public MGLAnimName()
+	{
+		SetObjName("MGL_140");
+	}
+}

@@ -1,0 +1,7 @@
+public class MOneNineAnimName : ObjectAnimName
+{
+	public MOneNineAnimName()
+	{
+		SetObjName("M1911");
+	}
+}

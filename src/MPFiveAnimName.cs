@@ -1,0 +1,7 @@
+public class MPFiveAnimName : ObjectAnimName
+{
+	public MPFiveAnimName()
+	{
+		SetObjName("MP5");
+	}
+}

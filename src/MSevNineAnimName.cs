@@ -1,0 +1,7 @@
+public class MSevNineAnimName : ObjectAnimName
+{
+	public MSevNineAnimName()
+	{
+		SetObjName("M79");
+	}
+}

@@ -1,0 +1,7 @@
+public class MTwoFNineAnimName : ObjectAnimName
+{
+	public MTwoFNineAnimName()
+	{
+		SetObjName("M249");
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class OnlineRewardsViewController : MonoBehaviour
+{
+	public TopBarLogic topBarLogic;
+	public GameEntry gameEntry;
+	public UILabel stepLabel;
+	public UILabel timeLabel;
+	public UILabel goldLabel;
+	public UILabel cashLabel;
+
+	public void OnClose()
+	{
+		gameEntry.updateData();
+		Destroy(gameObject);
+	}
+
+	void Update()
+	{
+		if (Input.GetKeyUp(KeyCode.Escape) && GameSetting.GetInstance().isTutorialsOver)
+		{
+			OnClose();
+			return;
+		}
+		updateData();
+	}
+
+	public void updateData()
+	{
+		if (CountdownTimer.IsEnd())
+		{
+			GameSetting.GetInstance().addResource(CountdownTimer.GetResource());
+			GameSetting.GetInstance().save();
+			CountdownTimer.DoStart();
+			topBarLogic.updateUserInfo();
+			gameEntry.updateData();
+		}
+		Resource r = CountdownTimer.GetResource();
+		stepLabel.text = CountdownTimer.StepNum().ToString();
+		goldLabel.text = "*" + r.gold;
+		cashLabel.text = "*" + r.cash;
+		int time = (int)CountdownTimer.GetTime();
+		timeLabel.text = string.Format("{0:00}:{1:00}", time / 60, time % 60);
+	}
+}

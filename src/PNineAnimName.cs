@@ -1,0 +1,7 @@
+public class PNineAnimName : ObjectAnimName
+{
+	public PNineAnimName()
+	{
+		SetObjName("P90");
+	}
+}

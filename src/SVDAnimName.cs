@@ -1,0 +1,7 @@
+public class SVDAnimName : ObjectAnimName
+{
+	public SVDAnimName()
+	{
+		SetObjName("SVD");
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks an ejected shell.
+public class ShellEjection : MonoBehaviour
+{
+}

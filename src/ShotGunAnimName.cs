@@ -1,0 +1,7 @@
+public class ShotGunAnimName : ObjectAnimName
+{
+	public ShotGunAnimName()
+	{
+		SetObjName("Shotgun");
+	}
+}

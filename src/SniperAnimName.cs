@@ -1,0 +1,7 @@
+public class SniperAnimName : ObjectAnimName
+{
+	public SniperAnimName()
+	{
+		SetObjName("Sniper");
+	}
+}

@@ -1,0 +1,4 @@
+// No fire clip in ObjectAnimNameMgr's table.
+public class UnArmedAnimName : ObjectAnimName
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// A zombie's body collider.
+public class ZombieBody : MonoBehaviour
+{
+	public ZombieAI zombieAI;
+}

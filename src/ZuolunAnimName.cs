@@ -1,0 +1,7 @@
+public class ZuolunAnimName : ObjectAnimName
+{
+	public ZuolunAnimName()
+	{
+		SetObjName("zuolun");
+	}
+}

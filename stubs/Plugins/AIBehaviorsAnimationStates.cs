@@ -1,0 +1,7 @@
+// Stand-in for the AIBehaviors library's AIBehaviorsAnimationStates: a component holding the AI's animation states.
+using UnityEngine;
+
+public class AIBehaviorsAnimationStates : MonoBehaviour
+{
+	public AIBehaviorsAnimationState[] states = new AIBehaviorsAnimationState[0];
+}

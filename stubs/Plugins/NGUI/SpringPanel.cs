@@ -1,0 +1,32 @@
+// Stand-in for NGUI's SpringPanel: eases a panel's local position to a target, moving its clip rectangle the
+// other way, then disables itself.
+using UnityEngine;
+
+public class SpringPanel : MonoBehaviour
+{
+	public Vector3 target = Vector3.zero;
+	public float strength = 10f;
+
+	void Update() {
+		Vector3 before = transform.localPosition;
+		Vector3 after = Vector3.Lerp(before, target, 1f - Mathf.Exp(-strength * RealTime.deltaTime));
+		if ((after - target).magnitude < 0.01f) { after = target; enabled = false; }
+		transform.localPosition = after;
+		UIPanel panel = GetComponent<UIPanel>();
+		if (panel != null) {
+			Vector4 cr = panel.clipRange;
+			cr.x -= after.x - before.x;
+			cr.y -= after.y - before.y;
+			panel.clipRange = cr;
+		}
+	}
+
+	public static SpringPanel Begin(GameObject go, Vector3 pos, float strength) {
+		SpringPanel sp = go.GetComponent<SpringPanel>();
+		if (sp == null) sp = go.AddComponent<SpringPanel>();
+		sp.target = pos;
+		sp.strength = strength;
+		sp.enabled = true;
+		return sp;
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for NGUI's UIAtlas: the list of its sprites' names.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIAtlas : MonoBehaviour
+{
+	[System.Serializable]
+	public class Sprite { public string name; }
+
+	public List<Sprite> spriteList = new List<Sprite>();
+
+	public Sprite GetSprite(string name) { return spriteList.Find(s => s.name == name); }
+}

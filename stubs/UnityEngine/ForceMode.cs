@@ -1,0 +1,5 @@
+// Stand-in for the Unity engine's ForceMode: how Rigidbody.AddForce applies a force.
+namespace UnityEngine
+{
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+}
