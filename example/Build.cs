@@ -70,6 +70,8 @@ public static class Build
         Camera camera = Add<Camera>("Camera", root.transform);
         camera.orthographic = true;
         camera.orthographicSize = 1f;
+        camera.nearClipPlane = -10f;
+        camera.farClipPlane = 10f;
         camera.cullingMask = 1 << root.layer;
         camera.gameObject.AddComponent<UICamera>().eventReceiverMask = 1 << root.layer;
         Add<UIPanel>("Panel", camera.transform);

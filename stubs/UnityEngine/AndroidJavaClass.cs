@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className) { }
     }
 }

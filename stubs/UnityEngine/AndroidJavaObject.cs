@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args) { }
     }
 }

@@ -43,7 +43,7 @@ namespace UnityEngine
         {
             foreach (AnimationState s in states) {
                 if (!s.enabled) continue;
-                s.time += Time.deltaTime * s.speed;
+                s.time += Time.deltaTime;
                 if (s.time < s.length || s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong) continue;
                 if (s.wrapMode == WrapMode.ClampForever) s.time = s.length;
                 else { s.enabled = false; s.time = 0f; }

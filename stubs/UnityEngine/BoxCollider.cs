@@ -8,7 +8,7 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
 
-        public override Bounds bounds {
+        internal override Bounds bounds {
             get {
                 Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
                 Vector3 h = size * 0.5f;
@@ -28,8 +28,6 @@ namespace UnityEngine
             o = new Vector3(o.x / s.x, o.y / s.y, o.z / s.z) - center;
             d = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
             float tin = float.NegativeInfinity, tout = float.PositiveInfinity;
-            int axis = -1;
-            float sign = 0f;
             for (int i = 0; i < 3; i++) {
                 float h = Math.Abs(size[i]) * 0.5f;
                 if (d[i] == 0f) {
@@ -37,17 +35,13 @@ namespace UnityEngine
                     continue;
                 }
                 float t1 = (-h - o[i]) / d[i], t2 = (h - o[i]) / d[i];
-                float sg = -1f;
-                if (t1 > t2) { float t = t1; t1 = t2; t2 = t; sg = 1f; }
-                if (t1 > tin) { tin = t1; axis = i; sign = sg; }
-                if (t2 < tout) tout = t2;
+                if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+                tin = Math.Max(tin, t1);
+                tout = Math.Min(tout, t2);
                 if (tin > tout) return false;
             }
-            if (axis < 0 || tin < 0f || tin > maxDistance) return false;
-            Vector3 n = Vector3.zero;
-            n[axis] = sign / s[axis];
+            if (tin < 0f || tin > maxDistance) return false;
             hit.point = ray.GetPoint(tin);
-            hit.normal = (transform.rotation * n).normalized;
             hit.distance = tin;
             hit.collider = this;
             return true;

@@ -6,7 +6,7 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
 
-        public Rigidbody attachedRigidbody {
+        internal Rigidbody attachedRigidbody {
             get {
                 for (Transform t = transform; t != null; t = t.parent) {
                     Rigidbody r = t.GetComponent<Rigidbody>();
@@ -15,7 +15,7 @@ namespace UnityEngine
                 return null;
             }
         }
-        public abstract Bounds bounds { get; }
+        internal abstract Bounds bounds { get; }
         internal abstract bool Cast(Ray ray, float maxDistance, out RaycastHit hit);
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Material: a shader and the property values set on it (unset ones read as
-// 0 / null / clear); draws nothing.
+// null / clear); draws nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,7 +14,7 @@ namespace UnityEngine
         Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
             name = source.name;
@@ -28,9 +28,7 @@ namespace UnityEngine
         static T Get<T>(Dictionary<string, T> d, string key) { T v; d.TryGetValue(key, out v); return v; }
 
         public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-        public float GetFloat(string propertyName) { return Get(floats, propertyName); }
         public void SetVector(string propertyName, Vector4 value) { vectors[propertyName] = value; }
-        public Vector4 GetVector(string propertyName) { return Get(vectors, propertyName); }
         public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
         public Color GetColor(string propertyName) { return Get(colors, propertyName); }
         public void SetTexture(string propertyName, Texture value) { textures[propertyName] = value; }

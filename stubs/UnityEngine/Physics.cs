@@ -6,8 +6,8 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+        const int DefaultRaycastLayers = -5;
+        internal static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
         internal static List<Collider> Colliders(int layerMask)
         {

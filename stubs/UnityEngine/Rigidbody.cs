@@ -51,8 +51,8 @@ namespace UnityEngine
                         own.gameObject.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);
                         c.gameObject.SendMessage("OnTriggerEnter", own, SendMessageOptions.DontRequireReceiver);
                     } else {
-                        own.gameObject.SendMessage("OnCollisionEnter", new Collision(c, velocity), SendMessageOptions.DontRequireReceiver);
-                        c.gameObject.SendMessage("OnCollisionEnter", new Collision(own, -velocity), SendMessageOptions.DontRequireReceiver);
+                        own.gameObject.SendMessage("OnCollisionEnter", new Collision(c), SendMessageOptions.DontRequireReceiver);
+                        c.gameObject.SendMessage("OnCollisionEnter", new Collision(own), SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 if (blocked) { transform.position = prev; velocity = Vector3.zero; break; }

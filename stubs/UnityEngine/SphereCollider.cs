@@ -13,7 +13,7 @@ namespace UnityEngine
             get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
         }
 
-        public override Bounds bounds { get { float r = WorldRadius * 2f; return new Bounds(WorldCenter, new Vector3(r, r, r)); } }
+        internal override Bounds bounds { get { float r = WorldRadius * 2f; return new Bounds(WorldCenter, new Vector3(r, r, r)); } }
 
         internal override bool Cast(Ray ray, float maxDistance, out RaycastHit hit)
         {
@@ -26,7 +26,6 @@ namespace UnityEngine
             float t = -b - (float)Math.Sqrt(disc);
             if (t < 0f || t > maxDistance) return false;
             hit.point = ray.GetPoint(t);
-            hit.normal = (hit.point - c).normalized;
             hit.distance = t;
             hit.collider = this;
             return true;
