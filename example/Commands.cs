@@ -9,7 +9,7 @@ using UnityEngine;
 public static class Commands
 {
     public const string Help =
-        "send <object> <message> [arg]  send a button's message to a named object (path like a/b)\n" +
+        "send <object> <message> [arg]  send a button's message to a named object (path like a/b; \"quote\" spaces)\n" +
         "click <object>                 touch the button: OnPress(true), OnPress(false), OnClick\n" +
         "touch <x> <y>                  touch the screen at a point (960x640, origin bottom left)\n" +
         "drag <x1> <y1> <x2> <y2> [n]   drag over n frames (default 10)\n" +
@@ -33,7 +33,7 @@ public static class Commands
 
     public static string Run(string line)
     {
-        string[] p = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] p = Split(line);
         if (p.Length == 0) return "";
         try
         {
@@ -59,6 +59,19 @@ public static class Commands
         catch (IndexOutOfRangeException) { return "missing argument (type 'help')"; }
         catch (FormatException) { return "bad number (type 'help')"; }
         catch (ArgumentException e) { return e.Message; }
+    }
+
+    // Words split at spaces; "a quoted path" is one word.
+    static string[] Split(string line)
+    {
+        List<string> words = new List<string>();
+        string[] quoted = line.Trim().Split('"');
+        for (int i = 0; i < quoted.Length; i++)
+        {
+            if (i % 2 == 1) words.Add(quoted[i]);
+            else words.AddRange(quoted[i].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+        return words.ToArray();
     }
 
     static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -36,22 +36,25 @@ public class LoadingScenLogic : MonoBehaviour {
     }
     
 	/// <summary>
-	/// Reveals the dots one by one, then hides them all, and runs only once. A duration of 2 with 4
-	/// dots gives 0.5 s per dot.
+	/// Reveals the dots one by one, then hides them all, and starts again while the level loads. A
+	/// duration of 2 with 4 dots gives 0.5 s per dot.
 	/// </summary>
 	IEnumerator pointAnimation()
 	{
 		float deltaTime = pointAnimationDuration / loadingPoint.Length;
-		for (int i = 0; i < loadingPoint.Length; i++) 
+		while (true)
 		{
+			for (int i = 0; i < loadingPoint.Length; i++) 
+			{
+				yield return new WaitForSeconds(deltaTime);
+				loadingPoint[i].gameObject.SetActive(true);
+			}
+			for (int i = loadingPoint.Length -1; i >= 0; i--) 
+			{
+				loadingPoint[i].gameObject.SetActive(false);
+			}
 			yield return new WaitForSeconds(deltaTime);
-			loadingPoint[i].gameObject.SetActive(true);
 		}
-		for (int i = loadingPoint.Length -1; i >= 0; i--) 
-		{
-			loadingPoint[i].gameObject.SetActive(false);
-		}
-		yield return new WaitForSeconds(deltaTime);
 	}
 
 	// Use this for initialization

@@ -24,16 +24,17 @@ public class LuckOfMoneyController : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// Close and confirm both just remove the popup.
-	/// </summary>
 	public void OnClose()
 	{
 		Destroy(gameObject);
 	}	
 
+	/// <summary>
+	/// Confirm leads to the bank for the currency that is short, then removes the popup.
+	/// </summary>
 	public void OnConfirm()
 	{
+		pushNotificationObject.SendMessage(resource.gold > 0 ? "OnPushToBankLuckOfMoney" : "OnPushToBankLuckOfMoneyCash", SendMessageOptions.DontRequireReceiver);
 		Destroy(gameObject);
 	}
 

@@ -135,11 +135,10 @@ public class MissionInfoController : MonoBehaviour {
                     rewardSlotLabels[slotIndex].text = mission.reward_item_num.ToString();
                     slotIndex++;
                 }
-                // Leftover slots are hidden only when the mission has an item id.
-                for (int i = slotIndex; i < rewardSlotObjects.Length; i++)
-                {
-                    rewardSlotObjects[i].SetActive(false);
-                }
+            }
+            for (int i = slotIndex; i < rewardSlotObjects.Length; i++)
+            {
+                rewardSlotObjects[i].SetActive(false);
             }
             // The first `difficulty` pips are red and the rest gray. Difficulty 2 with 5 sprites
             // gives 2 red and 3 gray.

@@ -65,7 +65,7 @@ public static class GamePanelLevel
         {
             GameObject b = Build.Obj("DebugMapButton");
             b.AddComponent<BoxCollider>();
-            b.AddComponent<DebugMapButton>();
+            b.AddComponent<DebugMapButton>().label = Build.Label(b.transform, "Label");
             return b;
         });
 

@@ -1,0 +1,70 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MapTests
+{
+    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+    static MapButton[] MapButtons()
+    {
+        return Object.FindObjectsOfType(typeof(MapButton)).Cast<MapButton>().OrderBy(b => b.missionIndex).ToArray();
+    }
+
+    [Fact]
+    public void NewSaveOffersOnlyTheFirstTutorialMission()
+    {
+        Play.NewGame();
+        string screen = Play.Do("show");
+        Assert.Contains("TopBar/Level: \"Lv.1\"", screen);
+        Assert.Contains("TopBar/Gold: \"" + Play.Save.resource.gold + "\"", screen);
+        Assert.Contains("TopBar/Cash: \"" + Play.Save.resource.cash + "\"", screen);
+        Assert.Equal(new[] { 0 }, MapButtons().Select(b => b.missionIndex));
+        Assert.Equal("Tutorials_Story_0", MapButtons()[0].name);
+    }
+
+    [Fact]
+    public void MissionPickedByProgressOpensItsBriefingAndStartsThroughLoading()
+    {
+        Play.NewGame();
+        Play.Save.tutorialsState = 49;
+        for (int i = 2; i <= 5; i++) Play.Save.missionPrecess[i] = true;
+        Play.Setting.save();
+        Play.Restart();
+        Assert.Equal(new[] { 6, 7, 8 }, MapButtons().Select(b => b.missionIndex));
+
+        StaticMissionContent.Mission mission = Play.Setting.staticMissionContent.missions[7];
+        Play.Do("click \"" + PathOf(MapButtons()[1].transform) + "\"");
+        string briefing = Play.Do("show \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C\"");
+        Assert.Contains("Reward0/Num: \"" + mission.cash + "\"", briefing);
+        Assert.DoesNotContain("Reward1", briefing);
+
+        Play.Do("click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"");
+        Assert.Equal("loading", Application.loadedLevelName);
+        Play.Do("wait 3");
+        Assert.Equal(mission.scen, Application.loadedLevelName);
+        Assert.Same(mission, LevelController.nextMission);
+    }
+
+    [Fact]
+    public void EscapeClosesTheBriefingOnlyAfterTheTutorials()
+    {
+        Play.NewGame();
+        Play.Do("send PanelLogic OnShowMissionInfo 0", "key Escape");
+        Assert.NotNull(GameObject.Find("MissionInfo_C"));
+        PlayerPrefs.SetInt("TutorialOver", 1);
+        Play.Do("key Escape");
+        Assert.Null(GameObject.Find("MissionInfo_C"));
+    }
+
+    [Fact]
+    public void NotEnoughMoneyConfirmLeadsToTheBank()
+    {
+        Play.NewGame();
+        GameObject.Find("PanelLogic").SendMessage("ShowLuckOfMoney", new Resource(5, 0));
+        Play.Do("step");
+        Assert.Contains("LuckOfMoney(Clone)/Num: \"5\"", Play.Do("show"));
+        Play.Do("click \"UI Root/Camera/Panel/Popups/LuckOfMoney(Clone)/Confirm\"", "step 2");
+        Assert.Equal("shop", Application.loadedLevelName);
+    }
+}
