@@ -37,7 +37,9 @@ public static class Prefabs
     {
         return Host.Prefab(() =>
         {
-            LuckOfMoneyController c = Build.Add<LuckOfMoneyController>("LuckOfMoney", null);
+            GameObject go = Build.Obj("LuckOfMoney");
+            go.layer = LayerMask.NameToLayer("NGUI");
+            LuckOfMoneyController c = go.AddComponent<LuckOfMoneyController>();
             c.cashSign = Build.Sprite(c.transform, "Sign");
             c.word = Build.Label(c.transform, "Word");
             c.numLabel = Build.Label(c.transform, "Num");

@@ -65,10 +65,9 @@ public abstract class BaseState : MonoBehaviour
 		{
 			if (this.hasCooldownLimit)
 			{
-				// Because the count is checked before it is incremented, Action runs cooldownLimit
-				// + 1 times. With a limit of 3, the fifth call switches to
+				// Action runs cooldownLimit times. With a limit of 3, the fourth call switches to
 				// cooldownLimitExceededState instead.
-				if (this.cooldowns > this.cooldownLimit)
+				if (this.cooldowns >= this.cooldownLimit)
 				{
 					fsm.ChangeCurStateActive(this.cooldownLimitExceededState);
 					return;
@@ -137,8 +136,7 @@ public abstract class BaseState : MonoBehaviour
 	{
 		if (this.animationStates.Length > 0)
 		{
-			// Maps Random.value onto an index. For example, 0.6 with 3 states gives index 1.
-			int animationStateIndex = (int)(UnityEngine.Random.value * (float)this.animationStates.Length);
+			int animationStateIndex = UnityEngine.Random.Range(0, this.animationStates.Length);
 			fsm.PlayAnimation(this.animationStates[animationStateIndex]);
 		}
 	}

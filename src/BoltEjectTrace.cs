@@ -29,6 +29,7 @@ public class BoltEjectTrace : MonoBehaviour
 
 	public void EjectWithDirector(Vector3 fromPos, Vector3 director)
 	{
+		this.director = director;
 		base.gameObject.transform.position = fromPos;
 		object[] args = new object[]
 		{

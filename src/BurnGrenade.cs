@@ -60,11 +60,9 @@ public class BurnGrenade : MonoBehaviour
 		{
 			Vector2 vector2 = new Vector2(gameObject3.transform.position.x, gameObject3.transform.position.z);
 			float num = Vector2.Distance(a, vector2);
-			// The scale runs from 0.5 at the centre to 1.0 at the edge. With damage 50, radius 5
-			// and a distance of 2.5, it sends 37.5.
-			gameObject3.SendMessage("OnExplode", (float)this.damage * (num / this.radius * 0.5f + 0.5f));
-			// Both messages require a receiver, so every tagged zombie in range needs OnExplode
-			// and GotBurned handlers.
+			// The scale runs from 1.0 at the centre to 0.5 at the edge.
+			gameObject3.SendMessage("OnExplode", (float)this.damage * (1f - 0.5f * num / this.radius));
+			// Both messages require a receiver: ZombieAI takes them.
 			gameObject3.SendMessage("GotBurned", this.damage);
 		}
 		// The object lingers for 2 s with its mesh hidden before it is destroyed.

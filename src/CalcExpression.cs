@@ -1,16 +1,46 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class CalcExpression
 {
+	// Evaluates the postfix list of GetCalcStack: numbers, variables through func, + - * /. A missing
+	// left operand counts as 0, so a leading "-" negates.
 	public static float Calc(ArrayList expList, Func<string, float> func)
 	{
-		return 0f;
+		Stack<float> stack = new Stack<float>();
+		foreach (string s in expList)
+		{
+			if (s.Length == 1 && CalcExpression.isMathOpertion(s[0]))
+			{
+				float operand2 = stack.Count > 0 ? stack.Pop() : 0f;
+				float operand1 = stack.Count > 0 ? stack.Pop() : 0f;
+				stack.Push(CalcExpression.calculate(operand1, operand2, s));
+			}
+			else
+			{
+				float value;
+				stack.Push(float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : func(s));
+			}
+		}
+		return stack.Count > 0 ? stack.Pop() : 0f;
 	}
 
 	private static float calculate(float operand1, float operand2, string operator2)
 	{
+		switch (operator2)
+		{
+		case "+":
+			return operand1 + operand2;
+		case "-":
+			return operand1 - operand2;
+		case "*":
+			return operand1 * operand2;
+		case "/":
+			return operand1 / operand2;
+		}
 		return 0f;
 	}
 
@@ -104,6 +134,11 @@ public class CalcExpression
 				{
 					break;
 				}
+				text = text.Substring(1, text.Length - 1);
+			}
+			else
+			{
+				// Any other character is skipped.
 				text = text.Substring(1, text.Length - 1);
 			}
 		}

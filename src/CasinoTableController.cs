@@ -21,7 +21,6 @@ public class CasinoTableController : MonoBehaviour
         float leftRotation = Random.Range(dv1, dv2);
 
 
-        leftRotation = 130;
         leftRotation += 720 * 4;
         casinoTableSpinItem.OnSpin(leftRotation);
 

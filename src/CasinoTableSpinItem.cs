@@ -59,7 +59,7 @@ public class CasinoTableSpinItem : MonoBehaviour
 
             if (currentAnimationTime > (duration - slowDownDuration))
             {
-                currentSpeed = Mathf.Lerp(maxRotationSpeed, 0, (currentAnimationTime - slowDownDuration) / duration);
+                currentSpeed = Mathf.Lerp(maxRotationSpeed, 0, (currentAnimationTime - (duration - slowDownDuration)) / slowDownDuration);
             }
 
 

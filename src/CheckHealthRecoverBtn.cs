@@ -9,6 +9,7 @@ public class CheckHealthRecoverBtn : MonoBehaviour {
     void Start()
     {
        isAniming = false;
+       iPlayerState = GameObject.Find("!!!FPS Player Main").GetComponent<PlayerPropsManager>();
     }
 	
 	// Update is called once per frame

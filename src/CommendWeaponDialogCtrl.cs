@@ -112,6 +112,7 @@ public class CommendWeaponDialogCtrl : MonoBehaviour
 		btn_buy.SetActive(true);
 
 		btn_equipped.SetActive(false);
+        isHaveEquip = false;
         
         _instance = this;
 	}
@@ -208,7 +209,7 @@ public class CommendWeaponDialogCtrl : MonoBehaviour
 	/// </summary>
 	public void OnEquipped()
 	{
-		//因为武器推荐界面有个校验比较有问题没修复的bug，所以这里做一个双保险，避免出现多次equip，多次执行代码
+		// One equip per showing: OnEnable clears the flag.
 		if(false == isHaveEquip)
 		{
 			EquipWeapon(commendWeapon );

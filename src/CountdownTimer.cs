@@ -30,9 +30,17 @@ public class CountdownTimer : MonoBehaviour
 
     private static float timer;
 
+    private static CountdownTimer instance;
+
     private void Awake()
     {
-        // All state is static, so every instance that wakes calls DoStart and advances the step.
+        // All state is static: one timer runs across levels, and the copies later levels make are dropped.
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        instance = this;
         DontDestroyOnLoad(gameObject);
         DoStart();
     }
@@ -120,11 +128,9 @@ public class CountdownTimer : MonoBehaviour
         if (isStart)
         {
             frame += Time.deltaTime;
-            // frame is reset to 0 rather than reduced by 1, so each tick drops the overshoot past
-            // one second.
             if (frame >= 1)
             {
-                frame = 0;
+                frame -= 1;
                 timer--;
             }
             if (timer <= 0)

@@ -61,11 +61,11 @@ public class CrossHairManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The argument is ignored and spread always grows at 4 per second.
+    /// Spread grows at a per second.
     /// </summary>
     public void StartMove(float a)
     {
-        this.a = 4;
+        this.a = a;
         isMoving = true;
     }
 

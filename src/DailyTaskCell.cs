@@ -20,8 +20,7 @@ public class DailyTaskCell : MonoBehaviour
     bool isGold = false;
 
     /// <summary>
-    /// Runs after the 1 s flight. When hasGold is false the cash bar pulses too; the gold bar
-    /// pulses either way.
+    /// Runs after the 1 s flight and pulses the bar of the row's currency.
     /// </summary>
     public System.Collections.IEnumerator addResource(bool hasGold)
     {
@@ -33,8 +32,11 @@ public class DailyTaskCell : MonoBehaviour
             dailyTaskViewController.gameEntry.topBarCashObject.GetComponent<TweenScale>().Reset();
 
         }
-        dailyTaskViewController.gameEntry.topBarGoldObject.GetComponent<TweenScale>().enabled = true;
-        dailyTaskViewController.gameEntry.topBarGoldObject.GetComponent<TweenScale>().Reset();
+        else
+        {
+            dailyTaskViewController.gameEntry.topBarGoldObject.GetComponent<TweenScale>().enabled = true;
+            dailyTaskViewController.gameEntry.topBarGoldObject.GetComponent<TweenScale>().Reset();
+        }
         dailyTaskViewController.gameEntry.updateTopBar();
 
     }

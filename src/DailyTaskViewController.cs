@@ -80,7 +80,7 @@ public class DailyTaskViewController : MonoBehaviour
             };
             iTween.MoveTo(fc, iTween.Hash(argsc));
             Vector3 targetMid1 = new Vector3(2 * fg.transform.position.x - gameEntry.topBarLogic.goldLabel.transform.position.x, (fg.transform.position.y + gameEntry.topBarLogic.goldLabel.transform.position.y) / 2, fg.transform.position.z);
-            Vector3[] pathsg = new Vector3[] { fg.transform.position, targetMid1, new Vector3(gameEntry.topBarLogic.goldLabel.transform.position.x, gameEntry.topBarLogic.goldLabel.transform.position.y, fc.transform.position.z) };
+            Vector3[] pathsg = new Vector3[] { fg.transform.position, targetMid1, new Vector3(gameEntry.topBarLogic.goldLabel.transform.position.x, gameEntry.topBarLogic.goldLabel.transform.position.y, fg.transform.position.z) };
             object[] argsg = new object[]
             {
                 "path", pathsg,
@@ -142,9 +142,10 @@ public class DailyTaskViewController : MonoBehaviour
     {
 
         PlayerConfiguration.DailyTask[] todayTasks = GameSetting.GetInstance().dailyTaskController.todayTask();
-        if (todayTasks.Length != 4)
+        if (todayTasks[3] == null)
         {
             Destroy(gameObject);
+            return;
         }
         int completeM = 0;
         // Old rows are destroyed, and their OnDestroy drops their task listener.

@@ -59,9 +59,19 @@ public class FPSPlayer : MonoBehaviour
 		}
 	}
 
-	// A zombie's attack. The player dies once, at 0.
-	public void ApplyDamage(float damage)
+	// A story's walk (CharacterPathController) moves the player and locks the controls meanwhile: nothing more to do.
+	public void OnMoveStart()
 	{
+	}
+
+	public void OnMoveEnd()
+	{
+	}
+
+	// A zombie's attack. The player dies once, at 0.
+	public void ApplyDamage(Damage d)
+	{
+		float damage = d.damage;
 		if (hitPoints <= 0f || storyController.isOver)
 		{
 			return;

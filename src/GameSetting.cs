@@ -215,10 +215,12 @@ public class GameSetting
         save();
     }
 
-    // Credits the bank payment with this sku (with its sale bonus during a sale).
+    // Credits the bank or special-offer payment with this sku (with its sale bonus during a sale).
     public void OnPaySuccess(string sku)
     {
-        foreach (WeaponConfiguration.Payment p in weaponConfiguration.payments) {
+        List<WeaponConfiguration.Payment> all = new List<WeaponConfiguration.Payment>(weaponConfiguration.payments);
+        all.AddRange(weaponConfiguration.specialOffPayments);
+        foreach (WeaponConfiguration.Payment p in all) {
             if (p.sku == sku) {
                 purchaseResource(isCutOff ? p.resource * (1 + p.cutOffRate) : p.resource);
             }

@@ -11,9 +11,8 @@ public class Move : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		 // Moves speed units along x every frame, so the speed depends on frame rate. Setting
-		 // reset snaps back to the Start position once.
-		 transform.position += new Vector3(speed, 0, 0);
+		 // Moves speed units along x every second. Setting reset snaps back to the Start position once.
+		 transform.position += new Vector3(speed * Time.deltaTime, 0, 0);
 		if(reset)
 		{
 			transform.position = originalPosition;

@@ -22,9 +22,9 @@ public class NpcAI : MonoBehaviour
 	public void OnAttack (float damage) 
 	{
 		Debug.Log("NPC OnAttack:"+(fsm!=null ? fsm.health.ToString() : "null"));
-		if(fsm!=null){
+		// A dead NPC takes no more hits, so it dies once.
+		if(fsm!=null && fsm.health>0){
 			fsm.BeHurt(damage);
-			// Checked on every hit, so each hit at or below zero health calls die again.
 			if(fsm.health<=0)
 			{
 				die();

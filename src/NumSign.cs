@@ -13,9 +13,8 @@ public class NumSign : MonoBehaviour {
 		material.SetFloat("_Num",(float)num);
 	}
 	
-	// Use this for initialization
-	void Start () {
-		// Replaces the assigned material, so setNum before Start writes to the inspector one.
+	// Each digit takes its own material before any setNum.
+	void Awake () {
 		material = renderer.material;
 	}
 	

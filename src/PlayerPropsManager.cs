@@ -362,7 +362,7 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 					packItem.num--;
 					this.setting.save();
 					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/grenades_3"), this.player.transform.position + this.player.transform.rotation * new Vector3(1f, 1f, 0f), UnityEngine.Random.rotation);
-					gameObject.GetComponent<BurnGrenade>().damage = this.setting.weaponConfiguration.normalGrenade.damage;
+					gameObject.GetComponent<BurnGrenade>().damage = this.setting.weaponConfiguration.burnGrenade.damage;
 					gameObject.SetActive(true);
 					GameObject gameObject2 = GameObject.Find("FPS Weapons");
 					if (gameObject2 == null)
@@ -405,7 +405,7 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 					packItem.num--;
 					this.setting.save();
 					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/grenades_2"), this.player.transform.position + this.player.transform.rotation * new Vector3(1f, 1f, 0f), UnityEngine.Random.rotation);
-					gameObject.GetComponent<HighGrenade>().damage = this.setting.weaponConfiguration.normalGrenade.damage;
+					gameObject.GetComponent<HighGrenade>().damage = this.setting.weaponConfiguration.highGrenade.damage;
 					gameObject.SetActive(true);
 					GameObject gameObject2 = GameObject.Find("FPS Weapons");
 					if (gameObject2 == null)

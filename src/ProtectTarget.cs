@@ -9,7 +9,7 @@ public class ProtectTarget : MonoBehaviour {
     private StoryController sc;
     private void Start ()
     {
-        sc = GameObject.Find("StoryController").GetComponent<StoryController>();
+        sc = GameObject.Find("!!!FPS Player Main").GetComponent<StoryController>();
 	    maxHp = hp;
         sc.OnNPCUpdateHp(hp / maxHp);
 	}
@@ -25,14 +25,14 @@ public class ProtectTarget : MonoBehaviour {
             if (hp > 0)
             {
                 hp -= damage;
-                // Shown percent never drops below 1 here; for example, hp 0.5 of max 100 gives 0,
-                // shown as 1.
+                // While alive the shown percent never drops below 1; for example, hp 0.5 of max 100
+                // gives 0, shown as 1. The killing hit shows 0.
                 int npcHp = (int)((hp/ maxHp) * 100);
                 if (npcHp < 0)
                 {
                     npcHp = 0;
                 }
-                if (npcHp == 0)
+                if (npcHp == 0 && hp > 0)
                 {
                     npcHp = 1;
                 }
@@ -64,7 +64,7 @@ public class ProtectTarget : MonoBehaviour {
 		// Tag is cleared before the one-frame wait that precedes the die message and destruction.
 		this.gameObject.tag = "Untagged";
 		yield return new WaitForSeconds (0);
-		GameObject.Find("StoryController").SendMessage("OnNPCDie");
+		GameObject.Find("!!!FPS Player Main").SendMessage("OnNPCDie");
 		Destroy (gameObject);
 	}
 	

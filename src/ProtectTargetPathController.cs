@@ -39,10 +39,10 @@ public class ProtectTargetPathController : SZEvent {
 	/// </summary>
 	public void OnTweenEnd () {
 		Debug.Log ("ProtectTargetPathController OnTweenEnd");
+		isDone = true;
 		if (OnEventDone != null) {
 			OnEventDone(this);
 		}
-		isDone = true;
 	}
 	
 	public void OnTweenUpdate (string what)

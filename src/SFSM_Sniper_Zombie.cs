@@ -55,6 +55,11 @@ public class SFSM_Sniper_Zombie : MonoBehaviour
 	{
 		GameObject player = GameObject.Find("!!!FPS Player Main");
 		playerPropsManager = player.GetComponent<PlayerPropsManager>();
+		if (storyEnemyType == StoryEnemyType.Protect)
+		{
+			// The zombies go for the protected NPC, found by its tag.
+			playerPropsManager.enemyTag = GetComponentInChildren<ProtectTarget>().tag;
+		}
 		player.transform.position = initPlayerPosition;
 		GameObject.Find("LookAtTarget").transform.position = initLookAtTargetPosition;
 		foreach (SZEvent e in GetComponentsInChildren<SZEvent>())

@@ -125,8 +125,8 @@ public class ScoreController : MonoBehaviour {
         touchToContinueSprite.SetActive(true);
 
         // Awards are indexed by originalLevel-1, clamped to 0. The notification only shows when
-        // the table has more entries than originalLevel.
-        if (hasLevelup && GameSetting.GetInstance().levelupAwardConfiguration.levelupAwards.Length > originalLevel)
+        // the table has an entry for it.
+        if (hasLevelup && GameSetting.GetInstance().levelupAwardConfiguration.levelupAwards.Length >= originalLevel)
         {
             levelUpNotificationObject.gameObject.SetActive(true);
 
@@ -290,8 +290,8 @@ public class ScoreController : MonoBehaviour {
 
         Debug.Log("ThirdPartUtil.CountlyEvent:" + m.mission.missionName + " " + m.rank.ToString());
 
-        // Base reward of 10 gold and 5000 cash, scaled by rank: S 1.5, A 1.2, B 1.1, C 1.0, D 0.
-        Resource missionResouce = new Resource (10 , 5000);
+        // The mission's own gold and cash, scaled by rank: S 1.5, A 1.2, B 1.1, C 1.0, D 0.
+        Resource missionResouce = new Resource (m.mission.gold , m.mission.cash);
 
 
         if(m.rank == MissionReward.Rank.S)
@@ -326,8 +326,6 @@ public class ScoreController : MonoBehaviour {
         }
 
 
-        Debug.Log("missionResouce:" + missionResouce.gold + "head:" + headshotAddResource.gold + " zombieKillAddResource:" + zombieKillAddResource.gold);
-
         //update star mission progress;
         if (m.isSuccess)
         {	
@@ -336,6 +334,8 @@ public class ScoreController : MonoBehaviour {
 
         this.zombieKillAddResource = m.resource;
         this.headshotAddResource = new Resource (0, m.headshotCash);
+
+        Debug.Log("missionResouce:" + missionResouce.gold + "head:" + headshotAddResource.gold + " zombieKillAddResource:" + zombieKillAddResource.gold);
 
         // The total shown includes kill and headshot resources, but only the mission reward is
         // added to the player here.

@@ -77,10 +77,8 @@ public class ShopBankItemCell : MonoBehaviour {
 		if(payment.resource.cash<=0){
 			ObjCash.SetActive(false);
 		}
-		if(payment.resource.gold>0){
-			gold = payment.resource.gold;
-			cash = payment.resource.cash;
-		}
+		gold = payment.resource.gold;
+		cash = payment.resource.cash;
 		
 		
 		

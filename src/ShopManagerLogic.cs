@@ -79,6 +79,13 @@ public class ShopManagerLogic : MonoBehaviour {
 	}
 	WeaponConfiguration.ShopItem[] characterList;
 	public void ShowLuckOfMoney(Resource r){
+		GameObject cncObject = Instantiate (luckOfMoneyGameObject) as GameObject;
+		cncObject.transform.parent = camera;
+		cncObject.transform.localPosition = new Vector3(0,0,-15);
+		cncObject.transform.localScale = new Vector3(1,1,1);
+		cncObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
+		cncObject.GetComponent<LuckOfMoneyController>().resource = r;
+		cncObject.GetComponent<LuckOfMoneyController>().updateData();
 	}
 	void OnLevelWasLoaded(){
 		object transmitObject = LevelController.GetInstance().transmitObject;

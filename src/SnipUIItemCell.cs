@@ -25,9 +25,9 @@ public class SnipUIItemCell : MonoBehaviour
 	
 	public void updateData()
 	{
-		// Shows the pack count followed by an asterisk, for example "3*". Call this again after
+		// Shows the pack count after an asterisk, for example "*3". Call this again after
 		// the counts change.
-		numLabel.text = GameSetting.GetInstance().getPackItemNum(item.id)+"*";
+		numLabel.text = "*"+GameSetting.GetInstance().getPackItemNum(item.id);
 		itemSprite.spriteName = item.altasName;
 	}
 }

@@ -10,6 +10,7 @@ public class SpinnerSlot : MonoBehaviour
 		debugName = spriteName;
 		sprite.spriteName = spriteName;
 		if (count > 0) {
+			label.gameObject.SetActive(true);
 			if(spriteName=="gold" || spriteName=="cash" )
 				label.text = count.ToString ();
 			else

@@ -89,9 +89,9 @@ public class StoryController : MonoBehaviour, IStoryController
     {
         mission = LevelController.nextMission;
 
-        Debug.Log("StoryController Get storyName:" + mission.story);
         if (mission != null)
         {
+            Debug.Log("StoryController Get storyName:" + mission.story);
             // Reuses a story object already in the scene by name, or else instantiates the prefab
             // under Resources/Story. Renaming drops Unity's "(Clone)" suffix, so a later Find by
             // story name matches it.
@@ -183,7 +183,7 @@ public class StoryController : MonoBehaviour, IStoryController
     private bool checkMeetZombies(SFSM_Sniper_Zombie sm)
     {
         string[] alreadyMeetTypes = GameSetting.GetInstance().playerConfiguration.meetZombieTypes;
-        string[] storyZombieTypes = sm.zombieTypes;
+        string[] storyZombieTypes = (string[])sm.zombieTypes.Clone();
         for(int i=0; i<storyZombieTypes.Length;++i)
         {
             // Run variants are folded into their base type by removing the first "Run", so "XRun"

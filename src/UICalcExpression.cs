@@ -53,7 +53,7 @@ public class UICalcExpression : MonoBehaviour
 
     public void CalcValues() {
         //calc position
-        if (positionXExpression != null) {
+        if (positionExpressionStack != null) {
             float x = CalcExpression.Calc(positionExpressionStack, GetValue);
             // Only x is computed in the root's fixed space. The result is converted back, and y
             // and z keep their current world values.

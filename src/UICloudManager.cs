@@ -8,8 +8,18 @@ public class UICloudManager : MonoBehaviour
     public GameObject originalCloud;
     public UIRoot root;
     public bool debugGenerate;
+    // A copy of originalCloud drifts at a random height from beyond the left edge of the screen to
+    // beyond the right edge in 30 seconds, and is destroyed there.
     void generateCloud()
     {
+        float w = root.GetFixedWidth();
+        float y = UnityEngine.Random.Range(-root.manualHeight / 2f, root.manualHeight / 2f);
+        GameObject cloud = (GameObject)Instantiate(originalCloud);
+        cloud.transform.parent = transform;
+        cloud.transform.localScale = originalCloud.transform.localScale;
+        cloud.transform.localPosition = new Vector3(-w, y, 0f);
+        TweenPosition.Begin(cloud, 30f, new Vector3(w, y, 0f));
+        Destroy(cloud, 30f);
     }
 
 

@@ -40,11 +40,15 @@ public class UIGridMid : MonoBehaviour
         else
         {
             Transform myTrans = transform;
-            // The starting offset is in cells and uses the full child count, inactive children
-            // included. With 5 children x starts at -2, so the cells sit at -2, -1, 0, 1 and 2
-            // times cellWidth.
-            float x = arrangement == Arrangement.Horizontal ? -((float)myTrans.GetChildCount() - 1) / 2.0f : 0;
-            float y = arrangement == Arrangement.Horizontal ? 0 : -((float)myTrans.GetChildCount() - 1) / 2.0f;
+            // The starting offset is in cells and counts only the children that are placed. With 5
+            // of them x starts at -2, so the cells sit at -2, -1, 0, 1 and 2 times the cell size.
+            int count = 0;
+            for (int i = 0; i < myTrans.childCount; ++i)
+            {
+                if (!hideInactive || NGUITools.GetActive(myTrans.GetChild(i).gameObject)) count++;
+            }
+            float x = -((float)count - 1) / 2.0f;
+            float y = 0;
 
             Debug.Log("x:" + x + " " + cellWidth*x);
             if (sorted)

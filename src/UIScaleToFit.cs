@@ -35,5 +35,6 @@ public class UIScaleToFit : MonoBehaviour
             size.x = x;
             size.y = x / ratio;
         }
+        transform.localScale = size;
     }
 }

@@ -101,7 +101,7 @@ public class UIWeaponStarController : MonoBehaviour
             yield break;
         }
         weaponManagerLogic.isInUpgrading = true;
-        for (int i = 0; i < currentStar-2; i++)
+        for (int i = 0; i < currentStar-1; i++)
         {
             stars[i].gameObject.SetActive(true);
             stars[i].spriteName = "star";

@@ -141,8 +141,8 @@ public class UserWeapon
 
     private void setWeaponLevel(string id,int level)
     {
-        // Levels outside 0 through property.Length are logged and ignored.
-        if(level>=0&&level<= weapon.property.Length)
+        // Levels outside 0 through property.Length - 1 are logged and ignored.
+        if(level>=0&&level< weapon.property.Length)
         {
             UserPack.PackItem item = setting.GetPackItem(id);
 

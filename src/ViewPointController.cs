@@ -37,7 +37,7 @@ public class ViewPointController : SZEvent {
 		}
         iTweenPath path = GetComponent<iTweenPath>();
 
-        Debug.Log("ViewPointController OnEventStart:"+path.pathName);
+        Debug.Log("ViewPointController OnEventStart:"+(path != null ? path.pathName : ""));
         // The tween runs only when the event has a positive duration.
         float time = (endTime - startTime);
         if (path != null && time > 0)

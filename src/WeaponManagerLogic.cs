@@ -134,6 +134,18 @@ public class WeaponManagerLogic : MonoBehaviour
 		luck.updateData ();
 	}
 
+	public void OnPushToBankLuckOfMoney ()
+	{
+		LevelController.GetInstance ().transmitObject = "bank";
+		LevelController.GetInstance ().loadLevel ("shop");
+	}
+
+	public void OnPushToBankLuckOfMoneyCash ()
+	{
+		LevelController.GetInstance ().transmitObject = "bank_cash";
+		LevelController.GetInstance ().loadLevel ("shop");
+	}
+
 	GameObject ShowPopup (GameObject prefab)
 	{
 		GameObject g = Instantiate (prefab) as GameObject;

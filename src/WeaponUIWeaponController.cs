@@ -42,6 +42,7 @@ public class WeaponUIWeaponController : MonoBehaviour {
 			
 			Vector3 rotation = muzzleFlash.transform.localRotation.eulerAngles;
 			rotation.z = Random.value * 360;
+			muzzleFlash.transform.localRotation = Quaternion.Euler(rotation);
 			
 			muzzleFlash.enabled = true;
 			

@@ -20,7 +20,7 @@ public class WordCountAnimation : MonoBehaviour {
 			if(label==null){
 				label = GetComponent<UILabel>();
 			}
-			label.text=_startNum.ToString();
+			label.text=formatCount(_startNum);
 		}
 	}
 	
@@ -51,7 +51,7 @@ public class WordCountAnimation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		this.label = GetComponent<UILabel>();
-		this.label.text = startNum.ToString();
+		this.label.text = formatCount(startNum);
 		this.isFinished=false;
 	}
 	

@@ -92,7 +92,7 @@ public class ZombieAI : MonoBehaviour
     // Hits the target; the zombie acts again after attackReloadTime.
     protected virtual void OnAttack()
     {
-        GetTargetObject().SendMessage("ApplyDamage", attackPoint, SendMessageOptions.DontRequireReceiver);
+        GetTargetObject().SendMessage("ApplyDamage", new Damage(attackPoint, this), SendMessageOptions.DontRequireReceiver);
         Invoke("OnAttackOver", attackReloadTime / playerPropsManager.zombieMotionSpeed);
     }
 
@@ -104,6 +104,16 @@ public class ZombieAI : MonoBehaviour
     public virtual void OnBodyAttacked(float damage)
     {
         GotDamage(damage );
+    }
+
+    // The burn grenade's blast (its damage falls off from the centre) and its flames (no art here).
+    public virtual void OnExplode(float damage)
+    {
+        GotDamage(damage);
+    }
+
+    public virtual void GotBurned(int damage)
+    {
     }
 
     protected virtual void OnChangedToDead()
@@ -127,9 +137,9 @@ public class ZombieAI : MonoBehaviour
 
 		float angle=Quaternion.Angle(Quaternion.LookRotation(dirVector),transform.rotation);
     	if(hp>0&&distance<meleeAttackRange && action==Action.none&&angle<30){
-    		return false;
+    		return true;
     	}
-    	return true;
+    	return false;
     }
 
     protected virtual void OnDead()

@@ -12,9 +12,9 @@ public class ZombieAttractTarget : MonoBehaviour
 		hp = GameSetting.GetInstance().weaponConfiguration.zombieAttractTarget.hp;
 	}
 
-	public void ApplyDamage(float damage)
+	public void ApplyDamage(Damage d)
 	{
-		hp -= damage;
+		hp -= d.damage;
 		if (hp <= 0f)
 		{
 			Destroy(gameObject);

@@ -25,6 +25,14 @@ public static class GamePanelLevel
         Build.Add<CountdownTimer>("CountdownTimer", null);
 
         entry.mapButtonPanel = Build.Obj("Map", panel).transform;
+        GameObject clouds = Build.Obj("Clouds", entry.mapButtonPanel);
+        clouds.AddComponent<CloudPanelPosition>();
+        clouds.AddComponent<UICloudManager>().originalCloud = Host.Prefab(() =>
+        {
+            UISprite cloud = Build.Sprite(null, "Cloud", "cloud");
+            cloud.transform.localScale = new Vector3(300f, 120f, 1f);
+            return cloud.gameObject;
+        });
         entry.killAllMapButton = MapButton("KillAllButton", "mapKillAll");
         entry.protectMapButton = MapButton("ProtectButton", "mapProtect");
         entry.bossMapButton = MapButton("BossButton", "mapBoss");
@@ -157,7 +165,7 @@ public static class GamePanelLevel
         p.kills = Build.Label(t, "Kills");
         p.deaths = Build.Label(t, "Deaths");
         p.headshots = Build.Label(t, "Headshots");
-        Build.Button(t, "Close", p.gameObject, "OnClose");
+        Build.Button(t, "Close", p.gameObject, "OnClose").AddComponent<UIButtonSoundGobal>().messageName = "PlayButtonBackSound";
         p.gameObject.SetActive(false);
         return p.gameObject;
     }

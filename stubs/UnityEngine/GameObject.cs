@@ -167,6 +167,7 @@ namespace UnityEngine
         {
             bool rooted = name.StartsWith("/");
             string[] parts = name.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return null;
             foreach (GameObject g in Host.objects) {
                 if (g.destroyed || !g.activeInHierarchy) continue;
                 Transform p = g.t;

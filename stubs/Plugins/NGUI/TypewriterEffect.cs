@@ -15,7 +15,7 @@ public class TypewriterEffect : MonoBehaviour
 	public void ShowText(string text) {
 		mText = text ?? "";
 		mOffset = 0;
-		mNextChar = Time.time;
+		mNextChar = RealTime.time;
 		label.text = "";
 	}
 
@@ -29,7 +29,7 @@ public class TypewriterEffect : MonoBehaviour
 
 	void Update() {
 		if (isFinished() || charsPerSecond <= 0) return;
-		while (mOffset < mText.Length && mNextChar <= Time.time) {
+		while (mOffset < mText.Length && mNextChar <= RealTime.time) {
 			++mOffset;
 			mNextChar += 1f / charsPerSecond;
 		}
