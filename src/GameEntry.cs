@@ -588,7 +588,13 @@ public class GameEntry : MonoBehaviour
 
 	private bool OnOfferWeapon(int _bill_id)
 	{
-		return false;
+		if (IsWeaponOfferDone(_bill_id))
+		{
+			return false;
+		}
+		CommendWeaponDialogCtrl.SetWeaponId(GetWeaponIdByBillingId(_bill_id));
+		commendweaponPanel.SetActive(true);
+		return true;
 	}
 
 	public void OnCasinoTable()

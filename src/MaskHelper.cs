@@ -8,11 +8,12 @@ public class MaskHelper : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		// sprite is read only from an anchor found by path, so Update needs anchorPath whenever
-		// anchor is set.
 		if(anchorPath != null && anchorPath.Length > 0)
 		{
 			anchor = GameObject.Find(anchorPath);
+		}
+		if(anchor != null)
+		{
 			sprite = anchor.GetComponent<UISprite>();
 		}
 		// Applies the placement at once so the first frame is already correct.

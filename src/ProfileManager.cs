@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Panel pops in from 0.2 scale each time it is enabled, and fills its labels once in Start from
-/// the player configuration.
+/// Panel pops in from 0.2 scale and fills its labels from the player configuration each time it
+/// is enabled.
 /// </summary>
 public class ProfileManager : MonoBehaviour {
 	
@@ -17,6 +17,7 @@ public class ProfileManager : MonoBehaviour {
 
 	public UILabel headshots;
 	private void OnEnable() {
+		this.updateData();
 		TweenScale tween = this.GetComponent<TweenScale>();
 		if(tween !=null) {
 			tween.enabled = true;
@@ -39,9 +40,6 @@ public class ProfileManager : MonoBehaviour {
 	}
 	
 	void Start () {
-		// Start runs once per component, so reopening the panel shows the values read the first
-		// time.
-		this.updateData();
 	}
 	
     void Update () {

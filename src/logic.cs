@@ -673,7 +673,7 @@ public class TutorialsMaskController : MonoBehaviour
     void Update()
     {
 
-        alpha += acc;
+        alpha += acc * Time.deltaTime;
 
         if (alpha > 0.5f)
         {

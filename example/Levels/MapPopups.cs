@@ -1,23 +1,107 @@
+using System;
 using UnityEngine;
 
-// The main map's popups, made from prefabs when their buttons are touched.
+// The main map's popups, made from prefabs when their buttons are touched, the top bar's pulsing money,
+// and the objects the Android side sends its messages to.
 public static class MapPopups
 {
     public static void Add(GameEntry entry, Transform panel)
     {
+        entry.topBarGoldObject = Pulse(entry.topBarLogic.goldLabel);
+        entry.topBarCashObject = Pulse(entry.topBarLogic.cashLabel);
         entry.dailyTaskObject = Host.Prefab(DailyTasks);
-        entry.onlineRewardObject = Host.Prefab(() => Build.Add<OnlineRewardsViewController>("OnlineRewards", null).gameObject);
-        entry.specialOffObject = Host.Prefab(() => Build.Add<SpecialOffPopupController>("SpecialOff", null).gameObject);
-        entry.endlessSniperMissionGameObject = Host.Prefab(() => Build.Add<EndlessSniperMissionViewController>("EndlessSniper", null).gameObject);
+        entry.onlineRewardObject = Host.Prefab(OnlineRewards);
+        entry.specialOffObject = Host.Prefab(SpecialOff);
+        entry.endlessSniperMissionGameObject = Host.Prefab(() =>
+        {
+            EndlessSniperMissionViewController v = Build.Add<EndlessSniperMissionViewController>("EndlessSniper", null);
+            Build.Button(v.transform, "Close", v.gameObject, "OnClose");
+            return v.gameObject;
+        });
         entry.onemaoGiftPanel = Gift(panel, "OneMaoGift");
         entry.bigGiftPanel = Gift(panel, "BigGift");
+        entry.commendweaponPanel = CommendWeapon(panel);
+        Build.Add<HuaweiEpay>("HuaweiEpay", null);
+        Build.Add<AndroidMessageReceiver>("AndroidMessageReceiver", null);
+    }
+
+    static GameObject Pulse(UILabel money)
+    {
+        TweenScale t = money.gameObject.AddComponent<TweenScale>();
+        t.from = new Vector3(1.3f, 1.3f, 1f);
+        t.duration = 0.5f;
+        t.enabled = false;
+        return money.gameObject;
     }
 
     static GameObject Gift(Transform panel, string name)
     {
         GameObject g = Build.Add<GiftDialogController>(name, panel).gameObject;
+        Build.Button(g.transform, "Buy", g, "OnBuy");
+        Build.Button(g.transform, "Close", g, "OnClose");
         g.SetActive(false);
         return g;
+    }
+
+    // The weapon offer: its model, name, damage, the four bars on their cell-sized backgrounds, price and buttons.
+    static GameObject CommendWeapon(Transform panel)
+    {
+        GameObject g = Build.Obj("CommendWeapon", panel);
+        g.SetActive(false);
+        CommendWeaponDialogCtrl c = g.AddComponent<CommendWeaponDialogCtrl>();
+        Transform t = g.transform;
+        c.weaponname = Build.Sprite(t, "Name");
+        c.damage = Build.Label(t, "Damage", "0").gameObject.AddComponent<WeaponDamageAnimation>();
+        c.weaponDes = Build.Label(t, "Description");
+        c.ap_accute = Build.Sprite(t, "AccBar", "bar");
+        c.ag_accute_bg = Build.Sprite(t, "AccBg", "barBg");
+        c.fp_fire = Build.Sprite(t, "FireBar", "bar");
+        c.fg_fire_bg = Build.Sprite(t, "FireBg", "barBg");
+        c.rp_replace = Build.Sprite(t, "ReloadBar", "bar");
+        c.rg_replace_bg = Build.Sprite(t, "ReloadBg", "barBg");
+        c.cp_clip = Build.Sprite(t, "ClipBar", "bar");
+        c.cg_clip_bg = Build.Sprite(t, "ClipBg", "barBg");
+        c.featureObject = Build.Obj("Feature", t);
+        c.btn_buy = Build.Button(t, "Buy", g, "OnBuy");
+        c.money_label = Build.Label(c.btn_buy.transform, "Price");
+        c.btn_equipped = Build.Button(t, "Equip", g, "OnEquipped");
+        Build.Label(c.btn_equipped.transform, "Label", "EQUIP");
+        Build.Button(t, "Close", g, "OnClose");
+        c.weapon3dctrl = Build.Add<WeaponUI3DController>("Weapon3D", t);
+        c.weapon3dctrl.BoxColliders = Array.ConvertAll(GameSetting.GetInstance().weaponConfiguration.weapons, w =>
+        {
+            GameObject box = Build.Obj(w.name, c.weapon3dctrl.transform);
+            box.SetActive(false);
+            box.AddComponent<WeaponUIBlink>();
+            box.AddComponent<AsyncLoadWeapon>();
+            return box;
+        });
+        return g;
+    }
+
+    static GameObject OnlineRewards()
+    {
+        OnlineRewardsViewController v = Build.Add<OnlineRewardsViewController>("OnlineRewards", null);
+        Transform t = v.transform;
+        v.stepLabel = Build.Label(t, "Step");
+        v.timeLabel = Build.Label(t, "Time");
+        v.goldLabel = Build.Label(t, "Gold");
+        v.cashLabel = Build.Label(t, "Cash");
+        Build.Button(t, "Close", v.gameObject, "OnClose");
+        return v.gameObject;
+    }
+
+    static GameObject SpecialOff()
+    {
+        SpecialOffPopupController v = Build.Add<SpecialOffPopupController>("SpecialOff", null);
+        Transform t = v.transform;
+        v.nameLabel = Build.Label(t, "Name");
+        v.goldLabel = Build.Label(t, "Gold");
+        v.cashLabel = Build.Label(t, "Cash");
+        v.buyMoneyLabel = Build.Label(t, "Price");
+        Build.Button(t, "Buy", v.gameObject, "OnBuy");
+        Build.Button(t, "Close", v.gameObject, "OnClose");
+        return v.gameObject;
     }
 
     static GameObject DailyTasks()

@@ -29,6 +29,11 @@ public static class MissionLevel
         Transform panel = Build.Root();
         panel.root.position = new Vector3(0f, -1000f, 0f);
         Build.Obj("LookAtTarget").transform.position = new Vector3(0f, 1.6f, 30f);
+        GameObject ground = Build.Obj("Ground");
+        ground.layer = LayerMask.NameToLayer("World Collision");
+        BoxCollider floor = ground.AddComponent<BoxCollider>();
+        floor.center = new Vector3(0f, -0.6f, 0f);
+        floor.size = new Vector3(200f, 1f, 200f);
 
         GameObject main = Build.Obj("!!!FPS Player Main");
         PlayerPropsManager props = main.AddComponent<PlayerPropsManager>();
@@ -118,6 +123,7 @@ public static class MissionLevel
         Build.Button(newZombies.transform, "Continue", newZombies.gameObject, "OnContinue");
         newZombies.gameObject.SetActive(false);
         ui.pauseManager = Pause(u);
+        ui.gameObject.AddComponent<TimeFreezeFXController>().sprites = new[] { Build.Sprite(u, "TimeFreeze", "timeFreeze") };
         ui.itemSlots = new SnipUIItemSlot[4];
         for (int i = 0; i < 4; i++)
         {

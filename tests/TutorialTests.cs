@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The tutorial steps of the two tutorial missions, the profile, the pause panel's music, sound and aiming
+// sensitivity; and the slips on that way.
+public class TutorialTests
+{
+    const string Steps = "PlayerTutorials/Camera/Panel/", Hud = "UI Root/Camera/Panel/SnipUIManager/";
+
+    static void StartTutorialMission(int state)
+    {
+        Play.NewGame();
+        LevelController.GetInstance().transmitObject = null;
+        Play.Save.tutorialsState = state;
+        Play.Setting.save();
+        Play.Restart();
+        Play.Do("send PanelLogic OnShowTutorials" + (state <= 15 ? 0 : 1) + "MissionInfo",
+            "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
+        Assert.Equal("street", Application.loadedLevelName);
+    }
+
+    static string Tap(int step) { return "click \"" + Steps + "Tutorials_" + step + "(Clone)/UI/Mask\""; }
+
+    static int[] MapMissions()
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(MapButton)).Cast<MapButton>().Select(b => b.missionIndex).ToArray();
+    }
+
+    [Fact]
+    public void StepsShowTheirWordsAndTheirTriggersSaveTheNextStateUntilSkipped()
+    {
+        StartTutorialMission(1);
+        Assert.Contains("Tutorials_1(Clone)/UI/MM/Words: \"" + Play.Setting.wordManager.GetWord("m1") + "\"", Play.Do("wait 2", "show PlayerTutorials"));
+        // A tap while the words are typed only finishes them.
+        Play.Do(Tap(1), Tap(1));
+        Assert.Contains("Words: \"" + Play.Setting.wordManager.GetWord("m2") + "\"", Play.Do("show PlayerTutorials"));
+        Assert.Equal(1, Play.Save.tutorialsState);
+        Play.Do(Tap(1), "wait 1", Tap(2), "wait 2");
+        Assert.Equal(3, Play.Save.tutorialsState);
+        Assert.Contains("Tutorials_3(Clone)/UI/MM/Words: \"" + Play.Setting.wordManager.GetWord("m4") + "\"", Play.Do("show PlayerTutorials"));
+        Play.Do(Tap(3), "wait 1");
+        Assert.Equal(3, Play.Save.tutorialsState);
+        Play.Do("click \"" + Hud + "Fire\"");
+
+        // The next step's mask fades in by 1.5 a second, whatever the frame rate (it grew by 1.5 each frame).
+        TutorialsMaskController fade = null;
+        for (int i = 0; i < 20 && fade == null; i++)
+        {
+            Host.Frame(1f / 60f);
+            GameObject mask = GameObject.Find(Steps + "Tutorials_4(Clone)/UI/Mask");
+            if (mask != null) fade = mask.GetComponent<TutorialsMaskController>();
+        }
+        Host.Frame(1f / 60f);
+        float before = fade.alpha;
+        for (int i = 0; i < 3; i++) Host.Frame(1f / 60f);
+        Assert.Equal(before + 1.5f * 3f / 60f, fade.alpha, 4);
+
+        Play.Restart();
+        Assert.Equal(4, Play.Save.tutorialsState);
+        Play.Do("send PanelLogic OnStartTutorials0Story", "wait 3", "wait 2", "click \"" + Steps + "Tutorials_4(Clone)/UI/Skip\"");
+        Assert.Equal(1, PlayerPrefs.GetInt("TutorialOver"));
+        Play.Restart();
+        Assert.True(MapMissions().All(i => i > 1));
+    }
+
+    // The pause stops the clock: the slider's step comes at once and types its words; its release saves the state.
+    [Fact]
+    public void ThePauseStepsTeachTheSensitivitySliderAndTheLastStepEndsTheTutorials()
+    {
+        StartTutorialMission(24);
+        Play.Do("wait 2", "click \"" + Hud + "Pause\"", "wait 2");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Contains("Tutorials_25(Clone)/UI/MM/Words: \"" + Play.Setting.wordManager.GetWord("m26") + "\"", Play.Do("show PlayerTutorials"));
+        Play.Do("click \"" + Hud + "PauseUI_C/Sensitivity\"", "click \"" + Hud + "PauseUI_C/Continue\"", "wait 1");
+        Assert.Equal(26, Play.Save.tutorialsState);
+        Assert.Contains("Tutorials_26(Clone)", Play.Do("show PlayerTutorials"));
+
+        Play.Save.tutorialsState = 48;
+        Play.Setting.save();
+        Play.Restart();
+        Assert.Equal(new[] { 1 }, MapMissions());
+        Play.Do("send PanelLogic OnStartTutorials1Story", "wait 3", "wait 2", Tap(48), "wait 1");
+        Assert.Equal(49, Play.Save.tutorialsState);
+        Assert.DoesNotContain("Tutorials_", Play.Do("show PlayerTutorials"));
+        Play.Do("click \"" + Hud + "Pause\"", "click \"" + Hud + "PauseUI_C/Exit\"", "wait 3");
+        Assert.Equal("GamePanel", Application.loadedLevelName);
+        Assert.True(MapMissions().All(i => i > 1));
+    }
+
+    // The panel was filled in Start only: opened again it showed the first values.
+    [Fact]
+    public void TheProfileShowsTheSaveEachTimeItOpens()
+    {
+        Play.NewGame();
+        const string profile = "show \"UI Root/Camera/Panel/Profile\"";
+        Assert.Contains("Profile/Kills: \"0\"", Play.Do("send PanelLogic OnProfile", profile));
+        Play.Do("click \"UI Root/Camera/Panel/Profile/Close\"");
+        Assert.Null(GameObject.Find("UI Root/Camera/Panel/Profile"));
+        Play.Save.killZombieCount = 7;
+        Play.Save.completeMissionsCount = 2;
+        Play.Save.shootHeadCount = 3;
+        Play.Save.experience = 1000000;
+        string shown = Play.Do("send PanelLogic OnProfile", profile);
+        Assert.Contains("Profile/Kills: \"7\"", shown);
+        Assert.Contains("Profile/Missions: \"2\"", shown);
+        Assert.Contains("Profile/Headshots: \"3\"", shown);
+        Assert.True(Play.Save.GetLevel() > 1);
+        Assert.Contains("Profile/Level: \"" + Play.Save.GetLevel() + "\"", shown);
+    }
+
+    [Fact]
+    public void PauseSettingsStopTheMusicSetTheAimAndAreKeptAfterARestart()
+    {
+        Play.NewGame();
+        PlayerPrefs.SetInt("TutorialOver", 1);
+        AudioSource menu = GameObject.Find("UIBackgroundAudio").GetComponent<AudioSource>();
+        Play.Do("step");
+        Assert.True(menu.isPlaying);
+        Play.Do("send PanelLogic OnStartStory 2", "wait 3");
+        AudioSource music = GameObject.Find("!!!FPS Player Main/Music").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying);
+        Play.Do("click \"" + Hud + "Pause\"", "click \"" + Hud + "PauseUI_C/Music\"", "click \"" + Hud + "PauseUI_C/Sound\"", "drag 480 470 560 470 5");
+        Assert.False(music.isPlaying);
+        Assert.Equal(0.9f, Play.Save.sensitivity, 3);
+        SmoothMouseLook look = UnityEngine.Object.FindObjectOfType(typeof(SmoothMouseLook)) as SmoothMouseLook;
+        Assert.Equal(Mathf.Lerp(0.3f, 1f, 0.81f), look.userSensitivity, 3);
+        Assert.DoesNotContain("On [", Play.Do("show \"" + Hud + "PauseUI_C\""));
+        Play.Do("click \"" + Hud + "PauseUI_C/Continue\"");
+        Assert.Equal(1f, Time.timeScale);
+
+        Play.Restart();
+        Assert.False(Play.Save.isMusicOn || Play.Save.isSoundOn);
+        Assert.Equal(0.9f, Play.Save.sensitivity, 3);
+        Play.Do("wait 1");
+        Assert.False(GameObject.Find("UIBackgroundAudio").GetComponent<AudioSource>().isPlaying);
+    }
+
+    // Start took the anchor's sprite only when anchorPath was given: an anchor set directly threw every frame.
+    [Fact]
+    public void AMaskHoleFollowsAnAnchorSetDirectly()
+    {
+        Play.NewGame();
+        GameObject anchor = GameObject.Find("UI Root/Camera/Panel/TopBar/ExpFrame");
+        MaskHelper hole = new GameObject("Hole").AddComponent<MaskHelper>();
+        hole.anchor = anchor;
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try { Play.Do("step 2"); } finally { Console.SetOut(console); }
+        Assert.DoesNotContain("Error", log.ToString());
+        Assert.Equal(anchor.transform.position.x, hole.transform.position.x, 4);
+        Assert.Equal(anchor.transform.localScale, hole.transform.localScale);
+    }
+}
