@@ -16,7 +16,7 @@ public static class Commands
         "key <KeyCode>                  press and release a key (e.g. Escape)\n" +
         "step [n]                       run n frames (default 1)\n" +
         "wait <seconds>                 run the game for that many seconds\n" +
-        "show [object]                  the screen as text: active labels and sprites by path\n" +
+        "show [object]                  the screen as text: visible labels and sprites by path\n" +
         "level                          the loaded level\n" +
         "quit";
 
@@ -128,9 +128,9 @@ public static class Commands
     {
         if (!t.gameObject.activeSelf) return;
         UILabel label = t.GetComponent<UILabel>();
-        if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) sb.Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
+        if (label != null && label.enabled && label.alpha > 0f && !string.IsNullOrEmpty(label.text)) sb.Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
         UISprite sprite = t.GetComponent<UISprite>();
-        if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
+        if (sprite != null && sprite.enabled && sprite.alpha > 0f && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
         foreach (Transform c in t) Walk(c, path + "/" + c.name, sb);
     }
 }

@@ -50,7 +50,6 @@ public class GameSetting
         if (instance == null) {
             instance = new GameSetting();
             firstLoadTime = Time.realtimeSinceStartup;
-            instance.failOfferGift = PlayerPrefs.GetString("fail_offer_gift_name", "");
             instance.refreshGameSetting();
         }
         return instance;
@@ -96,6 +95,7 @@ public class GameSetting
         weaponConfiguration = JsonMapper.ToObject<WeaponConfiguration>(text.text);
         wordManager = new WordManager();
         staticMissionContent = new StaticMissionContent(this);
+        failOfferGift = PlayerPrefs.GetString("fail_offer_gift_name", "");
         string saved = PlayerPrefs.GetString(SAVE_KEY, "");
         playerConfiguration = saved.Length > 0 ? JsonMapper.ToObject<PlayerConfiguration>(saved) : newSave();
         levelupAwardConfiguration = new LevelupAwardConfiguration();

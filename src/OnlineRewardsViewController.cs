@@ -30,7 +30,6 @@ public class OnlineRewardsViewController : MonoBehaviour
 		if (CountdownTimer.IsEnd())
 		{
 			GameSetting.GetInstance().addResource(CountdownTimer.GetResource());
-			GameSetting.GetInstance().save();
 			CountdownTimer.DoStart();
 			topBarLogic.updateUserInfo();
 			gameEntry.updateData();
