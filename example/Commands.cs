@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -16,7 +17,7 @@ public static class Commands
         "key <KeyCode>                  press and release a key (e.g. Escape)\n" +
         "step [n]                       run n frames (default 1)\n" +
         "wait <seconds>                 run the game for that many seconds\n" +
-        "show [object]                  the screen as text: visible labels and sprites by path\n" +
+        "show [object]                  the screen as text: visible labels, sprites and buttons by path\n" +
         "level                          the loaded level\n" +
         "quit";
 
@@ -85,13 +86,28 @@ public static class Commands
         return go;
     }
 
+    // Only what a button on the screen would send: a player cannot send the Android side's messages.
     static string Send(string path, string message, string arg)
     {
         GameObject go = Find(path);
+        if (!SentByAButton(go, message)) return "no button on the screen sends " + message + " to " + path;
         if (arg == null) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
         else go.SendMessage(message, Arg(arg), SendMessageOptions.DontRequireReceiver);
         Frames(2);
         return "";
+    }
+
+    // A button: an active component with a target (itself when none) and the function it sends there.
+    static bool SentByAButton(GameObject go, string message)
+    {
+        foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
+        {
+            FieldInfo target = b.GetType().GetField("target"), function = b.GetType().GetField("functionName");
+            if (target == null || function == null || !b.gameObject.activeInHierarchy) continue;
+            GameObject t = target.GetValue(b) as GameObject;
+            if ((t == null ? b.gameObject : t) == go && message == (string)function.GetValue(b)) return true;
+        }
+        return false;
     }
 
     static object Arg(string s)
@@ -131,6 +147,7 @@ public static class Commands
         if (label != null && label.enabled && label.alpha > 0f && !string.IsNullOrEmpty(label.text)) sb.Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null && sprite.enabled && sprite.alpha > 0f && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
+        if (t.GetComponent<Collider>() != null && t.root.GetComponent<UIRoot>() != null) sb.Append(path).Append(" (button)\n");
         foreach (Transform c in t) Walk(c, path + "/" + c.name, sb);
     }
 }

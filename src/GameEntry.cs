@@ -882,7 +882,7 @@ public class GameEntry : MonoBehaviour
 			{
 				dailyTaskBtn.SetActive(true);
 			}
-			onlineRewardBtn.SetActive(false);
+			onlineRewardBtn.SetActive(true);
 			if (GameSetting.GetInstance().dailyTaskController.hasCompletedMissionButNotGetReward())
 			{
 				dailyTaskBtn.GetComponent<TweenScale>().enabled = true;
@@ -1020,7 +1020,7 @@ public class GameEntry : MonoBehaviour
 			{
 				dailyTaskBtn.SetActive(false);
 			}
-			onlineRewardBtn.SetActive(false);
+			onlineRewardBtn.SetActive(true);
 			if (GameSetting.GetInstance().dailyTaskController.hasCompletedMissionButNotGetReward())
 			{
 				dailyTaskBtn.GetComponent<TweenScale>().enabled = true;

@@ -53,24 +53,32 @@ public class OfferTests
         Assert.Null(GameObject.Find("BigGift"));
     }
 
+    // What the Android side sends after a real payment: only a test pays.
+    static void PaidByTheAndroidSide(string sku)
+    {
+        GameObject.Find("HuaweiEpay").SendMessage("PaySuccess", sku);
+    }
+
     [Fact]
     public void TheSpecialOffersBuyGrantsNothingAndEachPaySuccessFromTheAndroidSideCreditsItOnce()
     {
         Veteran();
         WeaponConfiguration.Payment offer = Play.Setting.weaponConfiguration.specialOffPayments[0];
         int cash = Play.Save.resource.cash, gold = Play.Save.resource.gold;
-        string screen = Play.Do("send PanelLogic OnSpecialOff", "show SpecialOff(Clone)");
+        Play.Save.completeMissionsCount = 5;
+        string screen = Play.Do("click \"UI Root/Camera/Panel/Bottom/GiftSpecialOff\"", "show SpecialOff(Clone)");
         Assert.Contains("Name: \"" + offer.name + "\"", screen);
         Assert.Contains("Cash: \"*" + offer.resource.cash + "\"", screen);
         Assert.Contains("Price: \"1.99\"", screen);
         Play.Do("click SpecialOff(Clone)/Buy");
         Assert.Equal(cash, Play.Save.resource.cash);
 
-        Play.Do("send HuaweiEpay PaySuccess " + offer.sku);
+        PaidByTheAndroidSide(offer.sku);
         Assert.Equal(cash + offer.resource.cash, Play.Save.resource.cash);
         Assert.Equal(gold + offer.resource.gold, Play.Save.resource.gold);
         Application.LoadLevel("GamePanel");
-        Play.Do("step 2", "send HuaweiEpay PaySuccess " + offer.sku);
+        Play.Do("step 2");
+        PaidByTheAndroidSide(offer.sku);
         Assert.Equal(cash + 2 * offer.resource.cash, Play.Save.resource.cash);
     }
 
@@ -92,21 +100,22 @@ public class OfferTests
         Assert.Null(GameObject.Find("CommendWeapon/Equip"));
     }
 
-    // Equipping follows a payment (sent here); the dialog shown again on the same map equips its new weapon.
+    // Equipping follows a payment, so the test sends it; the dialog shown again on the same map equips its new weapon.
     [Fact]
     public void TheOfferShownAgainForAHardMissionEquipsItsWeaponAndClosingItStartsThatMission()
     {
         Veteran();
         GameSetting.firstLoadTime = Time.realtimeSinceStartup - 360f;
         FailAMission();
-        Play.Do("send CommendWeapon OnEquipped", "click CommendWeapon/Close");
+        GameObject.Find("CommendWeapon").SendMessage("OnEquipped");
+        Play.Do("click CommendWeapon/Close");
         Assert.Equal("P90", Play.Setting.mainWeapon.name);
         Play.Do("send PanelLogic OnShowMissionInfo 34");
         UnityEngine.Random.seed = 1;
         Play.Do("click MissionInfo_C/Start");
         Assert.Equal("GamePanel", Application.loadedLevelName);
         Assert.Equal(34, System.Array.IndexOf(Play.Setting.staticMissionContent.missions, GameSetting.nextMission));
-        Play.Do("send CommendWeapon OnEquipped");
+        GameObject.Find("CommendWeapon").SendMessage("OnEquipped");
         Assert.Equal(CommendWeaponDialogCtrl.GetWeaponId().ToString(), Play.Setting.mainWeapon.id);
         Play.Do("click CommendWeapon/Close", "wait 3");
         Assert.Equal("factory", Application.loadedLevelName);

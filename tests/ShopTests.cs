@@ -60,7 +60,9 @@ public class ShopTests
     public void TheBankFromTheMapOpensTheShopOnTheCharacterTab()
     {
         OpenShop();
-        Play.Do("click \"" + Cam + "Panel/TopBar/Back\"", "wait 1", "send PanelLogic OnPushToBankLuckOfMoneyCash", "wait 1");
+        Play.Do("click \"" + Cam + "Panel/TopBar/Back\"", "wait 1");
+        GameObject.Find("PanelLogic").SendMessage("ShowLuckOfMoney", new Resource(0, 5000));
+        Play.Do("step", "click \"" + Cam + "Panel/Popups/LuckOfMoney(Clone)/Confirm\"", "wait 1");
         Assert.Equal("shop", Application.loadedLevelName);
         Assert.Null(LevelController.GetInstance().transmitObject);
         Assert.Contains("Panel/Character/Sprite [characterForce]", Play.Do("show"));

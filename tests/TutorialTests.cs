@@ -17,7 +17,7 @@ public class TutorialTests
         Play.Save.tutorialsState = state;
         Play.Setting.save();
         Play.Restart();
-        Play.Do("send PanelLogic OnShowTutorials" + (state <= 15 ? 0 : 1) + "MissionInfo",
+        Play.Do("send PanelLogic OnShowMissionInfo " + (state <= 15 ? 0 : 1),
             "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
         Assert.Equal("street", Application.loadedLevelName);
     }
@@ -60,7 +60,7 @@ public class TutorialTests
 
         Play.Restart();
         Assert.Equal(4, Play.Save.tutorialsState);
-        Play.Do("send PanelLogic OnStartTutorials0Story", "wait 3", "wait 2", "click \"" + Steps + "Tutorials_4(Clone)/UI/Skip\"");
+        Play.Do("send PanelLogic OnShowMissionInfo 0", "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3", "wait 2", "click \"" + Steps + "Tutorials_4(Clone)/UI/Skip\"");
         Assert.Equal(1, PlayerPrefs.GetInt("TutorialOver"));
         Play.Restart();
         Assert.True(MapMissions().All(i => i > 1));
@@ -82,7 +82,7 @@ public class TutorialTests
         Play.Setting.save();
         Play.Restart();
         Assert.Equal(new[] { 1 }, MapMissions());
-        Play.Do("send PanelLogic OnStartTutorials1Story", "wait 3", "wait 2", Tap(48), "wait 1");
+        Play.Do("send PanelLogic OnShowMissionInfo 1", "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3", "wait 2", Tap(48), "wait 1");
         Assert.Equal(49, Play.Save.tutorialsState);
         Assert.DoesNotContain("Tutorials_", Play.Do("show PlayerTutorials"));
         Play.Do("click \"" + Hud + "Pause\"", "click \"" + Hud + "PauseUI_C/Exit\"", "wait 3");
@@ -119,7 +119,7 @@ public class TutorialTests
         AudioSource menu = GameObject.Find("UIBackgroundAudio").GetComponent<AudioSource>();
         Play.Do("step");
         Assert.True(menu.isPlaying);
-        Play.Do("send PanelLogic OnStartStory 2", "wait 3");
+        Play.Do("send PanelLogic OnShowMissionInfo 2", "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
         AudioSource music = GameObject.Find("!!!FPS Player Main/Music").GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Play.Do("click \"" + Hud + "Pause\"", "click \"" + Hud + "PauseUI_C/Music\"", "click \"" + Hud + "PauseUI_C/Sound\"", "drag 480 470 560 470 5");

@@ -43,7 +43,8 @@ public static class GamePanelLevel
 
         Transform bottom = Build.Obj("Bottom", panel).transform;
         foreach (string f in new[] { "OnShop", "OnWeaponManager", "OnEquipManager", "OnSlot", "OnCasinoTable", "OnTools",
-                     "OnPushToBank", "OnPushToBankMap", "OnProfile", "OnEndlessSniper", "OnAnnouncement", "OnDebug" })
+                     "OnPushToBank", "OnPushToBankMap", "OnProfile", "OnEndlessSniper", "OnAnnouncement", "OnDebug",
+                     "OnGiftOneMao", "OnGiftBig", "OnGiftSpecialOff" })
             Build.Button(bottom, f.Substring(2), e, f);
         entry.spinnerBtn = Build.Button(bottom, "Spinner", e, "OnSpinner");
         entry.spinnerNewSignObject = Build.Sprite(entry.spinnerBtn.transform, "New", "new").gameObject;
