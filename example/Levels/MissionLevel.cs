@@ -85,6 +85,7 @@ public static class MissionLevel
         ui.hurtLabel = Build.Label(u, "Hurt");
         ui.hurtSprite = Build.Sprite(u, "HurtSign", "hurt");
         ui.bitSprite = Build.Sprite(u, "Bit", "bit");
+        ui.hurtSprite.alpha = ui.bitSprite.alpha = 0f;
         ui.clawController = Build.Add<ClawController>("Claw", u);
         ui.clawController.sprite = ui.clawController.gameObject.AddComponent<UISprite>();
         ui.clawController.sprite.spriteName = "claw";

@@ -31,7 +31,6 @@ public static class ShopLevel
         s.bankCell = Host.Prefab(BankCell).transform;
         s.shopCharacterBuyConfirm = Host.Prefab(CharacterConfirm).transform;
         s.shopItemBuyConfirm = Host.Prefab(ItemConfirm).transform;
-        s.shopBankBuyConfirm = Host.Prefab(BankConfirm).transform;
         s.luckOfMoneyGameObject = Prefabs.LuckOfMoney();
     }
 
@@ -131,18 +130,6 @@ public static class ShopLevel
         c.descriptionLabel = Build.Label(t, "Description");
         c.priceSprite = Build.Sprite(t, "PriceSign");
         c.priceLabel = Build.Label(t, "Price");
-        ConfirmButtons(c);
-        return c.gameObject;
-    }
-
-    static GameObject BankConfirm()
-    {
-        ShopBankBuyConfirm c = Ui<ShopBankBuyConfirm>("BankConfirm");
-        Transform t = c.transform;
-        c.itemSprite = Build.Sprite(t, "Sprite");
-        c.priceSprite = Build.Sprite(t, "PriceSign");
-        c.priceLabel = Build.Label(t, "Price");
-        c.buyMoneyLabel = Build.Label(t, "Money");
         ConfirmButtons(c);
         return c.gameObject;
     }

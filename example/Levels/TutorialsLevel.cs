@@ -1,8 +1,8 @@
 using UnityEngine;
 
 // The tutorial steps PlayerTutorialsController loads under its panel: "Tutorials/Tutorials_<n>" (1..15 in the first
-// tutorial mission, 16..48 in the second) and "Tutorials/Tutorials_Endless_<n>" (1..3). A step is its controller with
-// its state; its first child "UI" holds the TutorialsUIController: the mask (a tap goes on), the words, the skip button.
+// tutorial mission, 16..48 in the second). A step is its controller with its state; its first child "UI" holds the
+// TutorialsUIController: the mask (a tap goes on), the words, the skip button.
 public static class TutorialsLevel
 {
     const string Hud = "UI Root/Camera/Panel/SnipUIManager/";
@@ -12,8 +12,7 @@ public static class TutorialsLevel
         for (int n = 1; n <= 48; n++)
         {
             int s = n;
-            Host.RegisterPrefab("Tutorials/Tutorials_" + s, () => Step(s, false));
-            if (s <= 3) Host.RegisterPrefab("Tutorials/Tutorials_Endless_" + s, () => Step(s, true));
+            Host.RegisterPrefab("Tutorials/Tutorials_" + s, () => Step(s));
         }
     }
 
@@ -22,13 +21,13 @@ public static class TutorialsLevel
 
     static string Anchor(int s) { return s == 7 ? "Hp/Foreground" : s == 18 ? "Weapon" : s == 25 ? "PauseUI_C/Sensitivity/Foreground" : null; }
 
-    static GameObject Step(int state, bool endless)
+    static GameObject Step(int state)
     {
-        GameObject go = Build.Obj((endless ? "Tutorials_Endless_" : "Tutorials_") + state);
+        GameObject go = Build.Obj("Tutorials_" + state);
         go.layer = LayerMask.NameToLayer("NGUI");
         TutorialsUIController ui = Build.Add<TutorialsUIController>("UI", go.transform);
         ui.gameObject.AddComponent<UIPanel>();
-        string trigger = endless ? null : Trigger(state), anchor = endless ? null : Anchor(state);
+        string trigger = Trigger(state), anchor = Anchor(state);
         ui.triggerPath = trigger == null ? "" : Hud + trigger;
         ui.uiPaths = trigger == null ? new string[0] : new[] { Hud + trigger };
 
@@ -52,30 +51,20 @@ public static class TutorialsLevel
         ui.SkipBtn.AddComponent<UIButtonSoundGobal>().messageName = "PlayButtonBackSound";
 
         TutorialsBase step;
-        if (!endless && state == 1) step = go.AddComponent<Tutorials_1_Controller>();
-        else if (!endless && state == 18) step = go.AddComponent<Tutorials_18_Controller>();
-        else if (!endless && state == 25) step = go.AddComponent<Tutorials_25_Controller>();
+        if (state == 1) step = go.AddComponent<Tutorials_1_Controller>();
+        else if (state == 18) step = go.AddComponent<Tutorials_18_Controller>();
+        else if (state == 25) step = go.AddComponent<Tutorials_25_Controller>();
         else
         {
             TutorialsStateUniversallyController u = go.AddComponent<TutorialsStateUniversallyController>();
             u.state = state;
             u.isMaskEvent = trigger == null;
-            u.shouldLoadNextState = endless ? state < 3 : state != 15 && state != 48;
+            u.shouldLoadNextState = state != 15 && state != 48;
             // The pause stops the clock: the step after the pause button loads at once.
             u.loadNextStateDelay = state == 24 ? -0.2f : 0f;
-            if (endless)
-            {
-                u.tab = 1;
-                u.endless = state;
-                if (state == 3)
-                {
-                    u.eventObjectName = "StartEndlessSniperSFSM";
-                    u.eventFuncName = "endEndlessSniperTutorials";
-                }
-            }
             step = u;
         }
-        if (!endless && state == 9) go.AddComponent<TutorialsStory1Helper>();
+        if (state == 9) go.AddComponent<TutorialsStory1Helper>();
         step.controller = ui;
         return go;
     }

@@ -3,5 +3,4 @@ using UnityEngine;
 
 public class AIBehaviorsAnimationStates : MonoBehaviour
 {
-	public AIBehaviorsAnimationState[] states = new AIBehaviorsAnimationState[0];
 }

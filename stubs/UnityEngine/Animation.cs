@@ -26,8 +26,6 @@ namespace UnityEngine
                 return n;
             }
         }
-
-        public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
         public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string animation)
         {
@@ -36,7 +34,6 @@ namespace UnityEngine
             p.enabled = true;
             return true;
         }
-        public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0f; } }
         public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 
         internal override void EngineUpdate()

@@ -6,12 +6,10 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; } = -1;
         public static bool isLoadingLevel { get { return Host.pendingLevel >= 0 || Host.pendingAsync != null; } }
-        public static int levelCount { get { return Host.levels.Count; } }
         public static bool isPlaying { get { return true; } }
 
         public static void LoadLevel(int index) { if (Known(index, "")) Host.pendingLevel = index; }
         public static void LoadLevel(string name) { int i = Host.LevelIndex(name); if (Known(i, name)) Host.pendingLevel = i; }
-        public static AsyncOperation LoadLevelAsync(int index) { return Async(index, ""); }
         public static AsyncOperation LoadLevelAsync(string name) { return Async(Host.LevelIndex(name), name); }
         static AsyncOperation Async(int index, string name) { return Known(index, name) ? Host.pendingAsync = new AsyncOperation { level = index } : null; }
 

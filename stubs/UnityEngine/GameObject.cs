@@ -18,10 +18,6 @@ namespace UnityEngine
             t = (Transform)AddRaw(typeof(Transform));
             if (!isAsset) Host.objects.Add(this);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type c in components) AddComponent(c);
-        }
 
         public Transform transform { get { return t; } }
         public GameObject gameObject { get { return this; } }
@@ -45,7 +41,6 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         internal Component AddRaw(Type type)
         {
@@ -143,26 +138,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) { Require(Deliver(methodName, false, null), methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Require(Deliver(methodName, true, value), methodName, options); }
 
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { Require(Broadcast(methodName, false, null), methodName, options); }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Require(Broadcast(methodName, true, parameter), methodName, options);
-        }
-        bool Broadcast(string methodName, bool hasArg, object value)
-        {
-            bool got = Deliver(methodName, hasArg, value);
-            foreach (Transform child in t.children.ToArray()) got |= child.go.Broadcast(methodName, hasArg, value);
-            return got;
-        }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool got = false;
-            for (Transform p = t; !(p is null); p = p.parentT) got |= p.go.Deliver(methodName, true, value);
-            Require(got, methodName, options);
-        }
-
         public static GameObject Find(string name)
         {
             bool rooted = name.StartsWith("/");
@@ -177,7 +152,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
             GameObject[] all = FindGameObjectsWithTag(tag);

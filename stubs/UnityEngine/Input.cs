@@ -38,17 +38,12 @@ namespace UnityEngine
             current = new Touch[0];
             key = null;
         }
-
-        public static bool GetKey(KeyCode k) { return key == k; }
-        public static bool GetKeyDown(KeyCode k) { return key == k; }
         public static bool GetKeyUp(KeyCode k) { return key == k; }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && held && !wasHeld; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
         public static Vector3 mousePosition { get { return mouse; } }
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
-        public static int touchCount { get { return current.Length; } }
-        public static Touch GetTouch(int index) { return current[index]; }
         public static float GetAxis(string axisName)
         {
             if (!held || !wasHeld) return 0f;

@@ -74,7 +74,6 @@ namespace UnityEngine
             return e == null ? null : Host.StartRoutine(this, e, methodName, methodName);
         }
         public void StopCoroutine(string methodName) { Host.StopRoutines(this, methodName, null); }
-        public void StopCoroutine(IEnumerator routine) { Host.StopRoutines(this, null, routine); }
         public void StopAllCoroutines() { Host.StopRoutines(this, null, null); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
@@ -84,9 +83,5 @@ namespace UnityEngine
                 Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
             else Host.invokes.Add((this, methodName, Time.now + time, repeatRate, ++Host.invokeIds));
         }
-        public void CancelInvoke() { Host.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
-        public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-        public bool IsInvoking() { return Host.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
-        public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
     }
 }

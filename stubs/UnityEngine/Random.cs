@@ -22,28 +22,6 @@ namespace UnityEngine
             if (min > max) return min - s_Rng.Next(min - max);
             return min;
         }
-
-        public static Vector3 insideUnitSphere {
-            get {
-                Vector3 v;
-                do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-        public static Vector2 insideUnitCircle {
-            get {
-                Vector2 v;
-                do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-        public static Vector3 onUnitSphere {
-            get {
-                Vector3 v;
-                do v = insideUnitSphere; while (v.sqrMagnitude < 1e-4f);
-                return v.normalized;
-            }
-        }
         public static Quaternion rotation {
             get {
                 float u1 = value, u2 = value * 2f * Mathf.PI, u3 = value * 2f * Mathf.PI;
@@ -51,6 +29,5 @@ namespace UnityEngine
                 return new Quaternion(a * Mathf.Sin(u2), a * Mathf.Cos(u2), b * Mathf.Sin(u3), b * Mathf.Cos(u3));
             }
         }
-        public static Quaternion rotationUniform { get { return rotation; } }
     }
 }

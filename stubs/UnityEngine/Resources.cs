@@ -11,7 +11,6 @@ namespace UnityEngine
         static readonly string[] preferred = { ".txt", ".json", ".bytes", ".csv" };
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type type = systemTypeInstance;

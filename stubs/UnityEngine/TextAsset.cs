@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's TextAsset: a file under the Resources folder, as text and bytes.
+// Stand-in for the Unity engine's TextAsset: a file under the Resources folder, as text.
 using System.Text;
 
 namespace UnityEngine
@@ -8,8 +8,6 @@ namespace UnityEngine
         readonly byte[] data;
 
         internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
-
-        public byte[] bytes { get { return (byte[])data.Clone(); } }
         public string text {
             get {
                 int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;

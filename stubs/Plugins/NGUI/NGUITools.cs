@@ -1,4 +1,4 @@
-// Stand-in for NGUI's NGUITools: sound playing, child creation and hierarchy look-ups.
+// Stand-in for NGUI's NGUITools: sound playing and hierarchy look-ups.
 using UnityEngine;
 
 public static class NGUITools
@@ -6,7 +6,6 @@ public static class NGUITools
 	public static float soundVolume = 1f;
 
 	public static AudioSource PlaySound(AudioClip clip) { return PlaySound(clip, 1f, 1f); }
-	public static AudioSource PlaySound(AudioClip clip, float volume) { return PlaySound(clip, volume, 1f); }
 
 	// Plays on an AudioSource beside the scene's AudioListener (or the main camera).
 	public static AudioSource PlaySound(AudioClip clip, float volume, float pitch) {
@@ -20,21 +19,6 @@ public static class NGUITools
 		source.pitch = pitch;
 		source.PlayOneShot(clip, volume);
 		return source;
-	}
-
-	public static GameObject AddChild(GameObject parent) { return AddChild(parent, null); }
-
-	public static GameObject AddChild(GameObject parent, GameObject prefab) {
-		GameObject go = prefab != null ? (GameObject)Object.Instantiate(prefab) : new GameObject();
-		if (parent != null) {
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-			go.layer = parent.layer;
-		}
-		return go;
 	}
 
 	public static GameObject GetRoot(GameObject go) {
@@ -58,12 +42,4 @@ public static class NGUITools
 	}
 
 	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
-
-	public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
-
-	public static void Destroy(Object obj) {
-		if (obj == null) return;
-		if (obj is GameObject) ((GameObject)obj).transform.parent = null;
-		Object.Destroy(obj);
-	}
 }

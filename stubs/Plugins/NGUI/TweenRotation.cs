@@ -11,12 +11,4 @@ public class TweenRotation : UITweener
 	protected override void OnUpdate(float factor, bool isFinished) {
 		rotation = Quaternion.Slerp(Quaternion.Euler(from), Quaternion.Euler(to), factor);
 	}
-
-	public static TweenRotation Begin(GameObject go, float duration, Quaternion rot) {
-		TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
-		comp.from = comp.rotation.eulerAngles;
-		comp.to = rot.eulerAngles;
-		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-		return comp;
-	}
 }

@@ -8,6 +8,4 @@ public class UIAtlas : MonoBehaviour
 	public class Sprite { public string name; }
 
 	public List<Sprite> spriteList = new List<Sprite>();
-
-	public Sprite GetSprite(string name) { return spriteList.Find(s => s.name == name); }
 }

@@ -8,8 +8,6 @@ public class UIPanel : MonoBehaviour
 	public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;
 	public Vector4 clipRange = Vector4.zero;
 	List<UIWidget> mWidgets = new List<UIWidget>();
-
-	public List<UIWidget> widgets { get { return mWidgets; } }
 	public Transform cachedTransform { get { return transform; } }
 	public GameObject cachedGameObject { get { return gameObject; } }
 

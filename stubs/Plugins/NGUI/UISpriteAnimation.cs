@@ -14,14 +14,9 @@ public class UISpriteAnimation : MonoBehaviour
 	float mDelta = 0f;
 	int mIndex = 0;
 	bool mActive = true;
-
-	public int frames { get { return mNames.Count; } }
 	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
 	public string namePrefix { get { return mPrefix; } set { if (mPrefix != value) { mPrefix = value; RebuildSpriteList(); } } }
 	public bool loop { get { return mLoop; } set { mLoop = value; } }
-	public bool isPlaying { get { return mActive; } }
-
-	public void Reset() { mActive = true; mIndex = 0; }
 
 	void Start() { RebuildSpriteList(); }
 

@@ -32,8 +32,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	public float tweenFactor { get { return mFactor; } }
-
 	void Update() {
 		float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
 		float time = ignoreTimeScale ? RealTime.time : Time.time;
@@ -71,17 +69,6 @@ public abstract class UITweener : MonoBehaviour
 		if (val < 0.909090f) { val -= 0.818181f; return 7.5625f * val * val + 0.9375f; }
 		val -= 0.9545454f;
 		return 7.5625f * val * val + 0.984375f;
-	}
-
-	public void Play(bool forward) {
-		mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		if (!forward) mAmountPerDelta = -mAmountPerDelta;
-		enabled = true;
-	}
-
-	public void Toggle() {
-		if (mFactor > 0f) mAmountPerDelta = -amountPerDelta; else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		enabled = true;
 	}
 
 	public void Reset() {

@@ -12,7 +12,6 @@ public class UIWidget : MonoBehaviour
 
 	public float alpha { get { return color.a; } set { Color c = color; c.a = value; color = c; } }
 	public Transform cachedTransform { get { return transform; } }
-	public GameObject cachedGameObject { get { return gameObject; } }
 	public virtual Vector2 relativeSize { get { return Vector2.one; } }
 
 	// NGUI 2.x meaning: the offset of the pivot from the top-left corner, in relative size units.
