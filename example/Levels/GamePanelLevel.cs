@@ -138,16 +138,7 @@ public static class GamePanelLevel
         n.priceSprite = Build.Sprite(t, "PriceSign");
         n.weaponSprite = Build.Sprite(t, "Weapon");
         n.damageLabel = Build.Label(t, "Damage");
-        n.damageProgress = Build.Sprite(t, "DamageBar", "bar");
-        n.accProgress = Build.Sprite(t, "AccBar", "bar");
-        n.fireProgress = Build.Sprite(t, "FireBar", "bar");
-        n.reloadProgress = Build.Sprite(t, "ReloadBar", "bar");
-        n.clipProgress = Build.Sprite(t, "ClipBar", "bar");
-        n.damageProgressBg = Build.Sprite(t, "DamageBg", "barBg");
-        n.accProgressBg = Build.Sprite(t, "AccBg", "barBg");
-        n.fireProgressBg = Build.Sprite(t, "FireBg", "barBg");
-        n.reloadProgressBg = Build.Sprite(t, "ReloadBg", "barBg");
-        n.clipProgressBg = Build.Sprite(t, "ClipBg", "barBg");
+        WeaponLevel.StatBars(n);
         n.star = Prefabs.Stars(t);
         Build.Button(t, "Buy", n.gameObject, "OnBuy");
         Build.Button(t, "Close", n.gameObject, "OnClose");
