@@ -18,6 +18,7 @@ public static class Commands
         "step [n]                       run n frames (default 1)\n" +
         "wait <seconds>                 run the game for that many seconds\n" +
         "show [object]                  the screen as text: visible labels, sprites and buttons by path\n" +
+        "<object>#n                     the n-th (from 0) of the objects the path names, as show lists them\n" +
         "level                          the loaded level\n" +
         "quit";
 
@@ -79,33 +80,58 @@ public static class Commands
 
     static void Frames(int n) { for (int i = 0; i < n; i++) Host.Frame(); }
 
+    // "path#n" names the n-th (from 0) active object that the path fits, in the order show lists them.
     static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find(path);
+        int hash = path.LastIndexOf('#'), n;
+        GameObject go = hash > 0 && int.TryParse(path.Substring(hash + 1), out n)
+            ? Roots().SelectMany(All).Where(t => t.gameObject.activeInHierarchy && ("/" + Path(t)).EndsWith("/" + path.Substring(0, hash)))
+                .Select(t => t.gameObject).ElementAtOrDefault(n)
+            : GameObject.Find(path);
         if (go == null) throw new ArgumentException("no active object '" + path + "'");
         return go;
+    }
+
+    static IEnumerable<Transform> Roots()
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.parent == null);
+    }
+
+    static IEnumerable<Transform> All(Transform t)
+    {
+        return new[] { t }.Concat(t.Cast<Transform>().SelectMany(All));
+    }
+
+    // A button whose collider is off (UIButton.isEnabled = false) takes no touch.
+    static bool Off(GameObject go)
+    {
+        Collider c = go.GetComponent<Collider>();
+        return c != null && !c.enabled;
     }
 
     // Only what a button on the screen would send: a player cannot send the Android side's messages.
     static string Send(string path, string message, string arg)
     {
         GameObject go = Find(path);
-        if (!SentByAButton(go, message)) return "no button on the screen sends " + message + " to " + path;
+        if (!SentByAButton(go, message, arg == null ? null : Arg(arg)))
+            return "no button on the screen sends " + message + (arg == null ? "" : " " + arg) + " to " + path;
         if (arg == null) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
         else go.SendMessage(message, Arg(arg), SendMessageOptions.DontRequireReceiver);
         Frames(2);
         return "";
     }
 
-    // A button: an active component with a target (itself when none) and the function it sends there.
-    static bool SentByAButton(GameObject go, string message)
+    // A button: an active component whose collider is on, with a target (itself when none), the function it sends
+    // there with its argument (a map button's mission; the others send their own object, which no one types).
+    static bool SentByAButton(GameObject go, string message, object arg)
     {
         foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
         {
             FieldInfo target = b.GetType().GetField("target"), function = b.GetType().GetField("functionName");
-            if (target == null || function == null || !b.gameObject.activeInHierarchy) continue;
+            if (target == null || function == null || !b.gameObject.activeInHierarchy || Off(b.gameObject)) continue;
             GameObject t = target.GetValue(b) as GameObject;
-            if ((t == null ? b.gameObject : t) == go && message == (string)function.GetValue(b)) return true;
+            object sent = b is MapButton ? (object)((MapButton)b).missionIndex : null;
+            if ((t == null ? b.gameObject : t) == go && message == (string)function.GetValue(b) && Equals(arg, sent)) return true;
         }
         return false;
     }
@@ -122,6 +148,7 @@ public static class Commands
     static string Click(string path)
     {
         GameObject go = Find(path);
+        if (Off(go)) return path + " is switched off: it takes no touch";
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -132,8 +159,7 @@ public static class Commands
     public static string Show(string under = null)
     {
         StringBuilder sb = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
-        IEnumerable<Transform> roots = under != null ? new[] { Find(under).transform }
-            : UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.parent == null);
+        IEnumerable<Transform> roots = under != null ? new[] { Find(under).transform } : Roots();
         foreach (Transform t in roots) Walk(t, Path(t), sb);
         return sb.ToString().TrimEnd();
     }
@@ -147,7 +173,11 @@ public static class Commands
         if (label != null && label.enabled && label.alpha > 0f && !string.IsNullOrEmpty(label.text)) sb.Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null && sprite.enabled && sprite.alpha > 0f && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
-        if (t.GetComponent<Collider>() != null && t.root.GetComponent<UIRoot>() != null) sb.Append(path).Append(" (button)\n");
+        bool ui = t.root.GetComponent<UIRoot>() != null;
+        if (t.GetComponent<Collider>() != null && !Off(t.gameObject) && ui) sb.Append(path).Append(" (button)\n");
+        // What the game turns on the screen (a wheel): its angle in degrees.
+        int rot = (int)Math.Round(t.localEulerAngles.z) % 360;
+        if (rot != 0 && ui) sb.Append(path).Append(" [rot ").Append(rot).Append("]\n");
         foreach (Transform c in t) Walk(c, path + "/" + c.name, sb);
     }
 }

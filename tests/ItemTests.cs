@@ -16,7 +16,8 @@ public class ItemTests
             Play.Save.itemSlots[i].itemId = items[i].id;
             Play.Setting.rewardItems(items[i], 1);
         }
-        Play.Do("send PanelLogic OnShowMissionInfo 2", "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 1.5");
+        Play.Briefing(2);
+        Play.Do("click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 1.5");
         return GameObject.Find("!!!FPS Player Main").GetComponent<PlayerPropsManager>();
     }
 

@@ -15,7 +15,8 @@ public class MissionTests
         Play.NewGame();
         LevelController.GetInstance().transmitObject = null;
         PlayerPrefs.SetInt("TutorialOver", 1);
-        Play.Do("send PanelLogic OnShowMissionInfo " + index, "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
+        Play.Briefing(index);
+        Play.Do("click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
         Assert.Contains(Application.loadedLevelName, new[] { "street", "factory" });
     }
 

@@ -110,7 +110,7 @@ public class OfferTests
         GameObject.Find("CommendWeapon").SendMessage("OnEquipped");
         Play.Do("click CommendWeapon/Close");
         Assert.Equal("P90", Play.Setting.mainWeapon.name);
-        Play.Do("send PanelLogic OnShowMissionInfo 34");
+        Play.Briefing(34);
         UnityEngine.Random.seed = 1;
         Play.Do("click MissionInfo_C/Start");
         Assert.Equal("GamePanel", Application.loadedLevelName);

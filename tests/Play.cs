@@ -36,6 +36,13 @@ public static class Play
         return output;
     }
 
+    // Any mission's briefing, opened from the map's debug panel: Generate, the mission's button, the panel closed.
+    public static void Briefing(int mission)
+    {
+        Do("click \"UI Root/Camera/Panel/Bottom/Debug\"", "click DebugMissions/Generate", "click \"DebugMapButton(Clone)#" + mission + "\"",
+            "click \"UI Root/Camera/Panel/Bottom/Debug\"");
+    }
+
     public static GameSetting Setting { get { return GameSetting.GetInstance(); } }
 
     public static PlayerConfiguration Save { get { return GameSetting.GetInstance().playerConfiguration; } }

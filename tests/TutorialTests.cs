@@ -119,7 +119,8 @@ public class TutorialTests
         AudioSource menu = GameObject.Find("UIBackgroundAudio").GetComponent<AudioSource>();
         Play.Do("step");
         Assert.True(menu.isPlaying);
-        Play.Do("send PanelLogic OnShowMissionInfo 2", "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
+        Play.Briefing(2);
+        Play.Do("click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
         AudioSource music = GameObject.Find("!!!FPS Player Main/Music").GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Play.Do("click \"" + Hud + "Pause\"", "click \"" + Hud + "PauseUI_C/Music\"", "click \"" + Hud + "PauseUI_C/Sound\"", "drag 480 470 560 470 5");
