@@ -70,7 +70,7 @@ public static class Build
         Camera camera = Add<Camera>("Camera", root.transform);
         camera.orthographic = true;
         camera.orthographicSize = 1f;
-        camera.nearClipPlane = -10f;
+        camera.nearClipPlane = -2f;
         camera.farClipPlane = 10f;
         camera.cullingMask = 1 << root.layer;
         camera.gameObject.AddComponent<UICamera>().eventReceiverMask = 1 << root.layer;

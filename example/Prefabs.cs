@@ -8,6 +8,7 @@ public static class Prefabs
     {
         TopBarLogic bar = Build.Add<TopBarLogic>("TopBar", parent);
         Transform t = bar.transform;
+        t.localPosition = new Vector3(0f, 290f, 0f);
         bar.levelLabel = Build.Label(t, "Level");
         bar.goldLabel = Build.Label(t, "Gold");
         bar.cashLabel = Build.Label(t, "Cash");
@@ -21,11 +22,14 @@ public static class Prefabs
         bar.panelLoading = Build.Obj("Loading", t);
         Build.Label(bar.panelLoading.transform, "Text", "Loading...");
         bar.panelLoading.SetActive(false);
+        // Back at the top left, where canGoBack looks for it: (0.5 + x / 960, 1 - y / 640) of the screen.
         bar.backBtn = Build.Button(t, "Back", bar.gameObject, "OnBack").transform;
-        Build.Button(t, "Bank", bar.gameObject, "OnPushToBank");
-        Build.Button(t, "Equip", bar.gameObject, "OnPushToEquip");
-        Build.Button(t, "Weapon", bar.gameObject, "OnPushToWeapon");
+        bar.backBtn.localPosition = new Vector3(-420f, 15f, 0f);
+        Build.Button(t, "Bank", bar.gameObject, "OnPushToBank").transform.localPosition = new Vector3(-180f, 15f, 0f);
+        Build.Button(t, "Equip", bar.gameObject, "OnPushToEquip").transform.localPosition = new Vector3(180f, 15f, 0f);
+        Build.Button(t, "Weapon", bar.gameObject, "OnPushToWeapon").transform.localPosition = new Vector3(300f, 15f, 0f);
         GameObject video = Build.Button(t, "Video", bar.gameObject, "OpenGiftDialog");
+        video.transform.localPosition = new Vector3(420f, 15f, 0f);
         video.AddComponent<UIButton>();
         bar.videoSprite = video.AddComponent<UISprite>();
         bar.videoSprite.spriteName = "video";

@@ -57,14 +57,33 @@ public class MapTests
         Assert.Null(GameObject.Find("MissionInfo_C"));
     }
 
+    // The map's bottom buttons lie in two rows of ten from (48, 20), 96 apart; WeaponManager is the second, Rate the 17th.
     [Fact]
     public void NotEnoughMoneyConfirmLeadsToTheBank()
     {
         Play.NewGame();
-        GameObject.Find("PanelLogic").SendMessage("ShowLuckOfMoney", new Resource(5, 0));
-        Play.Do("step");
-        Assert.Contains("LuckOfMoney(Clone)/Num: \"5\"", Play.Do("show"));
-        Play.Do("click \"UI Root/Camera/Panel/Popups/LuckOfMoney(Clone)/Confirm\"", "step 2");
+        LevelController.GetInstance().transmitObject = null;
+        Play.Do("touch 144 20", "wait 2", "click Weapons/5", "click BuyButton");
+        Assert.Contains("LuckOfMoney(Clone)/Num: \"25\"", Play.Do("show"));
+        Play.Do("click LuckOfMoney(Clone)/Confirm", "wait 1");
         Assert.Equal("shop", Application.loadedLevelName);
+        Assert.Equal(20, Play.Save.resource.gold);
+    }
+
+    [Fact]
+    public void TheVideoPaysOnceThenWaitsAndHoldingRateFourSecondsPays()
+    {
+        Play.NewGame();
+        Play.Do("click \"UI Root/Camera/Panel/TopBar/Video\"");
+        Assert.Equal(new[] { 50, 13000 }, new[] { Play.Save.resource.gold, Play.Save.resource.cash });
+        string bar = Play.Do("click \"UI Root/Camera/Panel/TopBar/Video\"", "touch 900 625", "show TopBar");
+        Assert.Equal(new[] { 50, 13000 }, new[] { Play.Save.resource.gold, Play.Save.resource.cash });
+        Assert.Contains("Video/Time: \"00:04:", bar);
+        Assert.DoesNotContain("Video (button)", bar);
+
+        Play.Do("touch 624 70", "wait 5", "drag 624 70 624 70 100");
+        Assert.Equal(50, Play.Save.resource.gold);
+        Play.Do("drag 624 70 624 70 125");
+        Assert.Equal(new[] { 55, 13100 }, new[] { Play.Save.resource.gold, Play.Save.resource.cash });
     }
 }

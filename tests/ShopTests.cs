@@ -57,12 +57,14 @@ public class ShopTests
     }
 
     [Fact]
-    public void TheBankFromTheMapOpensTheShopOnTheCharacterTab()
+    public void TheBankForTooLittleCashOpensTheShopOnTheCharacterTab()
     {
-        OpenShop();
-        Play.Do("click \"" + Cam + "Panel/TopBar/Back\"", "wait 1");
-        GameObject.Find("PanelLogic").SendMessage("ShowLuckOfMoney", new Resource(0, 5000));
-        Play.Do("step", "click \"" + Cam + "Panel/Popups/LuckOfMoney(Clone)/Confirm\"", "wait 1");
+        LevelController.GetInstance().transmitObject = null;
+        Play.NewGame();
+        Play.Save.resource = new Resource(20, 500);
+        Play.Do("send PanelLogic OnEquipManager", "wait 1", "click LeftWeapon", "click BuyConfirm(Clone)/Buy");
+        Assert.Contains("LuckOfMoney(Clone)/Sign [cash]", Play.Do("show"));
+        Play.Do("click LuckOfMoney(Clone)/Confirm", "wait 1");
         Assert.Equal("shop", Application.loadedLevelName);
         Assert.Null(LevelController.GetInstance().transmitObject);
         Assert.Contains("Panel/Character/Sprite [characterForce]", Play.Do("show"));

@@ -9,7 +9,17 @@ public static class GamePanelLevel
         Host.RegisterPrefab("Gift/Announcement", () =>
         {
             AnnouncementDialogCtrl c = Build.Add<AnnouncementDialogCtrl>("Announcement", null);
-            Build.Button(c.transform, "Close", c.gameObject, "OnClose");
+            c.gameObject.layer = LayerMask.NameToLayer("NGUI");
+            c.boxCollider = Build.Obj("Mask", c.transform);
+            c.boxCollider.AddComponent<BoxCollider>();
+            c.label_text1 = Build.Label(c.transform, "Text");
+            c.label_text1.transform.localPosition = new Vector3(0f, 200f, 0f);
+            c.label_text_title_parent = Build.Obj("Contents", c.transform);
+            // The row that each line of the notice is copied from.
+            c.label_text_contents = new[] { Build.Label(c.label_text_title_parent.transform, "Row") };
+            c.label_text_contents[0].gameObject.SetActive(false);
+            // In front of the mask, which the popup sets 15 units towards the camera.
+            Build.Button(c.transform, "Close", c.gameObject, "OnClose").transform.localPosition = new Vector3(280f, 200f, -20f);
             return c.gameObject;
         });
     }
@@ -21,6 +31,7 @@ public static class GamePanelLevel
         GameObject e = entry.gameObject;
         entry.root = panel.GetComponentInParent<UIRoot>();
         entry.topBarLogic = Prefabs.TopBar(panel);
+        entry.topBarLogic.backBtn.gameObject.SetActive(false); // the map is the first screen: no way back
         Prefabs.Music(null);
         Build.Add<CountdownTimer>("CountdownTimer", null);
 
@@ -60,20 +71,29 @@ public static class GamePanelLevel
         entry.onlineRewardBtn = Build.Button(bottom, "OnlineRewards", e, "OnOnlineRewards");
         entry.onlineRewardBtn.AddComponent<TweenRotation>().style = UITweener.Style.Loop;
         entry.specialOffBtn = Build.Button(bottom, "SpecialOff", e, "OnSpecialOff");
+        for (int i = 0; i < bottom.childCount; i++) bottom.GetChild(i).localPosition = new Vector3(-432f + 96f * (i % 10), -300f + 50f * (i / 10), 0f);
         entry.vungleButton = Build.Obj("Vungle", bottom);
         entry.vungleGold = Build.Obj("VungleGold", bottom);
         entry.fromFirstLoadObject = Build.Obj("FromFirstLoad", panel);
         entry.fromFirstLoadObject.SetActive(false);
 
+        // The debug panel, in front of the map: a grid of 15 buttons a row, one for each mission, and its two buttons.
         entry.debugMissionGameObject = Build.Obj("DebugMissions", panel);
-        entry.debugMapButtonPanel = Build.Add<UIGrid>("Grid", entry.debugMissionGameObject.transform).transform;
-        Build.Button(entry.debugMissionGameObject.transform, "Reset", e, "OnDebugReset");
-        Build.Button(entry.debugMissionGameObject.transform, "Generate", e, "generateDebugStory");
+        entry.debugMissionGameObject.transform.localPosition = new Vector3(0f, 0f, -20f);
+        UIGrid grid = Build.Add<UIGrid>("Grid", entry.debugMissionGameObject.transform);
+        grid.transform.localPosition = new Vector3(-420f, 220f, 0f);
+        grid.cellWidth = 60f;
+        grid.cellHeight = 40f;
+        grid.maxPerLine = 15;
+        entry.debugMapButtonPanel = grid.transform;
+        Build.Button(entry.debugMissionGameObject.transform, "Reset", e, "OnDebugReset").transform.localPosition = new Vector3(200f, -200f, 0f);
+        Build.Button(entry.debugMissionGameObject.transform, "Generate", e, "generateDebugStory").transform.localPosition = new Vector3(320f, -200f, 0f);
         entry.debugMissionGameObject.SetActive(false);
         entry.mapButton = Host.Prefab(() =>
         {
             GameObject b = Build.Obj("DebugMapButton");
-            b.AddComponent<BoxCollider>();
+            b.layer = LayerMask.NameToLayer("NGUI");
+            b.AddComponent<BoxCollider>().size = new Vector3(56f, 36f, 1f);
             b.AddComponent<DebugMapButton>().label = Build.Label(b.transform, "Label");
             return b;
         });
@@ -95,7 +115,8 @@ public static class GamePanelLevel
         return Host.Prefab(() =>
         {
             GameObject b = Build.Obj(name);
-            b.AddComponent<BoxCollider>();
+            b.layer = LayerMask.NameToLayer("NGUI");
+            b.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
             b.AddComponent<UISprite>().spriteName = sprite;
             MapButton m = b.AddComponent<MapButton>();
             m.functionName = "OnShowMissionInfo";

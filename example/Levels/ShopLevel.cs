@@ -16,7 +16,6 @@ public static class ShopLevel
         GameObject l = s.gameObject;
         s.camera = panel.parent;
         s.topBar = Prefabs.TopBar(panel);
-        s.topBar.transform.localPosition = new Vector3(0f, 290f, 0f);
         s.characterBtnSprite = Build.Sprite(Tab(panel, "Character", l, "OnCharacter", -300f).transform, "Sprite");
         s.itemsBtnSprite = Build.Sprite(Tab(panel, "Items", l, "OnItems", -150f).transform, "Sprite");
         s.BankButtonOBJ = Tab(panel, "Bank", l, "OnBank", 0f);

@@ -1,6 +1,7 @@
 using UnityEngine;
 
-// "slot": SlotController with three reels (UIGrid + SlotGrid) in world units, their spin buttons and the back button.
+// "slot": SlotController with three reels (UIGrid + SlotGrid) in world units, their spin buttons, the back button
+// and the top bar.
 public static class SlotLevel
 {
     public static void Register()
@@ -21,6 +22,7 @@ public static class SlotLevel
             });
             foreach (string f in new[] { "OnSpinLeft", "OnSpinMid", "OnSpinRight", "OnBack" })
                 Build.Button(panel, f.Substring(2), c.gameObject, f);
+            Prefabs.TopBar(panel);
         });
     }
 
