@@ -10,6 +10,7 @@ public static class LoadingLevel
             Transform panel = Build.Root();
             LoadingScenLogic logic = Build.Add<LoadingScenLogic>("LoadingScenLogic", panel);
             logic.progressBar = Build.Slider(panel, "Progress");
+            logic.progressBar.sliderValue = 0f;
             logic.loadingPoint = new UISprite[4];
             for (int i = 0; i < 4; i++) logic.loadingPoint[i] = Build.Sprite(panel, "Dot" + i, "loadingPoint");
             logic.label = Build.Label(panel, "Tip");

@@ -13,7 +13,6 @@ public static class ScoreLevel
     {
         Transform panel = Build.Root();
         ScoreController s = Build.Add<ScoreController>("Score", panel);
-        Build.Add<ScoreViewController>("ScoreView", panel);
         s.root = panel.GetComponentInParent<UIRoot>();
         Build.Button(panel, "Background", s.gameObject, "OnClose").GetComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
         s.missionSuccessOrFailSprite = Build.Sprite(panel, "Result");
@@ -50,7 +49,7 @@ public static class ScoreLevel
         {
             LevelupItemController item = Build.Add<LevelupItemController>("Award", null);
             item.itemSprite = Build.Sprite(item.transform, "Icon");
-            item.itemSprite.gameObject.AddComponent<ScaleToFitBound>();
+            item.itemSprite.gameObject.AddComponent<ScaleToFitBound>().bounds = new Vector2(60f, 60f);
             item.numLabel = Build.Label(item.transform, "Num");
             return item.gameObject;
         });
