@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 // The story of a mission, on the story prefab: StoryController enables it once mission and
 // storyController are set. It places the player, starts its SZEvent children, brings the zombies
@@ -46,8 +47,7 @@ public class SFSM_Sniper_Zombie : MonoBehaviour
 	private float playTime;
 	private float lastSpawnTime = -100f;
 	private int spawnedNum;
-	private ZombieAI boss;
-	private bool bossKilled;
+	private List<ZombieAI> bosses = new List<ZombieAI>();
 	private int killStreak;
 	private float lastKillTime = -100f;
 
@@ -83,10 +83,6 @@ public class SFSM_Sniper_Zombie : MonoBehaviour
 		{
 			spawnZombie();
 		}
-		if (boss != null && !boss.isLive)
-		{
-			bossKilled = true;
-		}
 		if (isGoalMet())
 		{
 			finish(true);
@@ -101,7 +97,7 @@ public class SFSM_Sniper_Zombie : MonoBehaviour
 	{
 		if (storyEnemyType == StoryEnemyType.Boss)
 		{
-			return bossKilled;
+			return bosses.Count > 0 && bosses.TrueForAll(b => b == null || !b.isLive);
 		}
 		if (storyEnemyType == StoryEnemyType.Protect)
 		{
@@ -120,7 +116,7 @@ public class SFSM_Sniper_Zombie : MonoBehaviour
 		zombie.attackPoint *= (float)mission.attack_Rate;
 		if (zombie is BossAI)
 		{
-			boss = zombie;
+			bosses.Add(zombie);
 		}
 		spawnedNum++;
 		lastSpawnTime = Time.time;
