@@ -28,6 +28,7 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback, IPauseCallback
 	public NewZombieTypeController newZombieTypeController;
 	public SnipUIPauseManager pauseManager;
 	public SnipUIItemSlot[] itemSlots;
+	public Transform[] leftHandAimButtons;
 	public AudioClip button1Clip;
 	public AudioClip button2Clip;
 	public AudioClip buttonBackClip;
@@ -275,9 +276,15 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback, IPauseCallback
 		playerPropsManager.updateMusicState();
 	}
 
-	// No setting keeps the hand the aim is on.
+	// The aim and fire buttons go to the left hand's side, or back to the right's; no setting keeps it.
 	public void OnUpdateLeftHandAimState(bool flag)
 	{
+		foreach (Transform button in leftHandAimButtons)
+		{
+			Vector3 p = button.localPosition;
+			p.x = flag ? -Mathf.Abs(p.x) : Mathf.Abs(p.x);
+			button.localPosition = p;
+		}
 	}
 
 	public void OnExit()

@@ -43,7 +43,7 @@ public class TutorialTests
         Assert.Contains("Tutorials_3(Clone)/UI/MM/Words: \"" + Play.Setting.wordManager.GetWord("m4") + "\"", Play.Do("show PlayerTutorials"));
         Play.Do(Tap(3), "wait 1");
         Assert.Equal(3, Play.Save.tutorialsState);
-        Play.Do("click \"" + Hud + "Fire\"");
+        Play.Do("click \"" + Hud + "Touch/Fire\"");
 
         // The next step's mask fades in by 1.5 a second, whatever the frame rate (it grew by 1.5 each frame).
         TutorialsMaskController fade = null;
@@ -71,7 +71,7 @@ public class TutorialTests
     public void ThePauseStepsTeachTheSensitivitySliderAndTheLastStepEndsTheTutorials()
     {
         StartTutorialMission(24);
-        Play.Do("wait 2", "click \"" + Hud + "Pause\"", "wait 2");
+        Play.Do("wait 2", "click \"" + Hud + "Touch/Pause\"", "wait 2");
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("Tutorials_25(Clone)/UI/MM/Words: \"" + Play.Setting.wordManager.GetWord("m26") + "\"", Play.Do("show PlayerTutorials"));
         Play.Do("click \"" + Hud + "PauseUI_C/Sensitivity\"", "click \"" + Hud + "PauseUI_C/Continue\"", "wait 1");
@@ -85,7 +85,7 @@ public class TutorialTests
         Play.Do("send PanelLogic OnShowMissionInfo 1", "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3", "wait 2", Tap(48), "wait 1");
         Assert.Equal(49, Play.Save.tutorialsState);
         Assert.DoesNotContain("Tutorials_", Play.Do("show PlayerTutorials"));
-        Play.Do("click \"" + Hud + "Pause\"", "click \"" + Hud + "PauseUI_C/Exit\"", "wait 3");
+        Play.Do("click \"" + Hud + "Touch/Pause\"", "click \"" + Hud + "PauseUI_C/Exit\"", "wait 3");
         Assert.Equal("GamePanel", Application.loadedLevelName);
         Assert.True(MapMissions().All(i => i > 1));
     }
@@ -122,7 +122,7 @@ public class TutorialTests
         Play.Do("send PanelLogic OnShowMissionInfo 2", "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
         AudioSource music = GameObject.Find("!!!FPS Player Main/Music").GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
-        Play.Do("click \"" + Hud + "Pause\"", "click \"" + Hud + "PauseUI_C/Music\"", "click \"" + Hud + "PauseUI_C/Sound\"", "drag 480 470 560 470 5");
+        Play.Do("click \"" + Hud + "Touch/Pause\"", "click \"" + Hud + "PauseUI_C/Music\"", "click \"" + Hud + "PauseUI_C/Sound\"", "drag 480 470 560 470 5");
         Assert.False(music.isPlaying);
         Assert.Equal(0.9f, Play.Save.sensitivity, 3);
         SmoothMouseLook look = UnityEngine.Object.FindObjectOfType(typeof(SmoothMouseLook)) as SmoothMouseLook;

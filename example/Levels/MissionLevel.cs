@@ -89,13 +89,16 @@ public static class MissionLevel
         ui.clawController = Build.Add<ClawController>("Claw", u);
         ui.clawController.sprite = ui.clawController.gameObject.AddComponent<UISprite>();
         ui.clawController.sprite.spriteName = "claw";
+        ui.clawController.sprite.alpha = 0f;
         ui.clawController.speed = 1f;
         SplashBloodController bloods = ui.gameObject.AddComponent<SplashBloodController>();
         bloods.bloods = new SplashBlood[3];
         for (int i = 0; i < 3; i++)
         {
             bloods.bloods[i] = Build.Add<SplashBlood>("Blood" + i, u);
-            bloods.bloods[i].gameObject.AddComponent<UISprite>().spriteName = "blood";
+            UISprite blood = bloods.bloods[i].gameObject.AddComponent<UISprite>();
+            blood.spriteName = "blood";
+            blood.alpha = 0f;
             bloods.bloods[i].speed = 1f;
         }
         ui.touchObject = Build.Obj("Touch", u);
@@ -136,16 +139,18 @@ public static class MissionLevel
             ui.itemSlots[i].sprite = Build.Sprite(b.transform, "Sprite");
         }
         ui.button1Clip = ui.button2Clip = ui.buttonBackClip = Resources.Load("audio/button", typeof(AudioClip)) as AudioClip;
-        HudButton(u, "Pause", ui.gameObject, "OnPause", -430f, 280f);
-        GameObject fire = HudButton(u, "Fire", main, "OnStartFire", 400f, -250f);
+        // The buttons that setTouchDisable hides when the mission ends.
+        Transform touch = ui.touchObject.transform;
+        HudButton(touch, "Pause", ui.gameObject, "OnPause", -430f, 280f);
+        GameObject fire = HudButton(touch, "Fire", main, "OnStartFire", 400f, -250f);
         fire.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
         UIButtonMessage release = fire.AddComponent<UIButtonMessage>();
         release.target = main;
         release.functionName = "OnStopFire";
         release.trigger = UIButtonMessage.Trigger.OnRelease;
-        HudButton(u, "Reload", main, "OnReload", 400f, -170f);
-        HudButton(u, "Swap", main, "OnSwipWeapon", 400f, -90f);
-        HudButton(u, "Aim", main, "OnAim", 280f, -250f);
+        HudButton(touch, "Reload", main, "OnReload", 400f, -170f);
+        HudButton(touch, "Swap", main, "OnSwipWeapon", 400f, -90f);
+        ui.leftHandAimButtons = new[] { fire.transform, HudButton(touch, "Aim", main, "OnAim", 280f, -250f).transform };
 
         Transform tutorials = Build.Root("PlayerTutorials");
         tutorials.root.position = new Vector3(0f, -2000f, 0f);
@@ -164,6 +169,11 @@ public static class MissionLevel
         SnipUIPauseManager p = Build.Add<SnipUIPauseManager>("PauseUI_C", parent);
         GameObject g = p.gameObject;
         g.SetActive(false);
+        // In front of the HUD, its full-screen background behind its own buttons takes the touches meant for the HUD.
+        p.transform.localPosition = new Vector3(0f, 0f, -4f);
+        GameObject background = Build.Obj("Background", p.transform);
+        background.transform.localPosition = new Vector3(0f, 0f, 2f);
+        background.AddComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
         p.sensitivitySlider = Build.Slider(p.transform, "Sensitivity");
         p.sensitivitySlider.transform.localPosition = new Vector3(0f, 150f, 0f);
         p.sensitivitySlider.thumb = Build.Sprite(p.sensitivitySlider.transform, "Thumb", "thumb").transform;
@@ -172,6 +182,12 @@ public static class MissionLevel
         Build.Button(p.transform, "LeftHandAim", g, "OnLeftHandAimClick");
         Build.Button(p.transform, "Continue", g, "OnContinueClick");
         Build.Button(p.transform, "Exit", g, "OnExitClick");
+        // Apart on the panel, each button takes its own touch.
+        p.transform.Find("Sound").localPosition = new Vector3(-200f, 50f, 0f);
+        p.transform.Find("Music").localPosition = new Vector3(0f, 50f, 0f);
+        p.transform.Find("LeftHandAim").localPosition = new Vector3(200f, 50f, 0f);
+        p.transform.Find("Continue").localPosition = new Vector3(-120f, -100f, 0f);
+        p.transform.Find("Exit").localPosition = new Vector3(120f, -100f, 0f);
         return p;
     }
 

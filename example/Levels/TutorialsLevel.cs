@@ -17,7 +17,7 @@ public static class TutorialsLevel
     }
 
     // The HUD button whose touch ends the step (else a tap on the mask ends it), and the sprite the mask's hole marks.
-    static string Trigger(int s) { return s == 3 ? "Fire" : s == 5 ? "Reload" : s == 20 ? "Aim" : s == 24 ? "Pause" : null; }
+    static string Trigger(int s) { return s == 3 ? "Touch/Fire" : s == 5 ? "Touch/Reload" : s == 20 ? "Touch/Aim" : s == 24 ? "Touch/Pause" : null; }
 
     static string Anchor(int s) { return s == 7 ? "Hp/Foreground" : s == 18 ? "Weapon" : s == 25 ? "PauseUI_C/Sensitivity/Foreground" : null; }
 
