@@ -49,7 +49,6 @@ public class ItemTests
         Mission();
         FPSPlayer player = GameObject.Find("FPS Player").GetComponent<FPSPlayer>();
         GameObject slot = GameObject.Find("SnipUIManager/Item1");
-        slot.AddComponent<CheckHealthRecoverBtn>(); // the HUD has none: its pulse under 30 hp
         Use(1);
         Assert.Equal(1, Play.Setting.getPackItemNum(Config.healthRecover.id));
 
@@ -66,6 +65,21 @@ public class ItemTests
         Assert.Equal(50f, player.hitPoints);
         Play.Setting.refreshGameSetting();
         Assert.Equal(0, Play.Setting.getPackItemNum(Config.healthRecover.id));
+    }
+
+    // A shot passing 0.2 beside a head (radius 0.15) meets it only while head largen (x 1.7) lasts; the head grew about
+    // the zombie's feet, lifting it over the line of sight.
+    [Fact]
+    public void AShotBesideAHeadHitsItOnlyWhenHeadsAreLarge()
+    {
+        Mission(Config.headLargen);
+        ZombieAI zombie = Zombie(0.2f, 10f);
+        const string fire = "send \"!!!FPS Player Main\" OnStartFire", stop = "send \"!!!FPS Player Main\" OnStopFire";
+        Play.Do(fire, stop, "wait 0.5");
+        Assert.Equal(10000f, zombie.hp);
+        Use(0);
+        Play.Do(fire, stop, "wait 0.5");
+        Assert.Equal(10000f - 5 * 30f, zombie.hp);
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The items thrown during a mission, loaded by path by PlayerPropsManager: the three grenades and the two targets.
+// The items thrown during a mission, loaded by path by PlayerPropsManager: the three grenades and the decoy.
 public static class ItemPrefabsLevel
 {
     public static void Register()
@@ -15,12 +15,6 @@ public static class ItemPrefabsLevel
             return g.gameObject;
         });
         Host.RegisterPrefab("Prefabs/ZombieAttractTarget", () => Build.Add<ZombieAttractTarget>("ZombieAttractTarget", null).gameObject);
-        Host.RegisterPrefab("Prefabs/SelfDestructTarget", () =>
-        {
-            GameObject go = Build.Add<ZombieAttractTarget>("SelfDestructTarget", null).gameObject;
-            go.AddComponent<SelfDestructTarget>();
-            return go;
-        });
     }
 
     static T Grenade<T>(string name) where T : Component

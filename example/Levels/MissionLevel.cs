@@ -57,6 +57,8 @@ public static class MissionLevel
         look.ignoreCamera = panel.parent.GetComponent<Camera>();
         props.smoothMouseLook = look;
         GameObject weapons = Build.Obj("FPS Weapons", camera.transform);
+        // Held below the eyes: a grenade's aim (a ray from here) meets a zombie's body, not its head.
+        weapons.transform.localPosition = new Vector3(0f, -0.3f, 0f);
         props.playerWeapons = weapons.AddComponent<PlayerWeapons>();
         props.playerWeapons.weaponObjects = new GameObject[0];
         weapons.AddComponent<WeaponBehavior>();
@@ -138,6 +140,7 @@ public static class MissionLevel
             ui.itemSlots[i].label = Build.Label(b.transform, "Num");
             ui.itemSlots[i].sprite = Build.Sprite(b.transform, "Sprite");
         }
+        ui.itemSlots[1].gameObject.AddComponent<CheckHealthRecoverBtn>();
         ui.button1Clip = ui.button2Clip = ui.buttonBackClip = Resources.Load("audio/button", typeof(AudioClip)) as AudioClip;
         // The buttons that setTouchDisable hides when the mission ends.
         Transform touch = ui.touchObject.transform;
@@ -278,9 +281,10 @@ public static class MissionLevel
         body.size = new Vector3(0.8f, height - 0.15f, 0.5f);
         body.center = new Vector3(0f, (height - 0.15f) / 2f, 0f);
         body.gameObject.AddComponent<ZombieBody>().zombieAI = ai;
+        // The head sits at its height, so growing it (head largen) grows it around itself.
         SphereCollider head = Build.Add<SphereCollider>("Head", go.transform);
         head.radius = 0.15f;
-        head.center = new Vector3(0f, height, 0f);
+        head.transform.localPosition = new Vector3(0f, height, 0f);
         head.gameObject.AddComponent<ZombieHead>().zombieAI = ai;
         return go;
     }
