@@ -259,6 +259,10 @@ public class SmoothMouseLook : MonoBehaviour
 					// starts with a zero delta.
 					currentFPSTouch=null;
 				}
+			}else if(!Input.GetMouseButton(0))
+			{
+				// Also when the release was dropped (its button moved onto the ignored layer meanwhile).
+				currentFPSTouch=null;
 			}
 			
 			if(isInTutorials)

@@ -673,7 +673,7 @@ public class TutorialsMaskController : MonoBehaviour
     void Update()
     {
 
-        alpha += acc * Time.deltaTime;
+        alpha += acc * RealTime.deltaTime;
 
         if (alpha > 0.5f)
         {
@@ -1181,6 +1181,7 @@ public class Tutorials_1_Controller : TutorialsBase
     {
         controller.eventObject = gameObject;
         pauseManager = GameObject.Find("PauseUI_C").GetComponent<SnipUIPauseManager>();
+        GetComponentInChildren<Tutorials_25_MaskHelper>().slider = pauseManager.sensitivitySlider;
         message = pauseManager.sensitivitySlider.gameObject.AddComponent<UIButtonMessage>();
         message.trigger = UIButtonMessage.Trigger.OnRelease;
         message.target = gameObject;

@@ -90,6 +90,27 @@ public class TutorialTests
         Assert.True(MapMissions().All(i => i > 1));
     }
 
+    // The game moves a step's button onto the "Tutorials" layer and mutes the HUD's camera: the tutorials' camera,
+    // over the HUD, takes the touch to the button before the step's mask. Step 25's mask, over the pause panel, hands
+    // a drag to the sensitivity slider.
+    [Fact]
+    public void ButtonStepsAreDoneByTouchAndTheSliderStepByADrag()
+    {
+        StartTutorialMission(3);
+        Play.Do("wait 2", "touch 880 70", "wait 1");
+        Assert.Equal(4, Play.Save.tutorialsState);
+        Assert.Contains("Ammo: \"7/32\"", Play.Do("show SnipUIManager"));
+
+        StartTutorialMission(24);
+        Play.Do("wait 2", "touch 50 600", "wait 2");
+        Assert.Equal(25, Play.Save.tutorialsState);
+        Play.Do("drag 480 420 560 420", "wait 1");
+        Assert.Equal(26, Play.Save.tutorialsState);
+        Assert.Equal(0.9f, GameObject.Find(Hud + "PauseUI_C/Sensitivity").GetComponent<UISlider>().sliderValue, 3);
+        Play.Do("touch 360 220", "wait 1");
+        Assert.Equal(1f, Time.timeScale);
+    }
+
     // The panel was filled in Start only: opened again it showed the first values.
     [Fact]
     public void TheProfileShowsTheSaveEachTimeItOpens()

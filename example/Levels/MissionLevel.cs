@@ -11,8 +11,8 @@ public static class MissionLevel
     {
         Host.RegisterLevel("street", BuildLevel);
         Host.RegisterLevel("factory", BuildLevel);
-        Story("Tutorials_Story_0", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 3, "MaleZombie1");
-        Story("Tutorials_Story_1", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 4, "MaleZombie1", "FemaleZombie1");
+        Story("Tutorials_Story_0", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 10, "MaleZombie1");
+        Story("Tutorials_Story_1", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 8, "MaleZombie1", "FemaleZombie1");
         Story("Story_KillAll_1", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 6, "MaleZombie1", "FemaleZombie1", "MaleRunZombie1");
         Story("Story_Boss_1", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Boss, 4, "BossZombie1", "FatZombie1");
         Story("Story_Protect_1", SFSM_Sniper_Zombie.StoryType.TimeLimit, SFSM_Sniper_Zombie.StoryEnemyType.Protect, 10, "MaleZombie1", "FemaleZombie1");
@@ -155,8 +155,14 @@ public static class MissionLevel
         HudButton(touch, "Swap", main, "OnSwipWeapon", 400f, -90f);
         ui.leftHandAimButtons = new[] { fire.transform, HudButton(touch, "Aim", main, "OnAim", 280f, -250f).transform };
 
+        // The tutorials' root overlaps the HUD's, its steps just behind the HUD: the step's button (which the game moves
+        // onto the "Tutorials" layer) takes a touch before the step's mask; the game mutes the HUD's own camera meanwhile.
         Transform tutorials = Build.Root("PlayerTutorials");
-        tutorials.root.position = new Vector3(0f, -2000f, 0f);
+        tutorials.root.position = panel.root.position;
+        tutorials.localPosition = new Vector3(0f, 0f, 1f);
+        int layers = (1 << LayerMask.NameToLayer("NGUI")) | (1 << LayerMask.NameToLayer("Tutorials"));
+        tutorials.parent.GetComponent<Camera>().cullingMask = layers;
+        tutorials.parent.GetComponent<UICamera>().eventReceiverMask = layers;
         tutorials.root.gameObject.AddComponent<PlayerTutorialsController>().parent = tutorials;
     }
 
@@ -206,6 +212,8 @@ public static class MissionLevel
             sm.storyEnemyType = enemy;
             sm.zombieTypes = zombies;
             sm.totalZombieNum = total;
+            // The tutorials bring their zombies two at a time, so that they last through the steps.
+            if (name.StartsWith("Tutorials")) sm.maxZombieNum = 2;
             sm.initLookAtTargetPosition = new Vector3(0f, 1.6f, 30f);
             float[] xs = enemy == SFSM_Sniper_Zombie.StoryEnemyType.Normal && type == SFSM_Sniper_Zombie.StoryType.KillAll ? new[] { 0f } : new[] { 0f, -6f, 6f };
             sm.spawnPoints = new Transform[xs.Length];

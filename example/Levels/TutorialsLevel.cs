@@ -2,7 +2,8 @@ using UnityEngine;
 
 // The tutorial steps PlayerTutorialsController loads under its panel: "Tutorials/Tutorials_<n>" (1..15 in the first
 // tutorial mission, 16..48 in the second). A step is its controller with its state; its first child "UI" holds the
-// TutorialsUIController: the mask (a tap goes on), the words, the skip button.
+// TutorialsUIController: the mask (a tap goes on), the words, the skip button. Steps are on the "Tutorials" layer, which
+// the HUD camera's look filter ignores, so a drag over a step's mask still aims.
 public static class TutorialsLevel
 {
     const string Hud = "UI Root/Camera/Panel/SnipUIManager/";
@@ -24,7 +25,7 @@ public static class TutorialsLevel
     static GameObject Step(int state)
     {
         GameObject go = Build.Obj("Tutorials_" + state);
-        go.layer = LayerMask.NameToLayer("NGUI");
+        go.layer = LayerMask.NameToLayer("Tutorials");
         TutorialsUIController ui = Build.Add<TutorialsUIController>("UI", go.transform);
         ui.gameObject.AddComponent<UIPanel>();
         string trigger = Trigger(state), anchor = Anchor(state);
@@ -37,6 +38,15 @@ public static class TutorialsLevel
         ui.mask = mask.AddComponent<UIPanel>();
         mask.AddComponent<MeshRenderer>();
         TutorialsMaskController fade = mask.AddComponent<TutorialsMaskController>();
+        if (state == 25)
+        {
+            // Over the pause panel's background, under its buttons: a drag on the mask moves the sensitivity slider, its
+            // release ends the step; once over, the mask (kept while paused) leaves Continue free.
+            ui.transform.localPosition = new Vector3(0f, 0f, -4f);
+            mask.AddComponent<Tutorials_25_MaskHelper>();
+            mask.GetComponent<UIButtonMessage>().target = go;
+            mask.GetComponent<UIButtonMessage>().functionName = "OnRegionClick";
+        }
         if (anchor != null)
         {
             MaskHelper hole = Build.Add<MaskHelper>("Hole", ui.transform);
