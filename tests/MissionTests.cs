@@ -10,11 +10,17 @@ public class MissionTests
 {
     const string Fire = "send \"!!!FPS Player Main\" OnStartFire", Stop = "send \"!!!FPS Player Main\" OnStopFire";
 
-    static void StartMission(int index)
+    static void StartMission(int index, int ammo = 0, params WeaponConfiguration.ShopItem[] items)
     {
         Play.NewGame();
         LevelController.GetInstance().transmitObject = null;
         PlayerPrefs.SetInt("TutorialOver", 1);
+        Play.Setting.mainWeapon.restAmmo += ammo;
+        for (int i = 0; i < items.Length; i++)
+        {
+            Play.Save.itemSlots[1 + i].itemId = items[i].id;
+            Play.Setting.rewardItems(items[i], 1);
+        }
         Play.Do("send PanelLogic OnShowMissionInfo " + index, "click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"", "wait 3");
         Assert.Contains(Application.loadedLevelName, new[] { "street", "factory" });
     }
@@ -24,6 +30,37 @@ public class MissionTests
     static MissionReward Reward { get { return LevelController.GetInstance().transmitObject as MissionReward; } }
 
     static FPSPlayer Player { get { return GameObject.Find("FPS Player").GetComponent<FPSPlayer>(); } }
+
+    // Turns the view onto a point by a drag, as a finger does: at 8 px a frame and more the look turns
+    // 0.15 x 0.5 x 4 x 0.475 = 0.1425 degrees a pixel (the default sensitivity).
+    static void Aim(Vector3 target)
+    {
+        Vector3 to = target - Camera.main.transform.position, f = Camera.main.transform.forward;
+        int px = (int)Math.Round((Math.Atan2(to.x, to.z) - Math.Atan2(f.x, f.z)) * 180.0 / Math.PI / 0.1425);
+        if (Math.Abs(px) >= 8) Play.Do("drag 480 300 " + (480 + px) + " 300 " + Math.Abs(px) / 8, "wait 0.2");
+    }
+
+    // Aims at the zombie and fires until it falls or the mission ends.
+    static void Shoot(ZombieAI zombie)
+    {
+        for (int i = 0; i < 100 && zombie.isLive && Reward == null; i++)
+        {
+            Aim(zombie.transform.position);
+            Play.Do(Fire, Stop, "wait 0.4");
+        }
+    }
+
+    // Shoots the nearest living zombie, then the next, until the mission ends or it has that many kills.
+    static void ShootZombies(int kills)
+    {
+        while (Reward == null && Story.killZombieNum < kills)
+        {
+            ZombieAI next = UnityEngine.Object.FindObjectsOfType(typeof(ZombieAI)).Cast<ZombieAI>().Where(z => z.isLive)
+                .OrderBy(z => z.transform.position.sqrMagnitude).FirstOrDefault();
+            if (next == null) Play.Do("wait 0.5");
+            else Shoot(next);
+        }
+    }
 
     [Fact]
     public void KillAllMissionFromTheMapEndsInSuccessWithItsKillsHeadshotsAndCash()
@@ -74,6 +111,56 @@ public class MissionTests
         Assert.Null(GameObject.Find("Survivor"));
         Assert.Equal(0f, Player.damageHasReceived);
         Assert.False(Reward.isSuccess);
+    }
+
+    // "Against the Clock": ten zombies from three ways within the minute, the player walking ahead meanwhile.
+    [Fact]
+    public void ATimeLimitMissionIsWonByKillingAllInTimeAndLostWhenTimeRunsOut()
+    {
+        StartMission(5, 100);
+        ShootZombies(10);
+        Play.Do("wait 1");
+        Assert.True(Reward.isSuccess);
+        Assert.Equal(10, Reward.kills);
+        Assert.True(Reward.time < 60);
+
+        StartMission(5, 100);
+        ShootZombies(9);
+        for (int i = 0; i < 70 && Reward == null; i++) Play.Do("wait 1");
+        Assert.False(Reward.isSuccess);
+        Assert.Equal(60, Reward.time);
+        Assert.True(Player.hitPoints > 0f);
+    }
+
+    // Story_Boss_1 brings two bosses (Boss, Fat, Boss, Fat). Grenades bring both low; the one that came last falls
+    // first: the mission goes on until the other is down too.
+    [Fact]
+    public void ABossMissionIsWonOnlyWhenNoBossIsLeft()
+    {
+        StartMission(6, 40, Play.Setting.weaponConfiguration.highGrenade);
+        Play.Do("wait 3", "touch 50 350", "wait 0.6", "touch 50 420", "wait 0.6");
+        BossAI[] bosses = UnityEngine.Object.FindObjectsOfType(typeof(BossAI)).Cast<BossAI>().OrderBy(b => b.transform.position.x).ToArray();
+        Assert.Equal(2, bosses.Length);
+        Shoot(bosses[1]);
+        Play.Do("wait 1");
+        Assert.False(bosses[1].isLive);
+        Assert.True(bosses[0].isLive);
+        Assert.Null(Reward);
+        Assert.DoesNotContain("Success [", Play.Do("show SnipUIManager"));
+        Shoot(bosses[0]);
+        Play.Do("wait 1");
+        Assert.True(Reward.isSuccess);
+    }
+
+    // The pause panel's background takes the touch meant for Fire under it.
+    [Fact]
+    public void APausedGameTakesNoShots()
+    {
+        StartMission(2);
+        Play.Do("touch 50 600", "touch 880 70", "wait 1");
+        Assert.Contains("Ammo: \"8/32\"", Play.Do("show SnipUIManager"));
+        Play.Do("touch 360 220", "touch 880 70", "wait 1");
+        Assert.Contains("Ammo: \"7/32\"", Play.Do("show SnipUIManager"));
     }
 
     [Fact]
