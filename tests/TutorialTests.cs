@@ -91,8 +91,8 @@ public class TutorialTests
     }
 
     // The game moves a step's button onto the "Tutorials" layer and mutes the HUD's camera: the tutorials' camera,
-    // over the HUD, takes the touch to the button before the step's mask. Step 25's mask, over the pause panel, hands
-    // a drag to the sensitivity slider.
+    // over the HUD, takes the touch to the button before the step's mask. Step 25's mask, over the pause panel, fades in
+    // while paused and hands a drag to the sensitivity slider.
     [Fact]
     public void ButtonStepsAreDoneByTouchAndTheSliderStepByADrag()
     {
@@ -104,6 +104,8 @@ public class TutorialTests
         StartTutorialMission(24);
         Play.Do("wait 2", "touch 50 600", "wait 2");
         Assert.Equal(25, Play.Save.tutorialsState);
+        // The game is paused: the mask fades in on real time.
+        Assert.Equal(0.5f, GameObject.Find(Steps + "Tutorials_25(Clone)/UI/Mask").GetComponent<TutorialsMaskController>().alpha);
         Play.Do("drag 480 420 560 420", "wait 1");
         Assert.Equal(26, Play.Save.tutorialsState);
         Assert.Equal(0.9f, GameObject.Find(Hud + "PauseUI_C/Sensitivity").GetComponent<UISlider>().sliderValue, 3);
