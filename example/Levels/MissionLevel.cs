@@ -11,8 +11,8 @@ public static class MissionLevel
     {
         Host.RegisterLevel("street", BuildLevel);
         Host.RegisterLevel("factory", BuildLevel);
-        Story("Tutorials_Story_0", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 3, "MaleZombie1");
-        Story("Tutorials_Story_1", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 4, "MaleZombie1", "FemaleZombie1");
+        Story("Tutorials_Story_0", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 10, "MaleZombie1");
+        Story("Tutorials_Story_1", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 8, "MaleZombie1", "FemaleZombie1");
         Story("Story_KillAll_1", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Normal, 6, "MaleZombie1", "FemaleZombie1", "MaleRunZombie1");
         Story("Story_Boss_1", SFSM_Sniper_Zombie.StoryType.KillAll, SFSM_Sniper_Zombie.StoryEnemyType.Boss, 4, "BossZombie1", "FatZombie1");
         Story("Story_Protect_1", SFSM_Sniper_Zombie.StoryType.TimeLimit, SFSM_Sniper_Zombie.StoryEnemyType.Protect, 10, "MaleZombie1", "FemaleZombie1");
@@ -57,6 +57,8 @@ public static class MissionLevel
         look.ignoreCamera = panel.parent.GetComponent<Camera>();
         props.smoothMouseLook = look;
         GameObject weapons = Build.Obj("FPS Weapons", camera.transform);
+        // Held below the eyes: a grenade's aim (a ray from here) meets a zombie's body, not its head.
+        weapons.transform.localPosition = new Vector3(0f, -0.3f, 0f);
         props.playerWeapons = weapons.AddComponent<PlayerWeapons>();
         props.playerWeapons.weaponObjects = new GameObject[0];
         weapons.AddComponent<WeaponBehavior>();
@@ -89,13 +91,16 @@ public static class MissionLevel
         ui.clawController = Build.Add<ClawController>("Claw", u);
         ui.clawController.sprite = ui.clawController.gameObject.AddComponent<UISprite>();
         ui.clawController.sprite.spriteName = "claw";
+        ui.clawController.sprite.alpha = 0f;
         ui.clawController.speed = 1f;
         SplashBloodController bloods = ui.gameObject.AddComponent<SplashBloodController>();
         bloods.bloods = new SplashBlood[3];
         for (int i = 0; i < 3; i++)
         {
             bloods.bloods[i] = Build.Add<SplashBlood>("Blood" + i, u);
-            bloods.bloods[i].gameObject.AddComponent<UISprite>().spriteName = "blood";
+            UISprite blood = bloods.bloods[i].gameObject.AddComponent<UISprite>();
+            blood.spriteName = "blood";
+            blood.alpha = 0f;
             bloods.bloods[i].speed = 1f;
         }
         ui.touchObject = Build.Obj("Touch", u);
@@ -135,20 +140,29 @@ public static class MissionLevel
             ui.itemSlots[i].label = Build.Label(b.transform, "Num");
             ui.itemSlots[i].sprite = Build.Sprite(b.transform, "Sprite");
         }
+        ui.itemSlots[1].gameObject.AddComponent<CheckHealthRecoverBtn>();
         ui.button1Clip = ui.button2Clip = ui.buttonBackClip = Resources.Load("audio/button", typeof(AudioClip)) as AudioClip;
-        HudButton(u, "Pause", ui.gameObject, "OnPause", -430f, 280f);
-        GameObject fire = HudButton(u, "Fire", main, "OnStartFire", 400f, -250f);
+        // The buttons that setTouchDisable hides when the mission ends.
+        Transform touch = ui.touchObject.transform;
+        HudButton(touch, "Pause", ui.gameObject, "OnPause", -430f, 280f);
+        GameObject fire = HudButton(touch, "Fire", main, "OnStartFire", 400f, -250f);
         fire.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
         UIButtonMessage release = fire.AddComponent<UIButtonMessage>();
         release.target = main;
         release.functionName = "OnStopFire";
         release.trigger = UIButtonMessage.Trigger.OnRelease;
-        HudButton(u, "Reload", main, "OnReload", 400f, -170f);
-        HudButton(u, "Swap", main, "OnSwipWeapon", 400f, -90f);
-        HudButton(u, "Aim", main, "OnAim", 280f, -250f);
+        HudButton(touch, "Reload", main, "OnReload", 400f, -170f);
+        HudButton(touch, "Swap", main, "OnSwipWeapon", 400f, -90f);
+        ui.leftHandAimButtons = new[] { fire.transform, HudButton(touch, "Aim", main, "OnAim", 280f, -250f).transform };
 
+        // The tutorials' root overlaps the HUD's, its steps just behind the HUD: the step's button (which the game moves
+        // onto the "Tutorials" layer) takes a touch before the step's mask; the game mutes the HUD's own camera meanwhile.
         Transform tutorials = Build.Root("PlayerTutorials");
-        tutorials.root.position = new Vector3(0f, -2000f, 0f);
+        tutorials.root.position = panel.root.position;
+        tutorials.localPosition = new Vector3(0f, 0f, 1f);
+        int layers = (1 << LayerMask.NameToLayer("NGUI")) | (1 << LayerMask.NameToLayer("Tutorials"));
+        tutorials.parent.GetComponent<Camera>().cullingMask = layers;
+        tutorials.parent.GetComponent<UICamera>().eventReceiverMask = layers;
         tutorials.root.gameObject.AddComponent<PlayerTutorialsController>().parent = tutorials;
     }
 
@@ -164,6 +178,11 @@ public static class MissionLevel
         SnipUIPauseManager p = Build.Add<SnipUIPauseManager>("PauseUI_C", parent);
         GameObject g = p.gameObject;
         g.SetActive(false);
+        // In front of the HUD, its full-screen background behind its own buttons takes the touches meant for the HUD.
+        p.transform.localPosition = new Vector3(0f, 0f, -4f);
+        GameObject background = Build.Obj("Background", p.transform);
+        background.transform.localPosition = new Vector3(0f, 0f, 2f);
+        background.AddComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
         p.sensitivitySlider = Build.Slider(p.transform, "Sensitivity");
         p.sensitivitySlider.transform.localPosition = new Vector3(0f, 150f, 0f);
         p.sensitivitySlider.thumb = Build.Sprite(p.sensitivitySlider.transform, "Thumb", "thumb").transform;
@@ -172,6 +191,12 @@ public static class MissionLevel
         Build.Button(p.transform, "LeftHandAim", g, "OnLeftHandAimClick");
         Build.Button(p.transform, "Continue", g, "OnContinueClick");
         Build.Button(p.transform, "Exit", g, "OnExitClick");
+        // Apart on the panel, each button takes its own touch.
+        p.transform.Find("Sound").localPosition = new Vector3(-200f, 50f, 0f);
+        p.transform.Find("Music").localPosition = new Vector3(0f, 50f, 0f);
+        p.transform.Find("LeftHandAim").localPosition = new Vector3(200f, 50f, 0f);
+        p.transform.Find("Continue").localPosition = new Vector3(-120f, -100f, 0f);
+        p.transform.Find("Exit").localPosition = new Vector3(120f, -100f, 0f);
         return p;
     }
 
@@ -187,6 +212,8 @@ public static class MissionLevel
             sm.storyEnemyType = enemy;
             sm.zombieTypes = zombies;
             sm.totalZombieNum = total;
+            // The tutorials bring their zombies two at a time, so that they last through the steps.
+            if (name.StartsWith("Tutorials")) sm.maxZombieNum = 2;
             sm.initLookAtTargetPosition = new Vector3(0f, 1.6f, 30f);
             float[] xs = enemy == SFSM_Sniper_Zombie.StoryEnemyType.Normal && type == SFSM_Sniper_Zombie.StoryType.KillAll ? new[] { 0f } : new[] { 0f, -6f, 6f };
             sm.spawnPoints = new Transform[xs.Length];
@@ -262,9 +289,10 @@ public static class MissionLevel
         body.size = new Vector3(0.8f, height - 0.15f, 0.5f);
         body.center = new Vector3(0f, (height - 0.15f) / 2f, 0f);
         body.gameObject.AddComponent<ZombieBody>().zombieAI = ai;
+        // The head sits at its height, so growing it (head largen) grows it around itself.
         SphereCollider head = Build.Add<SphereCollider>("Head", go.transform);
         head.radius = 0.15f;
-        head.center = new Vector3(0f, height, 0f);
+        head.transform.localPosition = new Vector3(0f, height, 0f);
         head.gameObject.AddComponent<ZombieHead>().zombieAI = ai;
         return go;
     }
