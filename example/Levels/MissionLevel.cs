@@ -126,7 +126,12 @@ public static class MissionLevel
         ui.newZombieTypeController = newZombies;
         newZombies.originalItem = Host.Prefab(() => Build.Sprite(null, "Zombie").gameObject);
         newZombies.grid = Build.Add<UIGridMid>("Grid", newZombies.transform);
-        Build.Button(newZombies.transform, "Continue", newZombies.gameObject, "OnContinue");
+        // Like the pause panel: in front of the HUD, its background takes the touches meant for the HUD.
+        newZombies.transform.localPosition = new Vector3(0f, 0f, -4f);
+        GameObject cover = Build.Obj("Background", newZombies.transform);
+        cover.transform.localPosition = new Vector3(0f, 0f, 2f);
+        cover.AddComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
+        Build.Button(newZombies.transform, "Continue", newZombies.gameObject, "OnContinue").transform.localPosition = new Vector3(0f, -150f, 0f);
         newZombies.gameObject.SetActive(false);
         ui.pauseManager = Pause(u);
         ui.gameObject.AddComponent<TimeFreezeFXController>().sprites = new[] { Build.Sprite(u, "TimeFreeze", "timeFreeze") };
