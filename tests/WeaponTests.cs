@@ -109,17 +109,13 @@ public class WeaponTests
         Assert.Equal(0, Play.Setting.GetPackItem(Pistol).level);
     }
 
-    // The preview fires the weapon's own clip from the clip table; the muzzle flash turns at each shot.
+    // The preview fires the weapon's own clip from the clip table, whose DShell event shows the muzzle flash.
     [Fact]
-    public void ThePreviewPlaysTheWeaponsFireClip()
+    public void ThePreviewPlaysTheWeaponsFireClipWhoseEventShowsTheMuzzleFlash()
     {
         Open("OnWeaponManager");
-        Play.Do("wait 8");
-        WeaponUIFire model = Object.FindObjectOfType(typeof(WeaponUIFire)) as WeaponUIFire;
-        Assert.Contains("[000223]Fire", model.animation.Cast<AnimationState>().Select(s => s.name));
-        WeaponUIWeaponController gun = model.GetComponent<WeaponUIWeaponController>();
-        gun.DShell();
-        Play.Do("step");
-        Assert.NotEqual(0f, gun.muzzleFlash.transform.localEulerAngles.z);
+        bool flash = false;
+        for (int i = 0; i < 300 && !flash; i++) flash = Play.Do("step", "show Weapon3D").Contains("M1911(Clone)/MuzzleFlash (mesh)");
+        Assert.True(flash);
     }
 }

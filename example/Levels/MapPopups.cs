@@ -43,7 +43,7 @@ public static class MapPopups
         return g;
     }
 
-    // The weapon offer: its model, name, damage, the four bars on their cell-sized backgrounds, price and buttons.
+    // The weapon offer: its model and the camera that shows it, name, damage, the four bars on their cell-sized backgrounds, price and buttons.
     static GameObject CommendWeapon(Transform panel)
     {
         GameObject g = Build.Obj("CommendWeapon", panel);
@@ -68,6 +68,7 @@ public static class MapPopups
         Build.Label(c.btn_equipped.transform, "Label", "EQUIP");
         Build.Button(t, "Close", g, "OnClose");
         c.weapon3dctrl = Build.Add<WeaponUI3DController>("Weapon3D", t);
+        c.weapon3dctrl.camera = Build.MainCamera(t);
         c.weapon3dctrl.BoxColliders = Array.ConvertAll(GameSetting.GetInstance().weaponConfiguration.weapons, w =>
         {
             GameObject box = Build.Obj(w.name, c.weapon3dctrl.transform);

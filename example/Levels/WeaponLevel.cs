@@ -136,17 +136,22 @@ public static class WeaponLevel
         return c.gameObject;
     }
 
-    // A weapon model: it idles and fires by itself (WeaponUIFire) and turns; a gun has a muzzle flash.
+    // A weapon model: it idles and fires by itself (WeaponUIFire) and turns; a gun has a muzzle flash, which its fire
+    // clip's DShell event shows.
     static GameObject Model(WeaponConfiguration.Weapon w)
     {
         WeaponUIFire fire = Build.Add<WeaponUIFire>(w.name, null);
         GameObject g = fire.gameObject;
         fire.fireSpeed = 0.3f;
         g.AddComponent<WeaponUIRotationAndFire>();
-        g.AddComponent<Animation>();
+        Animation animation = g.AddComponent<Animation>();
         Build.Add<MeshRenderer>("Body", g.transform).sharedMaterial = new Material(Shader.Find("Mobile/Diffuse"));
         if (w.pricePerClip >= 0)
         {
+            string name = ObjectAnimNameMgr.GetInstance().CreateObjectAnim(w.name).GetFire();
+            AnimationClip clip = new AnimationClip { name = name };
+            clip.AddEvent(new AnimationEvent { functionName = "DShell" });
+            animation.AddClip(clip, name);
             WeaponUIWeaponController gun = g.AddComponent<WeaponUIWeaponController>();
             gun.fireSnd = Resources.Load("audio/fire", typeof(AudioClip)) as AudioClip;
             gun.muzzleFlash = Build.Add<MeshRenderer>("MuzzleFlash", g.transform);

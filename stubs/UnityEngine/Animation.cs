@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's legacy Animation: keeps which clips play and their time; moves nothing.
-// A name with no clip gets a 1 s clip on demand, since no art is loaded.
+// Stand-in for the Unity engine's legacy Animation: keeps which clips play and their time and sends a clip's events
+// to its object as the time passes them; moves nothing. A name with no clip gets a 1 s clip on demand, since no art
+// is loaded.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -26,6 +27,7 @@ namespace UnityEngine
                 return n;
             }
         }
+        public void AddClip(AnimationClip clip, string newName) { states.Add(new AnimationState { name = newName, clip = clip, wrapMode = mode }); }
         public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string animation)
         {
@@ -38,10 +40,17 @@ namespace UnityEngine
 
         internal override void EngineUpdate()
         {
-            foreach (AnimationState s in states) {
+            foreach (AnimationState s in states.ToArray()) {
                 if (!s.enabled) continue;
+                float from = s.time;
                 s.time += Time.deltaTime;
-                if (s.time < s.length || s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong) continue;
+                bool loops = s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong;
+                foreach (AnimationEvent e in s.clip.events) {
+                    float at = e.time;
+                    if (loops && at < from) at += (float)System.Math.Ceiling((from - at) / s.length) * s.length;
+                    if (at >= from && at < s.time) SendMessage(e.functionName);
+                }
+                if (s.time < s.length || loops) continue;
                 if (s.wrapMode == WrapMode.ClampForever) s.time = s.length;
                 else { s.enabled = false; s.time = 0f; }
             }
