@@ -23,6 +23,18 @@ public class MapTests
         Assert.Equal("Tutorials_Story_0", MapButtons()[0].name);
     }
 
+    // The UI camera's image effect grows its rate each Update; each frame's OnRenderImage holds it at 1 for its material.
+    [Fact]
+    public void TheMapsCameraEffectIsRenderedEachFrameWithItsRateUpToOne()
+    {
+        Play.NewGame();
+        GamePanelCameraEffect effect = GameObject.Find("UI Root/Camera").GetComponent<GamePanelCameraEffect>();
+        Play.Do("wait 0.5");
+        Assert.InRange(effect.rate, 0.4f, 0.6f);
+        Play.Do("wait 2");
+        Assert.Equal(1f, effect.rate);
+    }
+
     [Fact]
     public void MissionPickedByProgressOpensItsBriefingAndStartsThroughLoading()
     {

@@ -17,6 +17,10 @@ public static class GamePanelLevel
     static void BuildLevel()
     {
         Transform panel = Build.Root();
+        // The UI camera's image effect (under the UI root, which its Start reads), with its shader and mask.
+        GamePanelCameraEffect effect = panel.parent.gameObject.AddComponent<GamePanelCameraEffect>();
+        effect.shader = Shader.Find("GamePanelCameraEffect");
+        effect.mask = Resources.Load("GamePanelMask", typeof(Texture2D)) as Texture2D;
         GameEntry entry = Build.Add<GameEntry>("PanelLogic", null);
         GameObject e = entry.gameObject;
         entry.root = panel.GetComponentInParent<UIRoot>();

@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine's Camera: keeps its settings and casts rays from screen points; draws nothing.
+// Stand-in for the Unity engine's Camera: keeps its settings and casts rays from screen points; draws nothing, but
+// sends its image effects OnRenderImage each frame.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -26,6 +28,28 @@ namespace UnityEngine
                 foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
                     if (((Camera)o).enabled) list.Add((Camera)o);
                 return list.ToArray();
+            }
+        }
+
+        // After LateUpdate, as the engine renders: each enabled behaviour on the camera with OnRenderImage gets the
+        // image so far and a texture to write into; the last one writes to the screen (null).
+        internal void Render()
+        {
+            List<(MonoBehaviour, MethodInfo)> effects = new List<(MonoBehaviour, MethodInfo)>();
+            foreach (Component c in go.components.ToArray()) {
+                if (!(c is MonoBehaviour m) || !m.enabledFlag) continue;
+                for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) {
+                    MethodInfo f = t.GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic
+                        | BindingFlags.DeclaredOnly, null, new[] { typeof(RenderTexture), typeof(RenderTexture) }, null);
+                    if (f != null) { effects.Add((m, f)); break; }
+                }
+            }
+            RenderTexture source = new RenderTexture();
+            for (int i = 0; i < effects.Count; i++) {
+                RenderTexture destination = i < effects.Count - 1 ? new RenderTexture() : null;
+                try { effects[i].Item2.Invoke(effects[i].Item1, BindingFlags.DoNotWrapExceptions, null, new object[] { source, destination }, null); }
+                catch (Exception e) { Host.Report(e, effects[i].Item1.GetType().Name + ".OnRenderImage"); }
+                source = destination;
             }
         }
 

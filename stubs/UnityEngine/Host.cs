@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -106,6 +107,7 @@ namespace UnityEngine
                     }
             }
             Send("LateUpdate");
+            foreach (Camera c in Camera.allCameras.OrderBy(k => k.depth)) c.Render();
             endOfFrame = true;
             Resume(2);
             endOfFrame = false;
