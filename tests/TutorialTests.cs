@@ -134,6 +134,7 @@ public class TutorialTests
         Play.Restart();
         Assert.False(Play.Save.isMusicOn || Play.Save.isSoundOn);
         Assert.Equal(0.9f, Play.Save.sensitivity, 3);
+        // The menu music starts as its object wakes; with the music off it is stopped.
         Play.Do("wait 1");
         Assert.False(GameObject.Find("UIBackgroundAudio").GetComponent<AudioSource>().isPlaying);
     }

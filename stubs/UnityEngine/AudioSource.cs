@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's AudioSource: keeps clip, volume, pitch and play state; a clip that is not looped
-// stops after its length. Nothing is heard.
+// Stand-in for the Unity engine's AudioSource: keeps clip, volume, pitch and play state; plays its clip when its object
+// becomes active (as with playOnAwake, the default); a clip that is not looped stops after its length. Nothing is heard.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour

@@ -199,7 +199,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour m && !m.destroyed) {
                     m.Wake();
                     if (!Live(g)) return;
-                }
+                } else if (c is AudioSource a && a.enabled) a.Play();
             foreach (Transform t in g.transform.children.ToArray()) Activate(t.go);
         }
         internal static void Deactivate(GameObject g)
