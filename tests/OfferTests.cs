@@ -100,23 +100,33 @@ public class OfferTests
         Assert.Null(GameObject.Find("CommendWeapon/Equip"));
     }
 
-    // Equipping follows a payment, so the test sends it; the dialog shown again on the same map equips its new weapon.
+    // What the billing side calls after a real payment for the offered weapon: only a test pays.
+    static void WeaponPaidByTheBilling(string sku)
+    {
+        CommendWeaponDialogCtrl.GetInstance().OnPaymentSuccess(sku, "");
+    }
+
+    // Its Equip button shows once the offer is paid; shown again for a hard mission on the same map, the dialog equips
+    // its new weapon once paid too, and closing it starts that mission.
     [Fact]
     public void TheOfferShownAgainForAHardMissionEquipsItsWeaponAndClosingItStartsThatMission()
     {
         Veteran();
         GameSetting.firstLoadTime = Time.realtimeSinceStartup - 360f;
         FailAMission();
-        GameObject.Find("CommendWeapon").SendMessage("OnEquipped");
-        Play.Do("click CommendWeapon/Close");
+        WeaponPaidByTheBilling("com.priratra.wp.nz");
+        Play.Do("click CommendWeapon/Equip", "click CommendWeapon/Close");
         Assert.Equal("P90", Play.Setting.mainWeapon.name);
         Play.Do("send PanelLogic OnShowMissionInfo 34");
         UnityEngine.Random.seed = 1;
         Play.Do("click MissionInfo_C/Start");
         Assert.Equal("GamePanel", Application.loadedLevelName);
         Assert.Equal(34, System.Array.IndexOf(Play.Setting.staticMissionContent.missions, GameSetting.nextMission));
-        GameObject.Find("CommendWeapon").SendMessage("OnEquipped");
-        Assert.Equal(CommendWeaponDialogCtrl.GetWeaponId().ToString(), Play.Setting.mainWeapon.id);
+        Assert.Contains("CommendWeapon/Name [M4]", Play.Do("show CommendWeapon"));
+        Assert.Null(GameObject.Find("CommendWeapon/Equip"));
+        WeaponPaidByTheBilling("com.priratra.wp.mf");
+        Play.Do("click CommendWeapon/Equip");
+        Assert.Equal("M4", Play.Setting.mainWeapon.name);
         Play.Do("click CommendWeapon/Close", "wait 3");
         Assert.Equal("factory", Application.loadedLevelName);
         Assert.Same(GameSetting.nextMission, LevelController.nextMission);

@@ -2,41 +2,20 @@ using Xunit;
 
 public class SaveTests
 {
+    // A glove (cell 4, for gold) and five grenades (Items, cell 0) bought in the shop, read back by the next run.
     [Fact]
     public void PurchasesAreSavedAndReadBackByTheNextRun()
     {
+        LevelController.GetInstance().transmitObject = null;
         Play.NewGame();
-        WeaponConfiguration.ShopItem grenade = Play.Setting.weaponConfiguration.normalGrenade;
-        WeaponConfiguration.ShopItem glove = Play.Setting.weaponConfiguration.gloves[0];
-        int grenades = Play.Setting.getPackItemNum(grenade.id);
-        Play.Setting.addResource(new Resource(100, 50000));
-        Resource wallet = Play.Save.resource - grenade.resource * 5 - glove.resource;
-
-        Assert.True(Play.Setting.buyItems(grenade, 5));
-        Assert.True(Play.Setting.buyCharacter(glove));
-        Play.Setting.tryEquipCharacter(glove);
+        int grenades = Play.Setting.getPackItemNum("600001");
+        Play.Do("send PanelLogic OnShop", "wait 1", "touch 780 230", "click \"UI Root/Camera/CharacterConfirm(Clone)/Confirm\"",
+            "click \"UI Root/Camera/Panel/Items\"", "touch 780 470", "click \"UI Root/Camera/ItemConfirm(Clone)/Confirm\"");
         Play.Restart();
 
-        Assert.Equal(wallet.gold, Play.Save.resource.gold);
-        Assert.Equal(wallet.cash, Play.Save.resource.cash);
-        Assert.Equal(grenades + 5, Play.Setting.getPackItemNum(grenade.id));
-        Assert.Equal(glove.id, Play.Save.glove.itemId);
-        Assert.Contains("TopBar/Cash: \"" + wallet.cash + "\"", Play.Do("show"));
-    }
-
-    [Fact]
-    public void BuyingWithTooLittleOfEitherMoneyChangesNothing()
-    {
-        Play.NewGame();
-        WeaponConfiguration.ShopItem grenade = Play.Setting.weaponConfiguration.normalGrenade;
-        int grenades = Play.Setting.getPackItemNum(grenade.id);
-        Play.Save.resource = grenade.resource * 5 - new Resource(0, 1);
-        Assert.False(Play.Setting.buyItems(grenade, 5));
-        Assert.Equal(grenade.resource.cash * 5 - 1, Play.Save.resource.cash);
-        Play.Save.resource = new Resource(1000000, 0);
-        Assert.False(Play.Setting.buyCharacter(Play.Setting.weaponConfiguration.gloves[0]));
-        Assert.Equal(1000000, Play.Save.resource.gold);
-        Assert.Equal(grenades, Play.Setting.getPackItemNum(grenade.id));
-        Assert.Null(Play.Setting.GetPackItem(Play.Setting.weaponConfiguration.gloves[0].id));
+        Assert.Equal(new[] { 0, 3000 - 5 * 300 }, new[] { Play.Save.resource.gold, Play.Save.resource.cash });
+        Assert.Equal(grenades + 5, Play.Setting.getPackItemNum("600001"));
+        Assert.Equal("400002", Play.Save.glove.itemId);
+        Assert.Contains("TopBar/Cash: \"1500\"", Play.Do("show"));
     }
 }

@@ -67,15 +67,4 @@ public class ShopTests
         Assert.Null(LevelController.GetInstance().transmitObject);
         Assert.Contains("Panel/Character/Sprite [characterForce]", Play.Do("show"));
     }
-
-    [Fact]
-    public void ACashPackShowsItsCash()
-    {
-        OpenShop();
-        Transform cell = (Transform)Object.Instantiate(ShopManagerLogic.GetInstance().bankCell);
-        ShopBankItemCell c = cell.GetComponent<ShopBankItemCell>();
-        c.payment = Play.Setting.weaponConfiguration.payments[5];
-        c.updateData();
-        Assert.Equal("*5,000", c.label_cash.text);
-    }
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -99,14 +98,17 @@ public class WeaponTests
         Assert.DoesNotContain("starAnimation", stars);
     }
 
+    // Four upgrades reach the last property row: the top level, where the upgrade button goes.
     [Fact]
     public void TheTopLevelIsTheLastPropertyRow()
     {
-        Play.NewGame();
-        UserWeapon pistol = Play.Setting.weaponWithId(Pistol);
-        typeof(UserWeapon).GetMethod("setWeaponLevel", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(pistol, new object[] { Pistol, pistol.weapon.property.Length });
-        Assert.Equal(0, Play.Setting.GetPackItem(Pistol).level);
+        Open("OnWeaponManager", 100, 10000);
+        for (int i = 0; i < 4; i++) Play.Do("click BuyButton", "click WeaponBuyConfirm(Clone)/Confirm", "wait 3");
+        Assert.Equal(Play.Setting.weaponWithId(Pistol).weapon.property.Length - 1, Play.Setting.GetPackItem(Pistol).level);
+        Assert.Equal(0, Play.Save.resource.cash);
+        string screen = Play.Do("show Detail");
+        Assert.Equal(4, Stars(screen));
+        Assert.DoesNotContain("BuyButton", screen);
     }
 
     // The preview fires the weapon's own clip from the clip table, whose DShell event shows the muzzle flash.

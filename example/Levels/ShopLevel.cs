@@ -28,7 +28,6 @@ public static class ShopLevel
         s.grid.cellHeight = 60f;
         s.characterCell = Host.Prefab(CharacterCell).transform;
         s.itemCell = Host.Prefab(ItemCell).transform;
-        s.bankCell = Host.Prefab(BankCell).transform;
         s.shopCharacterBuyConfirm = Host.Prefab(CharacterConfirm).transform;
         s.shopItemBuyConfirm = Host.Prefab(ItemConfirm).transform;
         s.luckOfMoneyGameObject = Prefabs.LuckOfMoney();
@@ -81,24 +80,6 @@ public static class ShopLevel
         c.buyBtn = BuyButton(c);
         c.priceSprite = Build.Sprite(c.buyBtn.transform, "PriceSign");
         c.priceLabel = Build.Label(c.buyBtn.transform, "Price");
-        return c.gameObject;
-    }
-
-    static GameObject BankCell()
-    {
-        ShopBankItemCell c = Ui<ShopBankItemCell>("BankCell");
-        Transform t = c.transform;
-        c.sprite = Build.Sprite(t, "Sprite");
-        c.nameLabel = Build.Label(t, "Name");
-        c.label = Build.Label(t, "Gold");
-        c.ObjCash = Build.Obj("Cash", t);
-        c.label_cash = Build.Label(c.ObjCash.transform, "Num");
-        c.cutOffOriginalLabel = Build.Label(t, "CutOffOriginal");
-        c.cutOffNowLabel = Build.Label(t, "CutOffNow");
-        c.cutOffLine = Build.Sprite(t, "CutOffLine", "line");
-        c.hotSprite = Build.Sprite(t, "Hot", "hot");
-        c.buffUpObject = Build.Obj("BuffUp", t);
-        c.buyMoneyLabel = Build.Label(BuyButton(c).transform, "Price");
         return c.gameObject;
     }
 
