@@ -17,7 +17,7 @@ public static class Commands
         "key <KeyCode>                  press and release a key (e.g. Escape)\n" +
         "step [n]                       run n frames (default 1)\n" +
         "wait <seconds>                 run the game for that many seconds\n" +
-        "show [object]                  the screen as text: visible labels, sprites, buttons and meshes by path\n" +
+        "show [object]                  the screen as text: visible labels, sprites and buttons by path\n" +
         "level                          the loaded level\n" +
         "quit";
 
@@ -145,11 +145,11 @@ public static class Commands
         if (!t.gameObject.activeSelf) return;
         UILabel label = t.GetComponent<UILabel>();
         if (label != null && label.enabled && label.alpha > 0f && !string.IsNullOrEmpty(label.text)) sb.Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
+        Renderer mesh = t.GetComponent<Renderer>();
+        if (mesh != null && mesh.enabled) sb.Append(path).Append(" (mesh)\n");
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null && sprite.enabled && sprite.alpha > 0f && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
         if (t.GetComponent<Collider>() != null && t.root.GetComponent<UIRoot>() != null) sb.Append(path).Append(" (button)\n");
-        Renderer mesh = t.GetComponent<Renderer>();
-        if (mesh != null && mesh.enabled) sb.Append(path).Append(" (mesh)\n");
         foreach (Transform c in t) Walk(c, path + "/" + c.name, sb);
     }
 }
