@@ -171,6 +171,8 @@ public static class Commands
         if (!t.gameObject.activeSelf) return;
         UILabel label = t.GetComponent<UILabel>();
         if (label != null && label.enabled && label.alpha > 0f && !string.IsNullOrEmpty(label.text)) sb.Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
+        Renderer mesh = t.GetComponent<Renderer>();
+        if (mesh != null && mesh.enabled) sb.Append(path).Append(" (mesh)\n");
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null && sprite.enabled && sprite.alpha > 0f && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
         bool ui = t.root.GetComponent<UIRoot>() != null;
