@@ -68,15 +68,14 @@ public class RewardTests
         Assert.Equal(kill.goalProcess, kill.process);
 
         int cash = Play.Save.resource.cash, gold = Play.Save.resource.gold;
-        // The list opened twice: the second one's row still offers the task after the first one's Collect paid it.
-        Play.Do("send PanelLogic OnDailyTasks", "send PanelLogic OnDailyTasks", "click Collect", "wait 1.1");
+        Play.Do("send PanelLogic OnDailyTasks", "click Collect", "wait 1.1");
         Assert.Equal(cash + kill.cashReward, Play.Save.resource.cash);
         Assert.Equal(gold, Play.Save.resource.gold);
         Assert.Contains("Process: \"" + Play.Setting.wordManager.GetWord("uiDailyTask3") + "\"", Play.Do("show Cells"));
         Assert.True(GameObject.Find("TopBar/Cash").GetComponent<TweenScale>().enabled);
         Assert.False(GameObject.Find("TopBar/Gold").GetComponent<TweenScale>().enabled);
-        Play.Do("click Collect", "click DailyTasks(Clone)/Close");
-        Assert.Equal(cash + kill.cashReward, Play.Save.resource.cash);
+        // A paid row offers no second Collect.
+        Assert.DoesNotContain("Collect", Play.Do("show \"Cells/Cell(Clone)#0\""));
 
         foreach (int i in Active().Skip(1).Take(2)) Play.Save.dailyTasks[i].process = Play.Save.dailyTasks[i].goalProcess;
         Play.Do("click DailyTasks(Clone)/Close", "send PanelLogic OnDailyTasks", "click Collect", "click Collect", "wait 1.1");

@@ -111,13 +111,18 @@ public class WeaponTests
         Assert.DoesNotContain("BuyButton", screen);
     }
 
-    // The preview fires the weapon's own clip from the clip table, whose DShell event shows the muzzle flash.
+    // The preview fires the weapon's own clip from the clip table, whose DShell event shows the muzzle flash and a shell.
     [Fact]
-    public void ThePreviewPlaysTheWeaponsFireClipWhoseEventShowsTheMuzzleFlash()
+    public void ThePreviewPlaysTheWeaponsFireClipWhoseEventShowsTheMuzzleFlashAndAShell()
     {
         Open("OnWeaponManager");
-        bool flash = false;
-        for (int i = 0; i < 300 && !flash; i++) flash = Play.Do("step", "show Weapon3D").Contains("M1911(Clone)/MuzzleFlash (mesh)");
-        Assert.True(flash);
+        bool flash = false, shell = false;
+        for (int i = 0; i < 300 && !(flash && shell); i++)
+        {
+            string screen = Play.Do("step", "show Weapon3D");
+            flash |= screen.Contains("M1911(Clone)/MuzzleFlash (mesh)");
+            shell |= screen.Contains("M1911(Clone)/Shell (mesh)");
+        }
+        Assert.True(flash && shell);
     }
 }

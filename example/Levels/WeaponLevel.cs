@@ -136,8 +136,8 @@ public static class WeaponLevel
         return c.gameObject;
     }
 
-    // A weapon model: it idles and fires by itself (WeaponUIFire) and turns; a gun has a muzzle flash, which its fire
-    // clip's DShell event shows.
+    // A weapon model: it idles and fires by itself (WeaponUIFire) and turns; a gun has a muzzle flash and ejects a shell,
+    // which its fire clip's DShell event shows.
     static GameObject Model(WeaponConfiguration.Weapon w)
     {
         WeaponUIFire fire = Build.Add<WeaponUIFire>(w.name, null);
@@ -156,6 +156,16 @@ public static class WeaponLevel
             gun.fireSnd = Resources.Load("audio/fire", typeof(AudioClip)) as AudioClip;
             gun.muzzleFlash = Build.Add<MeshRenderer>("MuzzleFlash", g.transform);
             gun.muzzleFlash.sharedMaterial = new Material(Shader.Find("Particles/Additive"));
+            gun.shellEjectPosition = Build.Obj("ShellEject", g.transform).transform;
+            gun.shellPrefab = Host.Prefab(() =>
+            {
+                GameObject shell = Build.Obj("Shell");
+                shell.AddComponent<MeshRenderer>();
+                shell.AddComponent<Rigidbody>();
+                shell.AddComponent<BoxCollider>();
+                shell.AddComponent<ShellEjection>();
+                return shell;
+            });
         }
         return g;
     }
