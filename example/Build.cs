@@ -49,6 +49,25 @@ public static class Build
         return go;
     }
 
+    // A popup's root on the UI layer, with a full-screen cover behind its buttons that takes the touches, and the back
+    // key's ray, meant for the screen behind it.
+    public static T Popup<T>(string name) where T : Component
+    {
+        GameObject go = Obj(name);
+        go.layer = LayerMask.NameToLayer("NGUI");
+        GameObject cover = Obj("Cover", go.transform);
+        cover.transform.localPosition = new Vector3(0f, 0f, 1f);
+        cover.AddComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
+        return go.AddComponent<T>();
+    }
+
+    // Lays a popup's buttons in a row at its foot, 200 apart: each in a place of its own.
+    public static void ButtonRow(params GameObject[] buttons)
+    {
+        for (int i = 0; i < buttons.Length; i++)
+            buttons[i].transform.localPosition = new Vector3(200f * i - 100f * (buttons.Length - 1), -100f, 0f);
+    }
+
     public static UISlider Slider(Transform parent, string name)
     {
         GameObject go = Obj(name, parent);

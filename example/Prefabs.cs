@@ -41,14 +41,11 @@ public static class Prefabs
     {
         return Host.Prefab(() =>
         {
-            GameObject go = Build.Obj("LuckOfMoney");
-            go.layer = LayerMask.NameToLayer("NGUI");
-            LuckOfMoneyController c = go.AddComponent<LuckOfMoneyController>();
+            LuckOfMoneyController c = Build.Popup<LuckOfMoneyController>("LuckOfMoney");
             c.cashSign = Build.Sprite(c.transform, "Sign");
             c.word = Build.Label(c.transform, "Word");
             c.numLabel = Build.Label(c.transform, "Num");
-            Build.Button(c.transform, "Confirm", c.gameObject, "OnConfirm");
-            Build.Button(c.transform, "Close", c.gameObject, "OnClose");
+            Build.ButtonRow(Build.Button(c.transform, "Confirm", c.gameObject, "OnConfirm"), Build.Button(c.transform, "Close", c.gameObject, "OnClose"));
             return c.gameObject;
         });
     }

@@ -56,6 +56,19 @@ public class ShopTests
         Assert.Contains("TopBar/Gold: \"0\"", screen);
     }
 
+    // Escape goes back to the map through the top bar's Back, but with a popup open it closes only the popup.
+    [Fact]
+    public void EscapeClosesAnOpenPopupFirstThenLeavesTheShop()
+    {
+        OpenShop();
+        PlayerPrefs.SetInt("TutorialOver", 1);
+        Play.Do("click \"" + Cam + "Panel/Items\"", "touch 780 470", "key Escape", "wait 1");
+        Assert.Equal("shop", Application.loadedLevelName);
+        Assert.Null(GameObject.Find("ItemConfirm(Clone)"));
+        Play.Do("key Escape", "wait 1");
+        Assert.Equal("GamePanel", Application.loadedLevelName);
+    }
+
     [Fact]
     public void TheBankForTooLittleCashOpensTheShopOnTheCharacterTab()
     {

@@ -45,7 +45,7 @@ public static class EquipLevel
 
     static GameObject BuyConfirm()
     {
-        BuyConfirmLogic c = Build.Add<BuyConfirmLogic>("BuyConfirm", null);
+        BuyConfirmLogic c = Build.Popup<BuyConfirmLogic>("BuyConfirm");
         Transform t = c.transform;
         c.name = Build.Label(t, "Name");
         c.price = Build.Label(t, "Price");
@@ -54,8 +54,7 @@ public static class EquipLevel
         c.damageLabel = Build.Label(t, "Damage");
         WeaponLevel.StatBars(c);
         c.star = Prefabs.Stars(t);
-        Build.Button(t, "Buy", c.gameObject, "OnBuy");
-        Build.Button(t, "Close", c.gameObject, "OnClose");
+        Build.ButtonRow(Build.Button(t, "Buy", c.gameObject, "OnBuy"), Build.Button(t, "Close", c.gameObject, "OnClose"));
         return c.gameObject;
     }
 
@@ -64,12 +63,11 @@ public static class EquipLevel
     {
         return Host.Prefab(() =>
         {
-            UnlockItemConfirm c = Build.Add<UnlockItemConfirm>("UnlockItemConfirm", null);
+            UnlockItemConfirm c = Build.Popup<UnlockItemConfirm>("UnlockItemConfirm");
             c.descriptionLabel = Build.Label(c.transform, "Description", "Unlock this slot?");
             c.priceSprite = Build.Sprite(c.transform, "PriceSign");
             c.priceLabel = Build.Label(c.transform, "Price");
-            Build.Button(c.transform, "Confirm", c.gameObject, "OnConfirm");
-            Build.Button(c.transform, "Close", c.gameObject, "OnClose");
+            Build.ButtonRow(Build.Button(c.transform, "Confirm", c.gameObject, "OnConfirm"), Build.Button(c.transform, "Close", c.gameObject, "OnClose"));
             return c.gameObject;
         });
     }

@@ -84,13 +84,12 @@ public static class ShopLevel
 
     static void ConfirmButtons(Component c)
     {
-        Build.Button(c.transform, "Confirm", c.gameObject, "OnConfirm").transform.localPosition = new Vector3(-100f, -100f, 0f);
-        Build.Button(c.transform, "Close", c.gameObject, "OnClose").transform.localPosition = new Vector3(100f, -100f, 0f);
+        Build.ButtonRow(Build.Button(c.transform, "Confirm", c.gameObject, "OnConfirm"), Build.Button(c.transform, "Close", c.gameObject, "OnClose"));
     }
 
     static GameObject CharacterConfirm()
     {
-        ShopCharacterBuyConfirm c = Ui<ShopCharacterBuyConfirm>("CharacterConfirm");
+        ShopCharacterBuyConfirm c = Build.Popup<ShopCharacterBuyConfirm>("CharacterConfirm");
         Transform t = c.transform;
         c.itemSprite = Build.Sprite(t, "Sprite");
         c.nameLabel = Build.Label(t, "Name");
@@ -103,7 +102,7 @@ public static class ShopLevel
 
     static GameObject ItemConfirm()
     {
-        ShopItemBuyConfirm c = Ui<ShopItemBuyConfirm>("ItemConfirm");
+        ShopItemBuyConfirm c = Build.Popup<ShopItemBuyConfirm>("ItemConfirm");
         Transform t = c.transform;
         c.itemSprite = Build.Sprite(t, "Sprite");
         c.nameLabel = Build.Label(t, "Name");

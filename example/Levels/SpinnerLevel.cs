@@ -49,11 +49,11 @@ public static class SpinnerLevel
 
     static GameObject Prize()
     {
-        SpinnerPriceController c = Build.Add<SpinnerPriceController>("Prize", null);
+        SpinnerPriceController c = Build.Popup<SpinnerPriceController>("Prize");
         c.sprite = Build.Sprite(c.transform, "Sprite");
         c.label = Build.Label(c.transform, "Num");
         c.hadWord = Build.Label(c.transform, "HadWord");
-        Build.Button(c.transform, "Close", c.gameObject, "OnClose");
+        Build.ButtonRow(Build.Button(c.transform, "Close", c.gameObject, "OnClose"));
         return c.gameObject;
     }
 }

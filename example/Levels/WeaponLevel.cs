@@ -107,7 +107,7 @@ public static class WeaponLevel
 
     static GameObject BuyConfirm()
     {
-        WeaponBuyConfirmLogic c = Build.Add<WeaponBuyConfirmLogic>("WeaponBuyConfirm", null);
+        WeaponBuyConfirmLogic c = Build.Popup<WeaponBuyConfirmLogic>("WeaponBuyConfirm");
         Transform t = c.transform;
         c.description = Build.Label(t, "Description");
         c.priceSprite = Build.Sprite(t, "PriceSign");
@@ -118,21 +118,20 @@ public static class WeaponLevel
         StatBars(c);
         c.star = Prefabs.Stars(t);
         c.successClip = Resources.Load("audio/success", typeof(AudioClip)) as AudioClip;
-        Build.Button(t, "Confirm", c.gameObject, "OnConfirm");
-        Build.Button(t, "Close", c.gameObject, "OnClose");
+        Build.ButtonRow(Build.Button(t, "Confirm", c.gameObject, "OnConfirm"), Build.Button(t, "Close", c.gameObject, "OnClose"));
         return c.gameObject;
     }
 
     static GameObject ChooseEquip()
     {
-        ChooseEquipIndexController c = Build.Add<ChooseEquipIndexController>("ChooseEquipIndex", null);
+        ChooseEquipIndexController c = Build.Popup<ChooseEquipIndexController>("ChooseEquipIndex");
         Transform left = Build.Button(c.transform, "Left", c.gameObject, "OnSelectLeft").transform;
         c.leftBg = Build.Sprite(left, "Bg");
         c.leftSprite = Build.Sprite(left, "Weapon");
         Transform right = Build.Button(c.transform, "Right", c.gameObject, "OnSelectRight").transform;
         c.rightBg = Build.Sprite(right, "Bg");
         c.rightSprite = Build.Sprite(right, "Weapon");
-        Build.Button(c.transform, "Close", c.gameObject, "OnClose");
+        Build.ButtonRow(left.gameObject, right.gameObject, Build.Button(c.transform, "Close", c.gameObject, "OnClose"));
         return c.gameObject;
     }
 
