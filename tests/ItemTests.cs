@@ -68,8 +68,8 @@ public class ItemTests
         Assert.Equal(0, Play.Setting.getPackItemNum(Config.healthRecover.id));
     }
 
-    // A shot passing 0.2 beside a head (radius 0.15) meets it only while head largen (x 1.7) lasts; the head grew about
-    // the zombie's feet, lifting it over the line of sight.
+    // A shot passing 0.2 beside a head (radius 0.15) meets it only while head largen (x 1.7) lasts: the head grows
+    // around itself.
     [Fact]
     public void AShotBesideAHeadHitsItOnlyWhenHeadsAreLarge()
     {
