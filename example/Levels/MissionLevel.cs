@@ -75,8 +75,11 @@ public static class MissionLevel
             ui.crossHairManager.bars[i].gameObject.AddComponent<UISprite>().spriteName = "crossHair";
             ui.crossHairManager.bars[i].transform.localPosition = Quaternion.Euler(0f, 0f, 90f * i) * new Vector3(20f, 0f, 0f);
         }
+        // The bars at the top left, beside Pause, leaving the middle of the screen to the aim.
         ui.hpSlider = Build.Slider(u, "Hp");
+        ui.hpSlider.transform.localPosition = new Vector3(-240f, 290f, 0f);
         ui.proofSlider = Build.Slider(u, "Proof");
+        ui.proofSlider.transform.localPosition = new Vector3(-240f, 260f, 0f);
         ui.ammoLabel = Build.Label(u, "Ammo");
         ui.fireRateLabel = Build.Label(u, "FireRate");
         ui.weaponSprite = Build.Sprite(u, "Weapon");
