@@ -49,16 +49,22 @@ public static class Build
         return go;
     }
 
-    // A popup's root on the UI layer, with a full-screen cover behind its buttons that takes the touches, and the back
-    // key's ray, meant for the screen behind it.
+    // A popup's root on the UI layer, with its cover.
     public static T Popup<T>(string name) where T : Component
     {
         GameObject go = Obj(name);
         go.layer = LayerMask.NameToLayer("NGUI");
-        GameObject cover = Obj("Cover", go.transform);
-        cover.transform.localPosition = new Vector3(0f, 0f, 1f);
-        cover.AddComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
+        Cover(go.transform);
         return go.AddComponent<T>();
+    }
+
+    // A full-screen cover, behind the popup's buttons by depth, that takes the touches, and the back key's ray, meant for
+    // the screen behind it.
+    public static void Cover(Transform popup, float depth = 1f)
+    {
+        GameObject cover = Obj("Cover", popup);
+        cover.transform.localPosition = new Vector3(0f, 0f, depth);
+        cover.AddComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
     }
 
     // Lays a popup's buttons in a row at its foot, 200 apart: each in a place of its own.

@@ -153,7 +153,7 @@ public class MissionTests
         Assert.True(Reward.isSuccess);
     }
 
-    // The pause panel's background takes the touch meant for Fire under it.
+    // The pause panel's cover takes the touch meant for Fire under it.
     [Fact]
     public void APausedGameTakesNoShots()
     {

@@ -129,11 +129,9 @@ public static class MissionLevel
         ui.newZombieTypeController = newZombies;
         newZombies.originalItem = Host.Prefab(() => Build.Sprite(null, "Zombie").gameObject);
         newZombies.grid = Build.Add<UIGridMid>("Grid", newZombies.transform);
-        // Like the pause panel: in front of the HUD, its background takes the touches meant for the HUD.
+        // Like the pause panel: in front of the HUD, its cover takes the touches meant for the HUD.
         newZombies.transform.localPosition = new Vector3(0f, 0f, -4f);
-        GameObject cover = Build.Obj("Background", newZombies.transform);
-        cover.transform.localPosition = new Vector3(0f, 0f, 2f);
-        cover.AddComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
+        Build.Cover(newZombies.transform);
         Build.Button(newZombies.transform, "Continue", newZombies.gameObject, "OnContinue").transform.localPosition = new Vector3(0f, -150f, 0f);
         newZombies.gameObject.SetActive(false);
         ui.pauseManager = Pause(u);
@@ -186,11 +184,9 @@ public static class MissionLevel
         SnipUIPauseManager p = Build.Add<SnipUIPauseManager>("PauseUI_C", parent);
         GameObject g = p.gameObject;
         g.SetActive(false);
-        // In front of the HUD, its full-screen background behind its own buttons takes the touches meant for the HUD.
+        // In front of the HUD, its cover takes the touches meant for the HUD; step 25's mask comes between the two.
         p.transform.localPosition = new Vector3(0f, 0f, -4f);
-        GameObject background = Build.Obj("Background", p.transform);
-        background.transform.localPosition = new Vector3(0f, 0f, 2f);
-        background.AddComponent<BoxCollider>().size = new Vector3(960f, 640f, 1f);
+        Build.Cover(p.transform, 2f);
         p.sensitivitySlider = Build.Slider(p.transform, "Sensitivity");
         p.sensitivitySlider.transform.localPosition = new Vector3(0f, 150f, 0f);
         p.sensitivitySlider.thumb = Build.Sprite(p.sensitivitySlider.transform, "Thumb", "thumb").transform;

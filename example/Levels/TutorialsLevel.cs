@@ -40,7 +40,7 @@ public static class TutorialsLevel
         TutorialsMaskController fade = mask.AddComponent<TutorialsMaskController>();
         if (state == 25)
         {
-            // Over the pause panel's background, under its buttons: a drag on the mask moves the sensitivity slider, its
+            // Over the pause panel's cover, under its buttons: a drag on the mask moves the sensitivity slider, its
             // release ends the step; once over, the mask (kept while paused) leaves Continue free.
             ui.transform.localPosition = new Vector3(0f, 0f, -4f);
             mask.AddComponent<Tutorials_25_MaskHelper>();
