@@ -176,7 +176,8 @@ public static class Commands
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null && sprite.enabled && sprite.alpha > 0f && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
         bool ui = t.root.GetComponent<UIRoot>() != null;
-        if (t.GetComponent<Collider>() != null && !Off(t.gameObject) && ui) sb.Append(path).Append(" (button)\n");
+        // A button: a collider with a behaviour that takes its touches; a popup's cover only stops them.
+        if (t.GetComponent<Collider>() != null && t.GetComponent<MonoBehaviour>() != null && !Off(t.gameObject) && ui) sb.Append(path).Append(" (button)\n");
         // What the game turns on the screen (a wheel): its angle in degrees.
         int rot = (int)Math.Round(t.localEulerAngles.z) % 360;
         if (rot != 0 && ui) sb.Append(path).Append(" [rot ").Append(rot).Append("]\n");

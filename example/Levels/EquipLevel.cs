@@ -20,23 +20,31 @@ public static class EquipLevel
         m.buyConfirm = Host.Prefab(BuyConfirm);
         m.unlockItemConfirm = UnlockConfirm();
         m.luckOfMoneyGameObject = Prefabs.LuckOfMoney();
-        m.leftWeaponSprite = Build.Sprite(Build.Button(panel, "LeftWeapon", e, "OnLeftWeapon").transform, "Sprite");
-        m.rightWeaponSprite = Build.Sprite(Build.Button(panel, "RightWeapon", e, "OnRightWeapon").transform, "Sprite");
+        // The weapon slots, the item slots and the item list, row under row, each button in a place of its own.
+        GameObject left = Build.Button(panel, "LeftWeapon", e, "OnLeftWeapon"), right = Build.Button(panel, "RightWeapon", e, "OnRightWeapon");
+        left.transform.localPosition = new Vector3(-330f, 150f, 0f);
+        right.transform.localPosition = new Vector3(-220f, 150f, 0f);
+        m.leftWeaponSprite = Build.Sprite(left.transform, "Sprite");
+        m.rightWeaponSprite = Build.Sprite(right.transform, "Sprite");
         m.gloveSprite = Build.Sprite(panel, "Glove");
         m.bulletProofSprite = Build.Sprite(panel, "BulletProof");
         Transform slots = Build.Obj("ItemSlots", panel).transform;
+        slots.localPosition = new Vector3(-330f, 50f, 0f);
         m.itemSlotSprites = new UISprite[4];
         for (int i = 0; i < 4; i++)
         {
             GameObject slot = Build.Button(slots, i.ToString(), e, "OnItemSlot");
-            slot.transform.localPosition = new Vector3(100f * i, 0f, 0f);
+            slot.transform.localPosition = new Vector3(110f * i, 0f, 0f);
             m.itemSlotSprites[i] = slot.AddComponent<UISprite>();
         }
         m.slotFrame = Build.Sprite(slots, "Frame", "slotFrame").transform;
         m.itemGrid = Build.Add<UIGrid>("Items", panel);
+        m.itemGrid.transform.localPosition = new Vector3(-330f, -100f, 0f);
+        m.itemGrid.cellWidth = 110f;
         m.itemCell = Host.Prefab(() =>
         {
             GameObject cell = Build.Button(null, "Cell", null, "OnChooseItem");
+            cell.layer = LayerMask.NameToLayer("NGUI");
             Build.Sprite(cell.transform, "icon");
             Build.Label(cell.transform, "num");
             return cell;

@@ -12,6 +12,8 @@ public static class GamePanelLevel
             c.gameObject.layer = LayerMask.NameToLayer("NGUI");
             c.boxCollider = Build.Obj("Mask", c.transform);
             c.boxCollider.AddComponent<BoxCollider>();
+            // The mask covers only the notice's width: the cover behind it takes the touches beside it.
+            Build.Cover(c.transform);
             c.label_text1 = Build.Label(c.transform, "Text");
             c.label_text1.transform.localPosition = new Vector3(0f, 200f, 0f);
             c.label_text_title_parent = Build.Obj("Contents", c.transform);
@@ -52,7 +54,9 @@ public static class GamePanelLevel
         entry.protectMapButton = MapButton("ProtectButton", "mapProtect");
         entry.bossMapButton = MapButton("BossButton", "mapBoss");
         entry.timeLimitMapButton = MapButton("TimeLimitButton", "mapTimeLimit");
+        // In front of the map's buttons and the debug panel's grid.
         entry.missionInfoParent = Build.Obj("MissionInfoParent", panel).transform;
+        entry.missionInfoParent.localPosition = new Vector3(0f, 0f, -30f);
         entry.missionInfoObject = Host.Prefab(MissionInfo);
         entry.specialOffParent = Build.Obj("Popups", panel).transform;
 
@@ -75,6 +79,8 @@ public static class GamePanelLevel
         entry.onlineRewardBtn = Build.Button(bottom, "OnlineRewards", e, "OnOnlineRewards");
         entry.onlineRewardBtn.AddComponent<TweenRotation>().style = UITweener.Style.Loop;
         entry.specialOffBtn = Build.Button(bottom, "SpecialOff", e, "OnSpecialOff");
+        // Ten a row across the screen, each in a place of its own.
+        for (int i = 0; i < bottom.childCount; i++) bottom.GetChild(i).GetComponent<BoxCollider>().size = new Vector3(90f, 40f, 1f);
         for (int i = 0; i < bottom.childCount; i++) bottom.GetChild(i).localPosition = new Vector3(-432f + 96f * (i % 10), -300f + 50f * (i / 10), 0f);
         entry.vungleButton = Build.Obj("Vungle", bottom);
         entry.vungleGold = Build.Obj("VungleGold", bottom);
@@ -131,10 +137,11 @@ public static class GamePanelLevel
 
     static GameObject MissionInfo()
     {
-        MissionInfoController c = Build.Add<MissionInfoController>("MissionInfo", null);
+        MissionInfoController c = Build.Popup<MissionInfoController>("MissionInfo");
         Transform t = c.transform;
         c.missionDescription = Build.Label(t, "Description");
         c.recommendObj = Build.Button(t, "RecommendWeapon", c.gameObject, "OnGotoRecomendWeapon");
+        c.recommendObj.transform.localPosition = new Vector3(300f, 0f, 0f);
         c.recommendWeaponSprite = Build.Sprite(c.recommendObj.transform, "Weapon");
         c.rewardSlotObjects = new GameObject[3];
         c.rewardSlotSprites = new UISprite[3];
@@ -147,14 +154,13 @@ public static class GamePanelLevel
         }
         c.difficultySprites = new UISprite[5];
         for (int i = 0; i < 5; i++) c.difficultySprites[i] = Build.Sprite(t, "Difficulty" + i);
-        Build.Button(t, "Start", c.gameObject, "OnStart");
-        Build.Button(t, "Close", c.gameObject, "OnClose");
+        Build.ButtonRow(Build.Button(t, "Start", c.gameObject, "OnStart"), Build.Button(t, "Close", c.gameObject, "OnClose"));
         return c.gameObject;
     }
 
     static NewWeaponNotification NewWeapon(Transform panel, GameEntry entry)
     {
-        NewWeaponNotification n = Build.Add<NewWeaponNotification>("NewWeapon", panel);
+        NewWeaponNotification n = PanelPopup<NewWeaponNotification>(panel, "NewWeapon");
         Transform t = n.transform;
         n.gameEntry = entry;
         n.itemSprite = Build.Sprite(t, "Item");
@@ -165,15 +171,23 @@ public static class GamePanelLevel
         n.damageLabel = Build.Label(t, "Damage");
         WeaponLevel.StatBars(n);
         n.star = Prefabs.Stars(t);
-        Build.Button(t, "Buy", n.gameObject, "OnBuy");
-        Build.Button(t, "Close", n.gameObject, "OnClose");
+        Build.ButtonRow(Build.Button(t, "Buy", n.gameObject, "OnBuy"), Build.Button(t, "Close", n.gameObject, "OnClose"));
         n.gameObject.SetActive(false);
         return n;
     }
 
+    // A popup that the map shows and hides in place: in front of the map, as the popups it makes are, with its cover.
+    public static T PanelPopup<T>(Transform panel, string name) where T : Component
+    {
+        T popup = Build.Add<T>(name, panel);
+        popup.transform.localPosition = new Vector3(0f, 0f, -140f);
+        Build.Cover(popup.transform);
+        return popup;
+    }
+
     static GameObject Profile(Transform panel)
     {
-        ProfileManager p = Build.Add<ProfileManager>("Profile", panel);
+        ProfileManager p = PanelPopup<ProfileManager>(panel, "Profile");
         Transform t = p.transform;
         p.gameObject.AddComponent<TweenScale>();
         p.level = Build.Label(t, "Level");
@@ -182,7 +196,9 @@ public static class GamePanelLevel
         p.kills = Build.Label(t, "Kills");
         p.deaths = Build.Label(t, "Deaths");
         p.headshots = Build.Label(t, "Headshots");
-        Build.Button(t, "Close", p.gameObject, "OnClose").AddComponent<UIButtonSoundGobal>().messageName = "PlayButtonBackSound";
+        GameObject close = Build.Button(t, "Close", p.gameObject, "OnClose");
+        close.AddComponent<UIButtonSoundGobal>().messageName = "PlayButtonBackSound";
+        Build.ButtonRow(close);
         p.gameObject.SetActive(false);
         return p.gameObject;
     }

@@ -14,8 +14,8 @@ public static class MapPopups
         entry.specialOffObject = Host.Prefab(SpecialOff);
         entry.endlessSniperMissionGameObject = Host.Prefab(() =>
         {
-            EndlessSniperMissionViewController v = Build.Add<EndlessSniperMissionViewController>("EndlessSniper", null);
-            Build.Button(v.transform, "Close", v.gameObject, "OnClose");
+            EndlessSniperMissionViewController v = Build.Popup<EndlessSniperMissionViewController>("EndlessSniper");
+            Build.ButtonRow(Build.Button(v.transform, "Close", v.gameObject, "OnClose"));
             return v.gameObject;
         });
         entry.onemaoGiftPanel = Gift(panel, "OneMaoGift");
@@ -36,9 +36,8 @@ public static class MapPopups
 
     static GameObject Gift(Transform panel, string name)
     {
-        GameObject g = Build.Add<GiftDialogController>(name, panel).gameObject;
-        Build.Button(g.transform, "Buy", g, "OnBuy");
-        Build.Button(g.transform, "Close", g, "OnClose");
+        GameObject g = GamePanelLevel.PanelPopup<GiftDialogController>(panel, name).gameObject;
+        Build.ButtonRow(Build.Button(g.transform, "Buy", g, "OnBuy"), Build.Button(g.transform, "Close", g, "OnClose"));
         g.SetActive(false);
         return g;
     }
@@ -46,9 +45,9 @@ public static class MapPopups
     // The weapon offer: its model and the camera that shows it, name, damage, the four bars on their cell-sized backgrounds, price and buttons.
     static GameObject CommendWeapon(Transform panel)
     {
-        GameObject g = Build.Obj("CommendWeapon", panel);
+        CommendWeaponDialogCtrl c = GamePanelLevel.PanelPopup<CommendWeaponDialogCtrl>(panel, "CommendWeapon");
+        GameObject g = c.gameObject;
         g.SetActive(false);
-        CommendWeaponDialogCtrl c = g.AddComponent<CommendWeaponDialogCtrl>();
         Transform t = g.transform;
         c.weaponname = Build.Sprite(t, "Name");
         c.damage = Build.Label(t, "Damage", "0").gameObject.AddComponent<WeaponDamageAnimation>();
@@ -66,7 +65,9 @@ public static class MapPopups
         c.money_label = Build.Label(c.btn_buy.transform, "Price");
         c.btn_equipped = Build.Button(t, "Equip", g, "OnEquipped");
         Build.Label(c.btn_equipped.transform, "Label", "EQUIP");
-        Build.Button(t, "Close", g, "OnClose");
+        // Buy and Equip, one shown at a time, share a place; Close has its own.
+        Build.ButtonRow(c.btn_buy, Build.Button(t, "Close", g, "OnClose"));
+        c.btn_equipped.transform.localPosition = c.btn_buy.transform.localPosition;
         c.weapon3dctrl = Build.Add<WeaponUI3DController>("Weapon3D", t);
         c.weapon3dctrl.camera = Build.MainCamera(t);
         c.weapon3dctrl.BoxColliders = Array.ConvertAll(GameSetting.GetInstance().weaponConfiguration.weapons, w =>
@@ -82,42 +83,45 @@ public static class MapPopups
 
     static GameObject OnlineRewards()
     {
-        OnlineRewardsViewController v = Build.Add<OnlineRewardsViewController>("OnlineRewards", null);
+        OnlineRewardsViewController v = Build.Popup<OnlineRewardsViewController>("OnlineRewards");
         Transform t = v.transform;
         v.stepLabel = Build.Label(t, "Step");
         v.timeLabel = Build.Label(t, "Time");
         v.goldLabel = Build.Label(t, "Gold");
         v.cashLabel = Build.Label(t, "Cash");
-        Build.Button(t, "Close", v.gameObject, "OnClose");
+        Build.ButtonRow(Build.Button(t, "Close", v.gameObject, "OnClose"));
         return v.gameObject;
     }
 
     static GameObject SpecialOff()
     {
-        SpecialOffPopupController v = Build.Add<SpecialOffPopupController>("SpecialOff", null);
+        SpecialOffPopupController v = Build.Popup<SpecialOffPopupController>("SpecialOff");
         Transform t = v.transform;
         v.nameLabel = Build.Label(t, "Name");
         v.goldLabel = Build.Label(t, "Gold");
         v.cashLabel = Build.Label(t, "Cash");
         v.buyMoneyLabel = Build.Label(t, "Price");
-        Build.Button(t, "Buy", v.gameObject, "OnBuy");
-        Build.Button(t, "Close", v.gameObject, "OnClose");
+        Build.ButtonRow(Build.Button(t, "Buy", v.gameObject, "OnBuy"), Build.Button(t, "Close", v.gameObject, "OnClose"));
         return v.gameObject;
     }
 
     static GameObject DailyTasks()
     {
-        DailyTaskViewController v = Build.Add<DailyTaskViewController>("DailyTasks", null);
+        DailyTaskViewController v = Build.Popup<DailyTaskViewController>("DailyTasks");
         Transform t = v.transform;
+        // The rows side by side above the popup's Reward and Close, each Collect in a place of its own.
         v.cellParent = Build.Add<UIGrid>("Cells", t).transform;
+        v.cellParent.localPosition = new Vector3(-200f, 100f, 0f);
         v.finishAllTaskLabel = Build.Label(t, "FinishAll");
-        v.rewardBtnBg = Build.Sprite(Build.Button(t, "Reward", v.gameObject, "OnReward").transform, "Bg");
+        GameObject reward = Build.Button(t, "Reward", v.gameObject, "OnReward");
+        v.rewardBtnBg = Build.Sprite(reward.transform, "Bg");
         v.goldObject = Build.Sprite(t, "Gold", "gold").gameObject;
         v.cashObject = Build.Sprite(t, "Cash", "cash").gameObject;
-        Build.Button(t, "Close", v.gameObject, "OnClose");
+        Build.ButtonRow(reward, Build.Button(t, "Close", v.gameObject, "OnClose"));
         v.cell = Host.Prefab(() =>
         {
             DailyTaskCell c = Build.Add<DailyTaskCell>("Cell", null);
+            c.gameObject.layer = LayerMask.NameToLayer("NGUI");
             Transform ct = c.transform;
             c.name = Build.Label(ct, "Name");
             c.rewardObject = Build.Obj("Reward", ct);

@@ -20,8 +20,11 @@ public static class SlotLevel
                 item.transform.localScale = new Vector3(0.9125f, 0.4625f, 1f);
                 return item;
             });
-            foreach (string f in new[] { "OnSpinLeft", "OnSpinMid", "OnSpinRight", "OnBack" })
-                Build.Button(panel, f.Substring(2), c.gameObject, f);
+            // The spin buttons under their reels, Back at the bottom left.
+            string[] functions = { "OnSpinLeft", "OnSpinMid", "OnSpinRight", "OnBack" };
+            for (int i = 0; i < functions.Length; i++)
+                Build.Button(panel, functions[i].Substring(2), c.gameObject, functions[i]).transform.localPosition =
+                    i < 3 ? new Vector3(200f * (i - 1), -250f, 0f) : new Vector3(-400f, -250f, 0f);
             Prefabs.TopBar(panel);
         });
     }

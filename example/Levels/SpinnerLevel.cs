@@ -40,9 +40,11 @@ public static class SpinnerLevel
         m.maskBg.gameObject.SetActive(false);
 
         Transform spin = Build.Button(panel, "Spin", m.gameObject, "OnSpin").transform;
+        spin.localPosition = new Vector3(-120f, -250f, 0f);
         m.f2 = Build.Sprite(spin, "Sign");
         m.l2 = Build.Label(spin, "Price");
         Transform shuffle = Build.Button(panel, "Shuffle", m.gameObject, "OnShuffle").transform;
+        shuffle.localPosition = new Vector3(120f, -250f, 0f);
         m.f1 = Build.Sprite(shuffle, "Sign");
         m.l1 = Build.Label(shuffle, "Price");
     }

@@ -34,10 +34,16 @@ public static class WeaponLevel
             f.label = Build.Label(f.transform, "Label");
             return f.gameObject;
         });
+        // The weapon list at the left, two a row, beside the chosen weapon's details.
         m.grid = Build.Add<UIGrid>("Weapons", panel);
+        m.grid.transform.localPosition = new Vector3(-420f, 200f, 0f);
+        m.grid.cellWidth = 110f;
+        m.grid.cellHeight = 50f;
+        m.grid.maxPerLine = 2;
         m.weaponCell = Host.Prefab(() =>
         {
             GameObject cell = Build.Button(null, "Cell", null, "OnSelectWeapon");
+            cell.layer = LayerMask.NameToLayer("NGUI");
             Build.Sprite(cell.transform, "icon");
             Build.Sprite(cell.transform, "lock", "lock");
             Build.Label(cell.transform, "level");
@@ -45,7 +51,7 @@ public static class WeaponLevel
         });
 
         Transform d = Build.Add<WeaponDetialLogic>("Detail", panel).transform;
-        Build.Button(d, "Back", d.gameObject, "OnBack");
+        GameObject back = Build.Button(d, "Back", d.gameObject, "OnBack");
         m.nameLabel = Build.Label(d, "Name");
         UILabel damage = Build.Label(d, "Damage", "0");
         m.damage = damage.gameObject.AddComponent<WeaponDamageAnimation>();
@@ -67,6 +73,7 @@ public static class WeaponLevel
         m.ammoBtn = Build.Button(d, "AmmoButton", e, "OnBuyAmmo");
         m.ammoLabel = Build.Label(m.ammoBtn.transform, "Ammo");
         m.ammoPriceLabel = Build.Label(m.ammoBtn.transform, "Price");
+        Build.ButtonRow(back, m.buyBtn, m.equipBtn, m.ammoBtn);
 
         WeaponUI3DController preview = Build.Add<WeaponUI3DController>("Weapon3D", null);
         m.weapon3D = preview;
