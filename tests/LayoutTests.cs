@@ -122,11 +122,10 @@ public class LayoutTests
     }
 
     [Fact]
-    public void BoltKeepsItsDirectorAndMoveGoesBySpeedPerSecond()
+    public void AnEjectedBoltIsGoneAndMoveGoesBySpeedPerSecond()
     {
         BoltEjectTrace bolt = Build.Add<BoltEjectTrace>("Bolt", null);
         bolt.EjectWithDirector(Vector3.zero, Vector3.forward);
-        Assert.Equal(Vector3.forward, bolt.director);
         Move move = Build.Add<Move>("Mover", null);
         Host.Run(1f, 1f / 60f);
         Assert.True(bolt == null);

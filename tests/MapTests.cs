@@ -51,7 +51,8 @@ public class MapTests
         Assert.Contains("Reward0/Num: \"" + mission.cash + "\"", briefing);
         Assert.DoesNotContain("Reward1", briefing);
 
-        Play.Do("click \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C/Start\"");
+        // The briefing's Start, at its place under the popup's text.
+        Play.Do("touch 380 220");
         Assert.Equal("loading", Application.loadedLevelName);
         Play.Do("wait 3");
         Assert.Equal(mission.scen, Application.loadedLevelName);
@@ -97,5 +98,33 @@ public class MapTests
         Assert.Equal(50, Play.Save.resource.gold);
         Play.Do("drag 624 70 624 70 125");
         Assert.Equal(new[] { 55, 13100 }, new[] { Play.Save.resource.gold, Play.Save.resource.cash });
+    }
+
+    // Each button that show lists takes a touch at its own place: on the map with the briefing or the daily tasks open,
+    // and on the weapon screen with its confirm, the equip screen, the slot and the spinner.
+    [Fact]
+    public void EveryButtonOnTheMapAndItsScreensTakesATouchAtItsOwnPlace()
+    {
+        Play.NewGame();
+        Play.Save.tutorialsState = 49;
+        Play.Save.completeMissionsCount = 2;
+        Play.Setting.save();
+        Play.Restart();
+        PlayerConfiguration.DailyTask task = Play.Save.dailyTasks.First(t => t.isDailyTask);
+        task.process = task.goalProcess;
+        Play.Do("touch 160 460");
+        Assert.NotNull(GameObject.Find("MissionInfo_C"));
+        Assert.Empty(Reach.Misses());
+        Play.Do("touch 580 220", "touch 720 70");
+        Assert.Contains("Collect (button)", Play.Do("show DailyTasks(Clone)"));
+        Assert.Empty(Reach.Misses());
+        foreach (string[] screen in new[] { new[] { "touch 144 20", "wait 2", "touch 380 220" }, new[] { "touch 240 20", "wait 2" },
+                     new[] { "touch 336 20", "wait 2" }, new[] { "touch 528 70", "wait 2" } })
+        {
+            Play.Restart();
+            Play.Do(screen);
+            Assert.NotEqual("GamePanel", Application.loadedLevelName);
+            Assert.Empty(Reach.Misses());
+        }
     }
 }

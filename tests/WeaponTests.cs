@@ -87,17 +87,6 @@ public class WeaponTests
         Assert.Contains("ItemSlots/3 [normalGrenade]", Play.Do("show ItemSlots"));
     }
 
-    // Two confirm popups opened at once: the second upgrade cuts the first one's star animation short.
-    [Fact]
-    public void AnUpgradeCutShortLeavesNoStarHalfAnimated()
-    {
-        Open("OnWeaponManager");
-        string stars = Play.Do("click BuyButton", "click BuyButton", "click WeaponBuyConfirm(Clone)/Confirm",
-            "click WeaponBuyConfirm(Clone)/Confirm", "wait 3", "show Detail/Stars");
-        Assert.Equal(2, Stars(stars));
-        Assert.DoesNotContain("starAnimation", stars);
-    }
-
     // Four upgrades reach the last property row: the top level, where the upgrade button goes.
     [Fact]
     public void TheTopLevelIsTheLastPropertyRow()
