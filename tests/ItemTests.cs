@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The items used from the mission HUD's slots ("SnipUIManager/Item<i>/Button") in "Clear Out 2" (street), whose
+// The items used from the mission HUD's slots ("SnipUIManager/Touch/Item<i>/Button") in "Clear Out 2" (street), whose
 // zombies come from z = 25 down the line of sight; the player stands at the origin looking down +z.
 public class ItemTests
 {
@@ -23,7 +23,7 @@ public class ItemTests
 
     static string Use(int slot)
     {
-        return Play.Do("click SnipUIManager/Item" + slot + "/Button", "wait 0.6", "show SnipUIManager/Item" + slot);
+        return Play.Do("click SnipUIManager/Touch/Item" + slot + "/Button", "wait 0.6", "show SnipUIManager/Touch/Item" + slot);
     }
 
     // A zombie standing at (x, 0, z) that no grenade kills.
@@ -49,7 +49,7 @@ public class ItemTests
     {
         Mission();
         FPSPlayer player = GameObject.Find("FPS Player").GetComponent<FPSPlayer>();
-        GameObject slot = GameObject.Find("SnipUIManager/Item1");
+        GameObject slot = GameObject.Find("SnipUIManager/Touch/Item1");
         Use(1);
         Assert.Equal(1, Play.Setting.getPackItemNum(Config.healthRecover.id));
 

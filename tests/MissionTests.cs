@@ -83,8 +83,8 @@ public class MissionTests
         Assert.Equal(6, Play.Save.killZombieCount);
     }
 
-    // ZombieAI's attack check was inverted: a far zombie "attacked" at once (the player was hurt from 25 m) and
-    // never walked. The story's Run types were stripped in its own zombieTypes a second after the start.
+    // A zombie walks up to the player and attacks only within reach; the story keeps its zombie types, and the save
+    // counts only those met so far.
     [Fact]
     public void ZombiesWalkUpAndAPlayerKilledByThemFailsTheMission()
     {
@@ -153,6 +153,19 @@ public class MissionTests
         Assert.True(Reward.isSuccess);
     }
 
+    // The mission's end takes the HUD's buttons away, the item slots with them.
+    [Fact]
+    public void AnEndedMissionSpendsNoItem()
+    {
+        StartMission(2);
+        string grenade = Play.Setting.weaponConfiguration.normalGrenade.id;
+        Play.Do("touch 50 420", "wait 1");
+        Assert.Equal(2, Play.Setting.getPackItemNum(grenade));
+        Player.ApplyDamage(new Damage(1000f, null));
+        Assert.Contains("Failed [", Play.Do("touch 50 420", "wait 1", "show SnipUIManager"));
+        Assert.Equal(2, Play.Setting.getPackItemNum(grenade));
+    }
+
     // The pause panel's cover takes the touch meant for Fire under it.
     [Fact]
     public void APausedGameTakesNoShots()
@@ -177,7 +190,7 @@ public class MissionTests
         Assert.DoesNotContain("Kills:", Play.Do("show SnipUIManager"));
     }
 
-    // A level loaded with no mission logged mission.story before its null check.
+    // A mission level loaded with no mission starts no story and logs no error.
     [Fact]
     public void AMissionLevelWithoutAMissionStartsNoStory()
     {
@@ -192,7 +205,7 @@ public class MissionTests
         Assert.Null(Story);
     }
 
-    // StartMove grew the cross-hair at 4 a second whatever the drag's strength (1.13 after a frame, not 1.5).
+    // A fast drag spreads the cross-hair at once to the drag's strength, not by a fixed 4 a second (1.5 after a frame).
     [Fact]
     public void AFastDragSpreadsTheCrossHairAtItsStrength()
     {

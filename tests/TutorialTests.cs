@@ -45,7 +45,7 @@ public class TutorialTests
         Assert.Equal(3, Play.Save.tutorialsState);
         Play.Do("click \"" + Hud + "Touch/Fire\"");
 
-        // The next step's mask fades in by 1.5 a second, whatever the frame rate (it grew by 1.5 each frame).
+        // The next step's mask fades in by 1.5 a second, whatever the frame rate.
         TutorialsMaskController fade = null;
         for (int i = 0; i < 20 && fade == null; i++)
         {
@@ -113,7 +113,68 @@ public class TutorialTests
         Assert.Equal(1f, Time.timeScale);
     }
 
-    // The panel was filled in Start only: opened again it showed the first values.
+    // While a step shows, the HUD's buttons but the step's own are covered: a touch on them does nothing.
+    [Fact]
+    public void AStepLeavesTheHudButtonsItDoesNotNameAlone()
+    {
+        StartTutorialMission(8);
+        string grenade = Play.Setting.weaponConfiguration.normalGrenade.id;
+        Play.Do("wait 2", "touch 50 420", "touch 880 70", "touch 50 600", "wait 1");
+        Assert.Equal(8, Play.Save.tutorialsState);
+        Assert.Equal(3, Play.Setting.getPackItemNum(grenade));
+        Assert.Contains("Ammo: \"8/32\"", Play.Do("show SnipUIManager"));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    // A new player does what each step says, by touch: on the map the tutorial mission and its briefing's Start, then
+    // each step (a tap on its mask where it names no button) and the zombies left after the mission's last step.
+    [Fact]
+    public void ANewPlayerPlaysBothTutorialMissionsByTouchToTheTutorialsEnd()
+    {
+        Play.NewGame();
+        foreach (int last in new[] { 15, 48 })
+        {
+            Play.Do("touch 480 320", "touch 380 220", "wait 3");
+            for (int step = Play.Save.tutorialsState; step <= last && Application.loadedLevelName == "street"; step = Play.Save.tutorialsState)
+                Play.Do(new[] { "wait 2.5" }.Concat(Acts(step)).Concat(new[] { "wait 0.5" }).ToArray());
+            string hud = "";
+            for (int i = 0; i < 200 && !hud.Contains("Success ["); i++)
+            {
+                ZombieAI[] zombies = UnityEngine.Object.FindObjectsOfType(typeof(ZombieAI)).Cast<ZombieAI>().ToArray();
+                // The zombies come straight at the cross-hair: fire when one walks there and no body lies before it.
+                hud = Play.Do(zombies.Length > 0 && zombies.All(z => z.isLive) ? "touch 880 70" : "step", "wait 0.5", "show SnipUIManager");
+            }
+            Assert.Contains("Success [", hud);
+            // The results: a touch closes the level-up popup, if any, then goes back to the map.
+            Play.Do("wait 8");
+            for (int i = 0; i < 2 && Application.loadedLevelName == "Score"; i++) Play.Do("touch 480 320", "wait 1");
+            Play.Do("wait 3");
+        }
+        Assert.Equal(49, Play.Save.tutorialsState);
+        Assert.Equal("GamePanel", Application.loadedLevelName);
+        Assert.True(MapMissions().All(i => i > 1));
+    }
+
+    // What a step's words ask: the named button, a drag (to look, to put the cross-hair back, to move the scope or the
+    // slider), Continue after the slider; else a tap.
+    static string[] Acts(int step)
+    {
+        switch (step)
+        {
+            case 1: return new[] { "touch 480 320", "wait 2.5", "drag 480 300 560 300" };
+            case 2: return new[] { "drag 560 300 480 300" };
+            case 3: return new[] { "touch 880 70" };
+            case 5: return new[] { "touch 880 150" };
+            case 20: return new[] { "touch 760 70" };
+            case 21: return new[] { "drag 480 300 520 300" };
+            case 22: return new[] { "drag 520 300 480 300" };
+            case 24: return new[] { "touch 50 600" };
+            case 25: return new[] { "drag 480 420 560 420", "wait 1", "touch 360 220" };
+            default: return new[] { "touch 480 320" };
+        }
+    }
+
+    // The panel shows the save each time it opens, not only the values of its first opening.
     [Fact]
     public void TheProfileShowsTheSaveEachTimeItOpens()
     {
@@ -163,7 +224,7 @@ public class TutorialTests
         Assert.False(GameObject.Find("UIBackgroundAudio").GetComponent<AudioSource>().isPlaying);
     }
 
-    // Start took the anchor's sprite only when anchorPath was given: an anchor set directly threw every frame.
+    // A mask hole follows its anchor, set directly as well as found by anchorPath, without an error.
     [Fact]
     public void AMaskHoleFollowsAnAnchorSetDirectly()
     {

@@ -136,10 +136,12 @@ public static class MissionLevel
         newZombies.gameObject.SetActive(false);
         ui.pauseManager = Pause(u);
         ui.gameObject.AddComponent<TimeFreezeFXController>().sprites = new[] { Build.Sprite(u, "TimeFreeze", "timeFreeze") };
+        // The buttons that setTouchDisable hides when the mission ends: the item slots, Pause, Fire, Reload, Swap, Aim.
+        Transform touch = ui.touchObject.transform;
         ui.itemSlots = new SnipUIItemSlot[4];
         for (int i = 0; i < 4; i++)
         {
-            GameObject b = Build.Obj("Item" + i, u);
+            GameObject b = Build.Obj("Item" + i, touch);
             b.transform.localPosition = new Vector3(-430f, 100f - 70f * i, 0f);
             ui.itemSlots[i] = b.AddComponent<SnipUIItemSlot>();
             Build.Button(b.transform, "Button", b, "OnItemClick");
@@ -148,8 +150,6 @@ public static class MissionLevel
         }
         ui.itemSlots[1].gameObject.AddComponent<CheckHealthRecoverBtn>();
         ui.button1Clip = ui.button2Clip = ui.buttonBackClip = Resources.Load("audio/button", typeof(AudioClip)) as AudioClip;
-        // The buttons that setTouchDisable hides when the mission ends.
-        Transform touch = ui.touchObject.transform;
         HudButton(touch, "Pause", ui.gameObject, "OnPause", -430f, 280f);
         GameObject fire = HudButton(touch, "Fire", main, "OnStartFire", 400f, -250f);
         fire.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
@@ -161,8 +161,10 @@ public static class MissionLevel
         HudButton(touch, "Swap", main, "OnSwipWeapon", 400f, -90f);
         ui.leftHandAimButtons = new[] { fire.transform, HudButton(touch, "Aim", main, "OnAim", 280f, -250f).transform };
 
-        // The tutorials' root overlaps the HUD's, its steps just behind the HUD: the step's button (which the game moves
-        // onto the "Tutorials" layer) takes a touch before the step's mask; the game mutes the HUD's own camera meanwhile.
+        // The tutorials' root overlaps the HUD's and its camera receives both layers: the game mutes the HUD's own camera
+        // for the mission, so the HUD takes touches here between and after the steps. A step lies just behind the HUD: its
+        // button (which the game moves onto the "Tutorials" layer) takes a touch before the step's mask, and the step's
+        // covers, in front of the HUD's other buttons, stop theirs.
         Transform tutorials = Build.Root("PlayerTutorials");
         tutorials.root.position = panel.root.position;
         tutorials.localPosition = new Vector3(0f, 0f, 1f);
@@ -216,15 +218,17 @@ public static class MissionLevel
             sm.storyEnemyType = enemy;
             sm.zombieTypes = zombies;
             sm.totalZombieNum = total;
-            // The tutorials bring their zombies two at a time, so that they last through the steps.
-            if (name.StartsWith("Tutorials")) sm.maxZombieNum = 2;
+            // The tutorials bring their zombies one at a time from far down the street: the HUD takes no touch while a step
+            // shows, and the player lives through the steps.
+            bool tutorial = name.StartsWith("Tutorials");
+            if (tutorial) sm.maxZombieNum = 1;
             sm.initLookAtTargetPosition = new Vector3(0f, 1.6f, 30f);
             float[] xs = enemy == SFSM_Sniper_Zombie.StoryEnemyType.Normal && type == SFSM_Sniper_Zombie.StoryType.KillAll ? new[] { 0f } : new[] { 0f, -6f, 6f };
             sm.spawnPoints = new Transform[xs.Length];
             for (int i = 0; i < xs.Length; i++)
             {
                 sm.spawnPoints[i] = Build.Obj("Spawn" + i, go.transform).transform;
-                sm.spawnPoints[i].position = new Vector3(xs[i], 0f, 25f);
+                sm.spawnPoints[i].position = new Vector3(xs[i], 0f, tutorial ? 90f : 25f);
                 sm.spawnPoints[i].rotation = Quaternion.Euler(0f, 180f, 0f);
             }
             if (enemy == SFSM_Sniper_Zombie.StoryEnemyType.Protect) Protect(go.transform);

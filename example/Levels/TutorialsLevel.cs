@@ -76,6 +76,22 @@ public static class TutorialsLevel
         }
         if (state == 9) go.AddComponent<TutorialsStory1Helper>();
         step.controller = ui;
+        CoverHud(go.transform, trigger == null ? null : GameObject.Find(Hud + trigger));
         return go;
+    }
+
+    // A cover in front of each of the HUD's buttons but the step's own: while the step shows, a touch on them does
+    // nothing (the pause panel, over them, keeps its buttons).
+    static void CoverHud(Transform step, GameObject own)
+    {
+        Transform hud = GameObject.Find(Hud.TrimEnd('/')).transform;
+        foreach (BoxCollider b in hud.GetComponentsInChildren<BoxCollider>())
+        {
+            if (b.gameObject == own || b.GetComponent<MonoBehaviour>() == null) continue;
+            GameObject cover = Build.Obj("Cover", step);
+            Vector3 at = hud.parent.InverseTransformPoint(b.transform.position);
+            cover.transform.localPosition = new Vector3(at.x, at.y, -2f);
+            cover.AddComponent<BoxCollider>().size = b.size;
+        }
     }
 }
