@@ -97,7 +97,7 @@ public static class Commands
         return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.parent == null);
     }
 
-    static IEnumerable<Transform> All(Transform t)
+    public static IEnumerable<Transform> All(Transform t)
     {
         return new[] { t }.Concat(t.Cast<Transform>().SelectMany(All));
     }
@@ -164,7 +164,14 @@ public static class Commands
         return sb.ToString().TrimEnd();
     }
 
-    static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+    public static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+
+    // A button on the screen: a collider that is on, under a UI root, with a behaviour that takes its touches; a popup's
+    // cover only stops them.
+    public static bool IsButton(Transform t)
+    {
+        return t.GetComponent<Collider>() != null && t.GetComponent<MonoBehaviour>() != null && !Off(t.gameObject) && t.root.GetComponent<UIRoot>() != null;
+    }
 
     static void Walk(Transform t, string path, StringBuilder sb)
     {
@@ -176,8 +183,7 @@ public static class Commands
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null && sprite.enabled && sprite.alpha > 0f && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(path).Append(" [").Append(sprite.spriteName).Append("]\n");
         bool ui = t.root.GetComponent<UIRoot>() != null;
-        // A button: a collider with a behaviour that takes its touches; a popup's cover only stops them.
-        if (t.GetComponent<Collider>() != null && t.GetComponent<MonoBehaviour>() != null && !Off(t.gameObject) && ui) sb.Append(path).Append(" (button)\n");
+        if (IsButton(t)) sb.Append(path).Append(" (button)\n");
         // What the game turns on the screen (a wheel): its angle in degrees.
         int rot = (int)Math.Round(t.localEulerAngles.z) % 360;
         if (rot != 0 && ui) sb.Append(path).Append(" [rot ").Append(rot).Append("]\n");

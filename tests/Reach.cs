@@ -7,24 +7,19 @@ using UnityEngine;
 // receives its layer, and UICamera's own choice of the collider under that point.
 public static class Reach
 {
-    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
-    static IEnumerable<Transform> All(Transform t) { return new[] { t }.Concat(t.Cast<Transform>().SelectMany(All)); }
-
     // The buttons show lists whose touch reaches another object (or none), with what it reaches.
     public static List<string> Misses()
     {
         MethodInfo raycast = typeof(UICamera).GetMethod("Raycast", BindingFlags.NonPublic | BindingFlags.Static);
         List<string> misses = new List<string>();
         IEnumerable<Transform> buttons = Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>()
-            .Where(t => t.parent == null && t.GetComponent<UIRoot>() != null).SelectMany(All)
-            .Where(t => t.gameObject.activeInHierarchy && t.GetComponent<Collider>() != null && t.GetComponent<MonoBehaviour>() != null && t.GetComponent<Collider>().enabled);
+            .Where(t => t.parent == null).SelectMany(Commands.All).Where(t => t.gameObject.activeInHierarchy && Commands.IsButton(t));
         foreach (Transform b in buttons)
         {
             Camera cam = Object.FindObjectsOfType(typeof(UICamera)).Cast<UICamera>()
                 .Where(u => u.enabled && u.gameObject.activeInHierarchy && (u.GetComponent<Camera>().cullingMask & u.eventReceiverMask.value & (1 << b.gameObject.layer)) != 0)
                 .Select(u => u.GetComponent<Camera>()).OrderByDescending(c => c.depth).FirstOrDefault();
-            if (cam == null) { misses.Add(PathOf(b) + " -> no camera (layer " + b.gameObject.layer + ")"); continue; }
+            if (cam == null) { misses.Add(Commands.Path(b) + " -> no camera (layer " + b.gameObject.layer + ")"); continue; }
             BoxCollider box = b.GetComponent<BoxCollider>();
             Vector3 world = b.TransformPoint(box != null ? box.center : Vector3.zero);
             Vector3 v = Quaternion.Inverse(cam.transform.rotation) * (world - cam.transform.position);
@@ -37,7 +32,7 @@ public static class Reach
             float at = along.Where(h => h.collider.gameObject == b.gameObject).Select(h => h.distance).DefaultIfEmpty(float.MaxValue).Min();
             bool covered = along.Any(h => h.distance < at && h.collider.GetComponent<MonoBehaviour>() == null);
             if (hit == null || hit != b.gameObject && !covered)
-                misses.Add(PathOf(b) + " @" + (int)screen.x + "," + (int)screen.y + " -> " + (hit == null ? "nothing" : PathOf(hit.transform)));
+                misses.Add(Commands.Path(b) + " @" + (int)screen.x + "," + (int)screen.y + " -> " + (hit == null ? "nothing" : Commands.Path(hit.transform)));
         }
         return misses;
     }

@@ -80,8 +80,11 @@ public static class GamePanelLevel
         entry.onlineRewardBtn.AddComponent<TweenRotation>().style = UITweener.Style.Loop;
         entry.specialOffBtn = Build.Button(bottom, "SpecialOff", e, "OnSpecialOff");
         // Ten a row across the screen, each in a place of its own.
-        for (int i = 0; i < bottom.childCount; i++) bottom.GetChild(i).GetComponent<BoxCollider>().size = new Vector3(90f, 40f, 1f);
-        for (int i = 0; i < bottom.childCount; i++) bottom.GetChild(i).localPosition = new Vector3(-432f + 96f * (i % 10), -300f + 50f * (i / 10), 0f);
+        for (int i = 0; i < bottom.childCount; i++)
+        {
+            bottom.GetChild(i).GetComponent<BoxCollider>().size = new Vector3(90f, 40f, 1f);
+            bottom.GetChild(i).localPosition = new Vector3(-432f + 96f * (i % 10), -300f + 50f * (i / 10), 0f);
+        }
         entry.vungleButton = Build.Obj("Vungle", bottom);
         entry.vungleGold = Build.Obj("VungleGold", bottom);
         entry.fromFirstLoadObject = Build.Obj("FromFirstLoad", panel);
