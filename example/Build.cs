@@ -74,10 +74,10 @@ public static class Build
             buttons[i].transform.localPosition = new Vector3(200f * i - 100f * (buttons.Length - 1), -100f, 0f);
     }
 
+    // A bar that only shows a value takes no touch; a slider a player moves is given its collider where it is built.
     public static UISlider Slider(Transform parent, string name)
     {
         GameObject go = Obj(name, parent);
-        go.AddComponent<BoxCollider>().size = new Vector3(200f, 20f, 1f);
         UISlider slider = go.AddComponent<UISlider>();
         slider.foreground = Sprite(go.transform, "Foreground", "bar").transform;
         slider.fullSize = new Vector2(200f, 20f);

@@ -83,14 +83,18 @@ public class MissionTests
         Assert.Equal(6, Play.Save.killZombieCount);
     }
 
-    // A zombie walks up to the player and attacks only within reach; the story keeps its zombie types, and the save
-    // counts only those met so far.
+    // A zombie walks up to the player and attacks only within reach; a drag over the health bar looks around; the
+    // story keeps its zombie types, and the save counts only those met so far.
     [Fact]
     public void ZombiesWalkUpAndAPlayerKilledByThemFailsTheMission()
     {
         StartMission(2);
         Play.Do("wait 3");
         Assert.Equal(100f, Player.hitPoints);
+        float look = Camera.main.transform.eulerAngles.y;
+        Play.Do("drag 340 610 150 610");  // begins on the health bar, which only shows a value: the view turns
+        Assert.Equal(1f, GameObject.Find("UI Root/Camera/Panel/SnipUIManager/Hp").GetComponent<UISlider>().sliderValue);
+        Assert.NotEqual(look, Camera.main.transform.eulerAngles.y);
         Assert.True(GameObject.FindGameObjectsWithTag("Zombie").Min(z => z.transform.position.z) < 23f);
         Assert.Contains("MaleRunZombie1", Story.zombieTypes);
         Assert.Contains("MaleZombie1", Play.Save.meetZombieTypes);

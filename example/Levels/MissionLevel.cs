@@ -191,6 +191,7 @@ public static class MissionLevel
         Build.Cover(p.transform, 2f);
         p.sensitivitySlider = Build.Slider(p.transform, "Sensitivity");
         p.sensitivitySlider.transform.localPosition = new Vector3(0f, 150f, 0f);
+        p.sensitivitySlider.gameObject.AddComponent<BoxCollider>().size = new Vector3(200f, 20f, 1f);
         p.sensitivitySlider.thumb = Build.Sprite(p.sensitivitySlider.transform, "Thumb", "thumb").transform;
         p.soundOnObject = Build.Sprite(Build.Button(p.transform, "Sound", g, "OnSoundClick").transform, "On", "soundOn").gameObject;
         p.musicOnObject = Build.Sprite(Build.Button(p.transform, "Music", g, "OnMusicClick").transform, "On", "musicOn").gameObject;

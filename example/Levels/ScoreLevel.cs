@@ -22,8 +22,6 @@ public static class ScoreLevel
         s.headshots = Row(panel, "Headshots", out s.headshotsGameObject);
         s.xpGameObject = Build.Obj("Xp", panel);
         s.xpBar = Build.Slider(s.xpGameObject.transform, "Bar");
-        // It only shows progress: no collider, so a touch on it reaches the Background.
-        Object.DestroyImmediate(s.xpBar.GetComponent<BoxCollider>());
         s.xpBar.gameObject.AddComponent<SlideBarValueAnimation>();
         s.levelSprite = Build.Label(s.xpGameObject.transform, "Level");
         s.dividerObject = Build.Sprite(panel, "Divider", "divider").gameObject;
