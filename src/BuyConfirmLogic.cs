@@ -80,6 +80,7 @@ public class BuyConfirmLogic : MonoBehaviour
 		this.clipProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRammo * this.maxProcessBgWidth + 12f, 13f, 0f));
 		// Each bar is scaled against its background by the current/max ratio, so the backgrounds
 		// must be sized first.
+		this.damageProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(this.damageProgressBg, this.weapon.Rdamage, this.weapon.maxRdamage, this.damageProgress);
 		this.accProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(this.accProgressBg, this.weapon.Racc, this.weapon.maxRacc, this.accProgress);
 		this.fireProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(this.fireProgressBg, this.weapon.RfireRate, this.weapon.maxRfireRate, this.fireProgress);
 		this.reloadProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(this.reloadProgressBg, this.weapon.RreloadRate, this.weapon.maxRreloadRate, this.reloadProgress);

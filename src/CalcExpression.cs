@@ -57,7 +57,7 @@ public class CalcExpression
 		while (text.Length > 0)
 		{
 			char c = text[0];
-			if (char.IsLetter(c) || char.IsNumber(c))
+			if (char.IsLetter(c) || char.IsNumber(c) || c == '.')
 			{
 				int i;
 				for (i = 0; i < text.Length; i++)

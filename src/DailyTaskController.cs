@@ -14,7 +14,7 @@ public class DailyTaskController
     {
         this.gameSetting = gameSetting;
         // checkTime indexes slots 0..9. A missing or shorter array is replaced with blank tasks,
-        // losing its progress.
+        // losing its progress, and checkTime draws today's tasks again.
         if (gameSetting.playerConfiguration.dailyTasks == null || gameSetting.playerConfiguration.dailyTasks.Length < 10)
         {
             gameSetting.playerConfiguration.dailyTasks = new PlayerConfiguration.DailyTask[10];
@@ -22,6 +22,7 @@ public class DailyTaskController
             {
                 gameSetting.playerConfiguration.dailyTasks[i] = new PlayerConfiguration.DailyTask();
             }
+            gameSetting.playerConfiguration.lastChekDailyTaskTime = "0";
         }
         checkTime();
 

@@ -69,6 +69,7 @@ public class NewWeaponNotification : MonoBehaviour {
 		reloadProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRreloadRate*maxProcessBgWidth+12,13,0));
 		clipProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRammo*maxProcessBgWidth+12,13,0));
 		// Fill bars are sized against their backgrounds, so the backgrounds must be scaled first.
+		damageProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(damageProgressBg,weapon.Rdamage,weapon.maxRdamage,damageProgress);
 		accProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(accProgressBg,weapon.Racc,weapon.maxRacc,accProgress);
 		fireProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(fireProgressBg,weapon.RfireRate,weapon.maxRfireRate, fireProgress);
 		reloadProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(reloadProgressBg,weapon.RreloadRate,weapon.maxRreloadRate, reloadProgress);

@@ -48,10 +48,10 @@ public class ScaleToFitBound : MonoBehaviour {
                 transform.localScale = new Vector3(bounds.y * rate, bounds.y, 1.0f);
             }
         }
-        else
+        else if(bounds.y!=0)
         {
             // Without a sprite, fill the screen height and scale the width by the same factor.
-            // Bounds 200x100 on a 600px screen give 1200x600.
+            // Bounds 200x100 on a 600px screen give 1200x600. Without bounds the scale is left as it is.
             rate = bounds.x / bounds.y;
             float s = bounds.y / Screen.height;
 

@@ -14,7 +14,9 @@ public class UserWeapon
     }
     public UserWeapon(GameSetting setting)
     {
-        level = getWeaponLevel(weapon.id);
+        this.setting = setting;
+        // No weapon yet: not owned.
+        level = -1;
     }
     public UserWeapon(WeaponConfiguration.Weapon weapon,GameSetting setting)
     {

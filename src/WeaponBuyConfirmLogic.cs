@@ -115,6 +115,7 @@ public class WeaponBuyConfirmLogic : MonoBehaviour
 		reloadProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth (scale);
 		scale = new Vector3 ((float)weapon.maxRammo * maxProcessBgWidth + 11, CELL_HEIGHT, 0);
 		clipProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth (scale);
+		damageProgress.transform.localScale = WeaponUIProgress.GetScaleByRate (damageProgressBg, weapon.NextLevelRdamage, weapon.maxRdamage, damageProgress);
 		accProgress.transform.localScale = WeaponUIProgress.GetScaleByRate (accProgressBg, weapon.NextLevelRacc, weapon.maxRacc, accProgress);
 		fireProgress.transform.localScale = WeaponUIProgress.GetScaleByRate (fireProgressBg, weapon.NextLevelRfireRate, weapon.maxRfireRate, fireProgress);
 		reloadProgress.transform.localScale = WeaponUIProgress.GetScaleByRate (reloadProgressBg, weapon.NextLevelRreloadRate, weapon.maxRreloadRate, reloadProgress);

@@ -58,6 +58,7 @@ public class LayoutTests
         Assert.Equal(20f, eval("(2+3)*4"));
         Assert.Equal(5f, eval("10-3-2"));
         Assert.Equal(240.5f, eval("w/4 + 0.5"));
+        Assert.Equal(1.5f, eval(".5+1"));
         Task<float> skipped = Task.Run(() => eval("w+1;"));
         Assert.Same(skipped, await Task.WhenAny(skipped, Task.Delay(5000)));
         Assert.Equal(961f, await skipped);
@@ -91,11 +92,14 @@ public class LayoutTests
         wide.transform.localScale = new Vector3(200f, 100f, 1f);
         UIScaleToFit tall = Build.Add<UIScaleToFit>("Tall", panel);
         tall.transform.localScale = new Vector3(100f, 200f, 1f);
+        // Without an anchor or bounds a fit to bounds leaves the scale as it is.
+        ScaleToFitBound unbound = Build.Add<ScaleToFitBound>("Unbound", panel);
         Host.Frame();
         Host.Frame();
 
         Assert.Equal("(1000.0, 500.0, 1.0)", wide.transform.localScale.ToString());
         Assert.Equal("(320.0, 640.0, 1.0)", tall.transform.localScale.ToString());
+        Assert.Equal(Vector3.one, unbound.transform.localScale);
     }
 
     [Fact]

@@ -50,6 +50,7 @@ public class MapTests
         string briefing = Play.Do("show \"UI Root/Camera/Panel/MissionInfoParent/MissionInfo_C\"");
         Assert.Contains("Reward0/Num: \"" + mission.cash + "\"", briefing);
         Assert.DoesNotContain("Reward1", briefing);
+        Assert.Null(GameObject.Find("MissionInfo_C/Reward1"));
 
         // The briefing's Start, at its place under the popup's text.
         Play.Do("touch 380 220");

@@ -45,6 +45,13 @@ public class RewardTests
         Play.Restart();
         Assert.Equal(4, Active().Length);
         Assert.All(Play.Save.dailyTasks, d => Assert.Equal(0, d.process));
+
+        // A save whose task list is short, checked today: the map opens on today's tasks drawn again.
+        Play.Save.dailyTasks = Play.Save.dailyTasks.Take(5).ToArray();
+        Play.Setting.save();
+        Play.Restart();
+        Assert.Equal(4, Active().Length);
+        Assert.Contains("Bottom/DailyTasks (button)", Play.Do("show"));
     }
 
     [Fact]

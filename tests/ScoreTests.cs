@@ -49,6 +49,8 @@ public class ScoreTests
         Play.Do("click \"UI Root/Camera/Panel/Levelup/OK\"", "touch 480 320", "wait 3");
         Assert.Equal("GamePanel", Application.loadedLevelName);
         Assert.Equal("MP5", GameObject.Find("UI Root/Camera/Panel/NewWeapon/Name").GetComponent<UILabel>().text);
+        UserWeapon mp5 = Play.Setting.weaponWithId(WeaponTests.Mp5);
+        Assert.Equal(mp5.Rdamage / (float)mp5.maxRdamage, WeaponTests.DamageFill("UI Root/Camera/Panel/NewWeapon"), 3);
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 public class WeaponTests
 {
-    const string Pistol = "20001", Mp5 = "20003";
+    public const string Pistol = "20001", Mp5 = "20003";
 
     static void Open(string screen, int gold = 100, int cash = 3000)
     {
@@ -17,6 +17,13 @@ public class WeaponTests
 
     static int Stars(string shown) { return Regex.Matches(shown, @"\[star\]").Count; }
 
+    // The share of its background that a weapon popup's damage bar fills: the damage it shows over the top level's, as
+    // its other bars do.
+    public static float DamageFill(string popup)
+    {
+        return GameObject.Find(popup + "/damageBar").transform.localScale.x / (GameObject.Find(popup + "/damageBg").transform.localScale.x - 5f);
+    }
+
     [Fact]
     public void UpgradeBuyAmmoAndEquipAreKeptInTheSave()
     {
@@ -25,6 +32,8 @@ public class WeaponTests
         string confirm = Play.Do("click BuyButton", "show Popups");
         Assert.Contains("upgrade this weapon?", confirm);
         Assert.Contains("Price: \"1000\"", confirm);
+        UserWeapon pistol = Play.Setting.weaponWithId(Pistol);
+        Assert.Equal(pistol.NextLevelRdamage / (float)pistol.maxRdamage, DamageFill("WeaponBuyConfirm(Clone)"), 3);
         Play.Do("click WeaponBuyConfirm(Clone)/Confirm", "wait 3");
         Assert.Equal(1, Stars(Play.Do("show Detail/Stars")));
         Assert.Equal("2000", Play.Do("show BuyButton/Price").Split('"')[1]);
@@ -63,6 +72,8 @@ public class WeaponTests
         Assert.Equal(0, Play.Save.rightWeapon.unlockState);
 
         Play.Do("send TopBar OnPushToEquip", "wait 2", "click LeftWeapon");
+        UserWeapon pistol = Play.Setting.weaponWithId(Pistol);
+        Assert.Equal(pistol.Rdamage / (float)pistol.maxRdamage, DamageFill("BuyConfirm(Clone)"), 3);
         Assert.Contains("Num: \"1000\"", Play.Do("click BuyConfirm(Clone)/Buy", "show Popups"));
         Play.Do("click LuckOfMoney(Clone)/Close", "click ItemSlots/3", "click UnlockItemConfirm(Clone)/Confirm");
         Assert.Equal(0, Play.Save.itemSlots[3].unlockState);
