@@ -19,13 +19,13 @@ public class AsyncLoadWeapon : MonoBehaviour
             foreach (Renderer i in r)
             {
                 // Only Mobile/Diffuse renderers get the blink material; the others keep theirs.
-                if (i.material.shader.name == "Mobile/Diffuse")
+                if (i.sharedMaterial.shader.name == "Mobile/Diffuse")
                 {
                     Debug.Log("r.name:" + i.gameObject.name);
                     Material m = new Material(Shader.Find("Custom/WeaponBlinkSurface"));
                     // Copying the main texture keeps the weapon looking the same under the new
                     // shader.
-                    m.SetTexture("_MainTex", i.material.GetTexture("_MainTex"));
+                    m.SetTexture("_MainTex", i.sharedMaterial.GetTexture("_MainTex"));
                     i.material = m;
                     mats.Add(m);
                 }
@@ -38,6 +38,9 @@ public class AsyncLoadWeapon : MonoBehaviour
     {
         if (g != null)
         {
+            // The blink materials are this object's own, so they go with the model.
+            foreach (Material m in GetComponent<WeaponUIBlink>().mats)
+                Destroy(m);
             Destroy(g);
         }
     }

@@ -221,7 +221,7 @@ public class ObjectAnimNameMgr
                 }
             }
         }
-        return _objName;
+        return _key;
     }
 
 		

@@ -301,7 +301,8 @@ public class SmoothMouseLook : MonoBehaviour
 						// to the player without a jump.
 						Quaternion quaternion = Quaternion.FromToRotation(currentRotation * Vector3.forward, myTransform.rotation * Vector3.forward);
 						rotationX = quaternion.eulerAngles.y;
-						rotationY = quaternion.eulerAngles.x;
+						// eulerAngles.x is downward positive; rotationY is upward positive.
+						rotationY = -quaternion.eulerAngles.x;
 						
 
 						if (Quaternion.Angle(currentRotation, backquaternion) < 0.01f && !mPlayerPropsManager.lockUserBehaviour)

@@ -106,17 +106,15 @@ public class TestStory : MonoBehaviour {
 
         SFSM_Sniper_Zombie _sfsmSniperZombie = RefernceObj.GetComponent<SFSM_Sniper_Zombie>();
         if (_sfsmSniperZombie != null) {
-            // Position is set before parenting, and reparenting keeps the world position. The
-            // stored value reads back unchanged only while this object sits at its parent's
-            // origin.
+            // Parented first, so the stored value is local to this object and reads back unchanged.
             GameObject initPositionObj = (GameObject)Instantiate(cubeObj);
+            SetTransformParent(initPositionObj);
             initPositionObj.transform.localPosition = _sfsmSniperZombie.initPlayerPosition;
             initPositionObj.name = "initPosition";
             GameObject lookatTargetObj = (GameObject)Instantiate(cubeObj);
+            SetTransformParent(lookatTargetObj);
             lookatTargetObj.transform.localPosition = _sfsmSniperZombie.initLookAtTargetPosition;
             lookatTargetObj.name = "lookatTarget";
-            SetTransformParent(initPositionObj);
-            SetTransformParent(lookatTargetObj);
         }
 
         for (int i = 0; i < list_tweenPathObj.Count; i++) {

@@ -43,6 +43,9 @@ public class UISwitcherBg : MonoBehaviour {
         // One-shot inspector toggle that rebuilds the mesh and material.
         if(initForce)
         {
+            // The old mesh and material are this object's own, so they go with the rebuild.
+            Destroy(meshFilter.sharedMesh);
+            Destroy(mat);
             initalRenderer();
             initForce = false;
         }

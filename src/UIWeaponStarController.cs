@@ -11,6 +11,8 @@ public class UIWeaponStarController : MonoBehaviour
     public GameObject starFx;
     public bool nextSetStarAnim;
     public WeaponManagerLogic weaponManagerLogic;
+    GameObject fx;
+    UISpriteAnimation anim;
 
     public int maxStar = 5;
 
@@ -108,14 +110,14 @@ public class UIWeaponStarController : MonoBehaviour
         }
         stars[currentStar - 1].gameObject.SetActive(true);
         stars[currentStar - 1].spriteName = "starAnimation1";
-        GameObject fx = Instantiate(starFx) as GameObject;
+        fx = Instantiate(starFx) as GameObject;
         fx.transform.parent = gameObject.transform;
         fx.transform.localPosition = new Vector3(stars[currentStar - 1].transform.localPosition.x - 5.8f, stars[currentStar-1].transform.localPosition.y+1.5f, stars[currentStar - 1].transform.localPosition.z - 100);
         fx.GetComponent<WeaponStarFX>().targetX = stars[currentStar - 1].transform.localPosition.x + 10;
         Debug.Log("StarFx:"+fx.transform.localPosition + " star:" +stars[currentStar - 1].transform.localPosition);
         // Plays the "starAnimation" frames once at 11 fps on the newest star, then restores the
         // plain sprite after one second.
-        UISpriteAnimation anim = (UISpriteAnimation) stars[currentStar - 1].gameObject.AddComponent<UISpriteAnimation>();
+        anim = (UISpriteAnimation) stars[currentStar - 1].gameObject.AddComponent<UISpriteAnimation>();
         anim.namePrefix = "starAnimation";
         anim.framesPerSecond = 11;
         anim.loop = false;
@@ -145,7 +147,8 @@ public class UIWeaponStarController : MonoBehaviour
         }
 	}
     /// <summary>
-    /// Does not rebuild the stars. It restarts the animation, cancelling any run in progress.
+    /// Does not rebuild the stars. It restarts the animation, cancelling any run in progress and
+    /// removing its effect and animation.
     /// </summary>
     public void upgrade(int maxStar,int currentStar)
     {
@@ -153,6 +156,8 @@ public class UIWeaponStarController : MonoBehaviour
         this.currentStar = currentStar;
         this.maxStar = maxStar;
         StopAllCoroutines();
+        Destroy(anim);
+        Destroy(fx);
         StartCoroutine("showUpgradeAnim");
         
 
