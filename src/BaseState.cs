@@ -33,10 +33,9 @@ public abstract class BaseState : MonoBehaviour
 
 	protected bool CheckTriggers(AIBehaviors fsm)
 	{
-		BaseTrigger[] array = triggers;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < triggers.Length; i++)
 		{
-			BaseTrigger baseTrigger = array[i];
+			BaseTrigger baseTrigger = triggers[i];
 			// The first trigger that fires wins. HandleEvaluate has already switched state, so
 			// later triggers in the array are not evaluated.
 			if (baseTrigger.HandleEvaluate(fsm))
@@ -116,10 +115,9 @@ public abstract class BaseState : MonoBehaviour
 
 	private void InitTriggers()
 	{
-		BaseTrigger[] array = this.triggers;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.triggers.Length; i++)
 		{
-			BaseTrigger baseTrigger = array[i];
+			BaseTrigger baseTrigger = this.triggers[i];
 			baseTrigger.HandleInit();
 		}
 	}

@@ -7,13 +7,13 @@ public class BeyondDistanceTrigger : BaseTrigger
 	protected override bool Evaluate(AIBehaviors fsm)
 	{
 		Transform[] playerTransforms = fsm.GetPlayerTransforms();
-		Transform transform = fsm.transform;
+		Transform fsmTransform = fsm.transform;
 		for (int i = 0; i < playerTransforms.Length; i++)
 		{
-			Transform transform2 = playerTransforms[i];
+			Transform playerTransform = playerTransforms[i];
 			// Compares squared lengths to avoid a square root. It fires if any player is beyond
 			// the threshold, and with no players it never fires.
-			if ((transform2.position - transform.position).sqrMagnitude > this.distanceThreshold * this.distanceThreshold)
+			if ((playerTransform.position - fsmTransform.position).sqrMagnitude > this.distanceThreshold * this.distanceThreshold)
 			{
 				return true;
 			}

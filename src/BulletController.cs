@@ -8,15 +8,15 @@ public class BulletController : MonoBehaviour
 	/// Null until Start, so AddBullet must not be called before then.
 	/// </summary>
 	private List<GameObject> bullets;
-	public void AddBullet(GameObject g)
+	public void AddBullet(GameObject bullet)
 	{
-		this.bullets.Add(g);
+		this.bullets.Add(bullet);
 		// Keeps at most 10 bullets and destroys the oldest first.
 		if (this.bullets.Count > 10)
 		{
-			GameObject gameObject = this.bullets[0];
+			GameObject oldest = this.bullets[0];
 			this.bullets.RemoveAt(0);
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(oldest);
 		}
 	}
 
