@@ -28,9 +28,9 @@ public class CalcExpression
 		return stack.Count > 0 ? stack.Pop() : 0f;
 	}
 
-	private static float calculate(float operand1, float operand2, string operator2)
+	private static float calculate(float operand1, float operand2, string op)
 	{
-		switch (operator2)
+		switch (op)
 		{
 		case "+":
 			return operand1 + operand2;
@@ -50,105 +50,105 @@ public class CalcExpression
 	/// </summary>
 	public static ArrayList GetCalcStack(string expression)
 	{
-		ArrayList arrayList = new ArrayList();
-		arrayList.Clear();
-		string text = expression.Replace(" ", string.Empty);
-		ArrayList arrayList2 = new ArrayList();
-		while (text.Length > 0)
+		ArrayList output = new ArrayList();
+		output.Clear();
+		string rest = expression.Replace(" ", string.Empty);
+		ArrayList operators = new ArrayList();
+		while (rest.Length > 0)
 		{
-			char c = text[0];
+			char c = rest[0];
 			if (char.IsLetter(c) || char.IsNumber(c) || c == '.')
 			{
 				int i;
-				for (i = 0; i < text.Length; i++)
+				for (i = 0; i < rest.Length; i++)
 				{
-					if (!char.IsLetter(text[i]) && !char.IsNumber(text[i]) && text[i] != '.')
+					if (!char.IsLetter(rest[i]) && !char.IsNumber(rest[i]) && rest[i] != '.')
 					{
 						break;
 					}
 				}
-				string text2 = text.Substring(0, i);
-				text = text.Substring(i, text.Length - i);
-				arrayList.Add(text2);
+				string operand = rest.Substring(0, i);
+				rest = rest.Substring(i, rest.Length - i);
+				output.Add(operand);
 			}
 			else if (CalcExpression.isMathOpertion(c))
 			{
-				string text3 = text.Substring(0, 1);
+				string op = rest.Substring(0, 1);
 				// An operator is pushed straight away only when it outranks the top of the stack.
 				// Otherwise operators of equal or higher rank are popped first, so "a-b-c" gives
 				// a, b, -, c, -.
-				if (arrayList2.Count == 0 || (arrayList2.Count > 0 && CalcExpression.GetOperatorPriority(text3[0]) > CalcExpression.GetOperatorPriority(((string)arrayList2[arrayList2.Count - 1])[0])))
+				if (operators.Count == 0 || (operators.Count > 0 && CalcExpression.GetOperatorPriority(op[0]) > CalcExpression.GetOperatorPriority(((string)operators[operators.Count - 1])[0])))
 				{
-					arrayList2.Add(text3);
+					operators.Add(op);
 				}
 				else
 				{
-					for (int j = arrayList2.Count - 1; j >= 0; j--)
+					for (int j = operators.Count - 1; j >= 0; j--)
 					{
-						if (CalcExpression.GetOperatorPriority(((string)arrayList2[j])[0]) < CalcExpression.GetOperatorPriority(text3[0]))
+						if (CalcExpression.GetOperatorPriority(((string)operators[j])[0]) < CalcExpression.GetOperatorPriority(op[0]))
 						{
 							break;
 						}
-						arrayList.Add(arrayList2[j]);
-						arrayList2.RemoveAt(j);
+						output.Add(operators[j]);
+						operators.RemoveAt(j);
 					}
-					arrayList2.Add(text3);
+					operators.Add(op);
 				}
 				// A trailing operator stops the scan but stays on the stack and is flushed below.
-				if (text.Length <= 1)
+				if (rest.Length <= 1)
 				{
 					break;
 				}
-				text = text.Substring(1, text.Length - 1);
+				rest = rest.Substring(1, rest.Length - 1);
 			}
 			else if (c == '(')
 			{
-				arrayList2.Add(c.ToString());
-				if (text.Length <= 1)
+				operators.Add(c.ToString());
+				if (rest.Length <= 1)
 				{
 					break;
 				}
-				text = text.Substring(1, text.Length - 1);
+				rest = rest.Substring(1, rest.Length - 1);
 			}
 			else if (c == ')')
 			{
-				if (arrayList2.Count < 1)
+				if (operators.Count < 1)
 				{
 					Debug.LogError("Error has no (");
 				}
 				// Pops operators to the output until the matching "(", which is discarded.
-				for (int k = arrayList2.Count - 1; k >= 0; k--)
+				for (int k = operators.Count - 1; k >= 0; k--)
 				{
-					if ((string)arrayList2[k] != "(")
+					if ((string)operators[k] != "(")
 					{
-						arrayList.Add(arrayList2[k]);
-						arrayList2.RemoveAt(k);
+						output.Add(operators[k]);
+						operators.RemoveAt(k);
 					}
 					else
 					{
-						arrayList2.RemoveAt(k);
+						operators.RemoveAt(k);
 						break;
 					}
 				}
-				if (text.Length <= 1)
+				if (rest.Length <= 1)
 				{
 					break;
 				}
-				text = text.Substring(1, text.Length - 1);
+				rest = rest.Substring(1, rest.Length - 1);
 			}
 			else
 			{
 				// Any other character is skipped.
-				text = text.Substring(1, text.Length - 1);
+				rest = rest.Substring(1, rest.Length - 1);
 			}
 		}
 		// Remaining operators are emitted from the top of the stack downward.
-		for (int l = arrayList2.Count - 1; l >= 0; l--)
+		for (int l = operators.Count - 1; l >= 0; l--)
 		{
-			arrayList.Add(arrayList2[l]);
-			arrayList2.RemoveAt(l);
+			output.Add(operators[l]);
+			operators.RemoveAt(l);
 		}
-		return arrayList;
+		return output;
 	}
 
 	/// <summary>

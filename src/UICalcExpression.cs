@@ -40,14 +40,14 @@ public class UICalcExpression : MonoBehaviour
     /// An anchor that is itself driven by expressions is laid out before it is read, whatever the
     /// Start order is. This happens only while that anchor's stack is unbuilt.
     /// </summary>
-    static void CalcObject(GameObject g)
+    static void CalcObject(GameObject anchor)
     {
-        UICalcExpression c = g.GetComponent<UICalcExpression>();
+        UICalcExpression anchorCalc = anchor.GetComponent<UICalcExpression>();
         // hasInitedStack is set by buildStack, so each anchor is prepared this way at most once.
-        if (c != null && !c.hasInitedStack)//cache and the anchor is never calc before
+        if (anchorCalc != null && !anchorCalc.hasInitedStack)//cache and the anchor is never calc before
         {
-            c.buildStack();
-            c.CalcValues();
+            anchorCalc.buildStack();
+            anchorCalc.CalcValues();
         }
     }
 
