@@ -4,14 +4,14 @@ using UnityEngine;
 /// Each bool carries the new on or off state of that setting.
 /// </summary>
 public interface IPauseCallback {
-		void OnUpdateSoundState (bool flag);
-		void OnUpdateMusicState (bool flag);
-		void OnUpdateLeftHandAimState (bool flag);
+		void OnUpdateSoundState (bool isOn);
+		void OnUpdateMusicState (bool isOn);
+		void OnUpdateLeftHandAimState (bool isOn);
 		void OnExit ();
 
 		void OnContinue ();
 
-		void OnUpdateSensitivity (float v);
+		void OnUpdateSensitivity (float sensitivity);
 
 
 

@@ -30,16 +30,16 @@ public class SnipUIPauseManager : MonoBehaviour
 
 	public void OnSoundClick()
 	{
-		bool flag = !GameSetting.GetInstance().playerConfiguration.isSoundOn;
-		soundOnObject.SetActive(flag);
-		callback.OnUpdateSoundState(flag);
+		bool soundOn = !GameSetting.GetInstance().playerConfiguration.isSoundOn;
+		soundOnObject.SetActive(soundOn);
+		callback.OnUpdateSoundState(soundOn);
 	}
 
 	public void OnMusicClick()
 	{
-		bool flag = !GameSetting.GetInstance().playerConfiguration.isMusicOn;
-		musicOnObject.SetActive(flag);
-		callback.OnUpdateMusicState(flag);
+		bool musicOn = !GameSetting.GetInstance().playerConfiguration.isMusicOn;
+		musicOnObject.SetActive(musicOn);
+		callback.OnUpdateMusicState(musicOn);
 	}
 
 	public void OnLeftHandAimClick()
