@@ -26,10 +26,10 @@ public class LoadingScenLogic : MonoBehaviour {
     /// <summary>
     /// iTween onupdate callback. A value of 1 lets the loaded scene activate.
     /// </summary>
-    public void OnUpdate(float v)
+    public void OnUpdate(float progress)
     {
-        progressBar.sliderValue = v;
-		if(v >= 1)
+        progressBar.sliderValue = progress;
+		if(progress >= 1)
 		{
 			async.allowSceneActivation = true;
 		}
@@ -41,19 +41,19 @@ public class LoadingScenLogic : MonoBehaviour {
 	/// </summary>
 	IEnumerator pointAnimation()
 	{
-		float deltaTime = pointAnimationDuration / loadingPoint.Length;
+		float dotInterval = pointAnimationDuration / loadingPoint.Length;
 		while (true)
 		{
 			for (int i = 0; i < loadingPoint.Length; i++) 
 			{
-				yield return new WaitForSeconds(deltaTime);
+				yield return new WaitForSeconds(dotInterval);
 				loadingPoint[i].gameObject.SetActive(true);
 			}
 			for (int i = loadingPoint.Length -1; i >= 0; i--) 
 			{
 				loadingPoint[i].gameObject.SetActive(false);
 			}
-			yield return new WaitForSeconds(deltaTime);
+			yield return new WaitForSeconds(dotInterval);
 		}
 	}
 

@@ -8,9 +8,9 @@ public class NumSign : MonoBehaviour {
 	public int testNum;
 	public bool ifa=false;
 	
-	public void setNum(int num){
+	public void setNum(int digit){
 		// Passes the digit to the shader through the _Num property.
-		material.SetFloat("_Num",(float)num);
+		material.SetFloat("_Num",digit);
 	}
 	
 	// Each digit takes its own material before any setNum.

@@ -34,10 +34,10 @@ public class OnlineRewardsViewController : MonoBehaviour
 			topBarLogic.updateUserInfo();
 			gameEntry.updateData();
 		}
-		Resource r = CountdownTimer.GetResource();
+		Resource resource = CountdownTimer.GetResource();
 		stepLabel.text = CountdownTimer.StepNum().ToString();
-		goldLabel.text = "*" + r.gold;
-		cashLabel.text = "*" + r.cash;
+		goldLabel.text = "*" + resource.gold;
+		cashLabel.text = "*" + resource.cash;
 		int time = (int)CountdownTimer.GetTime();
 		timeLabel.text = string.Format("{0:00}:{1:00}", time / 60, time % 60);
 	}

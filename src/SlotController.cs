@@ -37,14 +37,14 @@ public class SlotController : MonoBehaviour
 		// That makes the jump land on identical sprites.
 		for(int i=0;i < sprints.Length+3;i++)
 		{
-			int j = i % sprints.Length;
+			int spriteIndex = i % sprints.Length;
 			
 			GameObject item = (GameObject)Instantiate(spinItem);
 			item.transform.parent = grid.transform;
 			// The new item's scale is copied from the template, because re-parenting under the
 			// grid would otherwise change its scale.
 			item.transform.localScale = spinItem.transform.localScale;
-			item.GetComponent<UISprite>().spriteName = sprints[j];
+			item.GetComponent<UISprite>().spriteName = sprints[spriteIndex];
 		}
 		grid.Reposition();
 	}

@@ -47,8 +47,8 @@ public class SlotGrid : MonoBehaviour
 			{
 				// Rounds the offset to the nearest whole cell. This relies on the wrap below
 				// keeping the offset non-negative.
-				int num =(int)((transform.position.y-originalY)/grid.cellHeight+0.5f);
-				float targetY = originalY+num*grid.cellHeight;
+				int cellOffset =(int)((transform.position.y-originalY)/grid.cellHeight+0.5f);
+				float targetY = originalY+cellOffset*grid.cellHeight;
 				
 				Vector3 endPosition = new Vector3(transform.position.x, targetY, transform.position.z);
 				
