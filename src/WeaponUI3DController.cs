@@ -25,17 +25,17 @@ public class WeaponUI3DController : MonoBehaviour {
 	void Start () {
 	}
 	public void startFire(){
-		Animation[] ans = transform.GetComponentsInChildren<Animation>();
-		Animation animation=null;
-		foreach(Animation an in ans){
-			if(an.gameObject.activeSelf){
-				animation=an;
+		Animation[] animations = transform.GetComponentsInChildren<Animation>();
+		Animation activeAnimation=null;
+		foreach(Animation candidate in animations){
+			if(candidate.gameObject.activeSelf){
+				activeAnimation=candidate;
 				break;
 			}
 		}
-		if(animation!=null){
-			animation["Fire"].normalizedTime=0;
-			animation.Play("Fire");
+		if(activeAnimation!=null){
+			activeAnimation["Fire"].normalizedTime=0;
+			activeAnimation.Play("Fire");
 		}
 		
 	}
@@ -92,21 +92,21 @@ public class WeaponUI3DController : MonoBehaviour {
 	public void updateData(){
 		this.gameObject.transform.rotation = Quaternion.Euler(22f,0,0);
 	
-		foreach(GameObject key in BoxColliders){
-			if(key.name==weapon.name){
-				key.SetActive(true);
-				currentActiveBoxCollider = key;
+		foreach(GameObject boxCollider in BoxColliders){
+			if(boxCollider.name==weapon.name){
+				boxCollider.SetActive(true);
+				currentActiveBoxCollider = boxCollider;
 			}
 			else{
-				key.SetActive(false);
+				boxCollider.SetActive(false);
 			}
 		}
 	}
 	private ObjectAnimName curAnim;
 	public void DisableWeapon(){
-		foreach(GameObject key in BoxColliders){
-			if(key.name==weapon.name){
-				key.SetActive(false);
+		foreach(GameObject boxCollider in BoxColliders){
+			if(boxCollider.name==weapon.name){
+				boxCollider.SetActive(false);
 			}
 		}
 	}

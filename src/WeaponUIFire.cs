@@ -46,11 +46,11 @@ public class WeaponUIFire : MonoBehaviour {
 		
 		public override void DoEnter()
 		{
-			float rate=weaponUIFire.fireSpeed*2;
-			float range = weaponUIFire.fireSpeed*10;
-			if(rate>1) rate=1;
-			if(range>3) range =3;
-			endTime = Time.time + Random.Range(rate,range);
+			float minDuration=weaponUIFire.fireSpeed*2;
+			float maxDuration = weaponUIFire.fireSpeed*10;
+			if(minDuration>1) minDuration=1;
+			if(maxDuration>3) maxDuration =3;
+			endTime = Time.time + Random.Range(minDuration,maxDuration);
 			lastFireTime = -1;
 		}
 		
@@ -84,17 +84,17 @@ public class WeaponUIFire : MonoBehaviour {
 	}
 	
 	void Fire() {
-		 Animation[] ans = transform.GetComponentsInChildren<Animation>();
-	     Animation animation=null;
-		foreach(Animation an in ans){
-			if(an.gameObject.activeSelf){
-				animation=an;
+		 Animation[] animations = transform.GetComponentsInChildren<Animation>();
+	     Animation activeAnimation=null;
+		foreach(Animation candidate in animations){
+			if(candidate.gameObject.activeSelf){
+				activeAnimation=candidate;
 				break;
 			}
 		}
-		if(animation!=null){
-			animation[curAnim.GetFire()].normalizedTime=0;
-			   animation.Play(curAnim.GetFire());
+		if(activeAnimation!=null){
+			activeAnimation[curAnim.GetFire()].normalizedTime=0;
+			   activeAnimation.Play(curAnim.GetFire());
 		}
 	   
 
