@@ -332,11 +332,11 @@ public class TopBarLogic : MonoBehaviour
     public bool canGoBack()
     {
         Camera cam = NGUITools.FindCameraForLayer(gameObject.layer);
-        Vector3 worldPos = ((backBtn.localPosition) + new Vector3(backBtn.GetComponent<BoxCollider>().center.x, -backBtn.GetComponent<BoxCollider>().center.y, 0));
-        float XX = 0.5f + ((worldPos.x) / NGUITools.GetRoot(gameObject).GetComponent<UIRoot>().GetFixedWidth());
-        float YY = 1 - ((worldPos.y) / NGUITools.GetRoot(gameObject).GetComponent<UIRoot>().manualHeight);
-        Ray ray = cam.ScreenPointToRay(new Vector3(XX * Screen.width,
-                                          YY * Screen.height, 0));
+        Vector3 buttonCenter = ((backBtn.localPosition) + new Vector3(backBtn.GetComponent<BoxCollider>().center.x, -backBtn.GetComponent<BoxCollider>().center.y, 0));
+        float viewportX = 0.5f + ((buttonCenter.x) / NGUITools.GetRoot(gameObject).GetComponent<UIRoot>().GetFixedWidth());
+        float viewportY = 1 - ((buttonCenter.y) / NGUITools.GetRoot(gameObject).GetComponent<UIRoot>().manualHeight);
+        Ray ray = cam.ScreenPointToRay(new Vector3(viewportX * Screen.width,
+                                          viewportY * Screen.height, 0));
         RaycastHit hit = new RaycastHit();
 
 
@@ -405,12 +405,12 @@ public class TopBarLogic : MonoBehaviour
         System.DateTime nowDate = System.DateTime.Now;
 
         System.TimeSpan nowTime = new System.TimeSpan(nowDate.Ticks);
-        System.TimeSpan sppedTime = new System.TimeSpan(nextBonusDate.Ticks);
+        System.TimeSpan bonusTime = new System.TimeSpan(nextBonusDate.Ticks);
 
 
-        System.TimeSpan result = sppedTime.Subtract(nowTime);
+        System.TimeSpan remaining = bonusTime.Subtract(nowTime);
 
-        if (result.TotalSeconds <= 0 || PlayerPrefs.GetInt("_firsttimes_q", 0) == 0)
+        if (remaining.TotalSeconds <= 0 || PlayerPrefs.GetInt("_firsttimes_q", 0) == 0)
         {
             if (videoTime != null)
             {
@@ -425,7 +425,7 @@ public class TopBarLogic : MonoBehaviour
             {
                 videoTime.transform.parent.GetComponent<UIButton>().isEnabled = false;
                 videoTime.gameObject.SetActive(true);
-                videoTime.text = string.Format("{0:00}:{1:00}:{2:00}", result.Hours, result.Minutes, result.Seconds);
+                videoTime.text = string.Format("{0:00}:{1:00}:{2:00}", remaining.Hours, remaining.Minutes, remaining.Seconds);
 
 
             }
@@ -743,11 +743,11 @@ public class TutorialsStateUniversallyController : TutorialsBase
             {
                 playerTutorialsController.loadTutorialsState(state + 1, loadNextStateDelay + 0.2f);
             }
-            TweenAlpha al = transform.GetChild(0).gameObject.AddComponent<TweenAlpha>();
+            TweenAlpha fadeOut = transform.GetChild(0).gameObject.AddComponent<TweenAlpha>();
 
-            al.duration = 0.35f;
-            al.from = 1f;
-            al.to = 0f;
+            fadeOut.duration = 0.35f;
+            fadeOut.from = 1f;
+            fadeOut.to = 0f;
             controller.ShowMaskDisappear();
             enabled = false;
             Destroy(gameObject, 0.4f);
@@ -768,11 +768,11 @@ public class TutorialsStateUniversallyController : TutorialsBase
                 {
                     playerTutorialsController.loadTutorialsState(state + 1, loadNextStateDelay + 0.2f);
                 }
-                TweenAlpha al = transform.GetChild(0).gameObject.AddComponent<TweenAlpha>();
+                TweenAlpha fadeOut = transform.GetChild(0).gameObject.AddComponent<TweenAlpha>();
 
-                al.duration = 0.35f;
-                al.from = 1f;
-                al.to = 0f;
+                fadeOut.duration = 0.35f;
+                fadeOut.from = 1f;
+                fadeOut.to = 0f;
                 controller.ShowMaskDisappear();
                 enabled = false;
                 Destroy(gameObject, 0.4f);
@@ -839,28 +839,28 @@ public class TutorialsStory1Helper : MonoBehaviour
 
     private class UIInfo
     {
-        public GameObject g;
+        public GameObject uiObject;
         public UIPanel originalPanel;
         public int originalLayer;
-        public UIInfo(GameObject g)
+        public UIInfo(GameObject uiObject)
         {
-            this.g = g;
-            if (g.GetComponent<UIWidget>() != null)
+            this.uiObject = uiObject;
+            if (uiObject.GetComponent<UIWidget>() != null)
             {
-                originalPanel = g.GetComponent<UIWidget>().panel;
+                originalPanel = uiObject.GetComponent<UIWidget>().panel;
             }
 
-            originalLayer = g.layer;
+            originalLayer = uiObject.layer;
         }
     }
 
     private int originalLayer;
-    private void changeLayerRecursively(GameObject g, int layer)
+    private void changeLayerRecursively(GameObject uiObject, int layer)
     {
-        infoList.Add(new UIInfo(g));
-        g.layer = layer;
+        infoList.Add(new UIInfo(uiObject));
+        uiObject.layer = layer;
 
-        foreach (Transform child in g.transform)
+        foreach (Transform child in uiObject.transform)
         {
             changeLayerRecursively(child.gameObject, layer);
         }
@@ -870,9 +870,9 @@ public class TutorialsStory1Helper : MonoBehaviour
     public IEnumerator delayShow()
     {
         yield return new WaitForSeconds(delayShowTime);
-        foreach (GameObject g in delayShowObjects)
+        foreach (GameObject delayedObject in delayShowObjects)
         {
-            g.SetActive(true);
+            delayedObject.SetActive(true);
         }
 
         if (triggerObject != null)
@@ -891,12 +891,12 @@ public class TutorialsStory1Helper : MonoBehaviour
         {
             if (path != null && path.Length > 0)
             {
-                GameObject g = GameObject.Find(path);
-                if (g != null)
+                GameObject uiObject = GameObject.Find(path);
+                if (uiObject != null)
                 {
-                    changeLayerRecursively(g, LayerMask.NameToLayer("Tutorials"));
-                    Vector3 oldScale = g.transform.localScale;
-                    g.transform.localScale = oldScale * 0.9999f;
+                    changeLayerRecursively(uiObject, LayerMask.NameToLayer("Tutorials"));
+                    Vector3 oldScale = uiObject.transform.localScale;
+                    uiObject.transform.localScale = oldScale * 0.9999f;
 
 
 
@@ -910,15 +910,15 @@ public class TutorialsStory1Helper : MonoBehaviour
             }
         }
 
-        foreach (UIInfo i in infoList)
+        foreach (UIInfo info in infoList)
         {
-            UIWidget w = i.g.GetComponent<UIWidget>();
-            UIPanel originalPanel = i.originalPanel;
-            if (w != null && originalPanel != null)
+            UIWidget widget = info.uiObject.GetComponent<UIWidget>();
+            UIPanel originalPanel = info.originalPanel;
+            if (widget != null && originalPanel != null)
             {
-                w.panel = panel;
-                originalPanel.RemoveWidget(w);
-                panel.AddWidget(w);
+                widget.panel = panel;
+                originalPanel.RemoveWidget(widget);
+                panel.AddWidget(widget);
 
             }
         }
@@ -928,8 +928,8 @@ public class TutorialsStory1Helper : MonoBehaviour
         {
             if (disableOriginalMessage)
             {
-                UIButtonMessage m = triggerObject.GetComponent<UIButtonMessage>();
-                m.enabled = false;
+                UIButtonMessage originalMessage = triggerObject.GetComponent<UIButtonMessage>();
+                originalMessage.enabled = false;
             }
             triggerButtonMessage = triggerObject.AddComponent<UIButtonMessage>();
             triggerButtonMessage.target = gameObject;
@@ -1010,29 +1010,29 @@ public class TutorialsStory1Helper : MonoBehaviour
             TweenAlpha.Begin(mask.gameObject, 0.35f, 0f);
         }
 
-        foreach (UIInfo i in infoList)
+        foreach (UIInfo info in infoList)
         {
-            UIWidget w = i.g.GetComponent<UIWidget>();
-            UIPanel originalPanel = i.originalPanel;
-            if (w != null && originalPanel != null)
+            UIWidget widget = info.uiObject.GetComponent<UIWidget>();
+            UIPanel originalPanel = info.originalPanel;
+            if (widget != null && originalPanel != null)
             {
-                panel.RemoveWidget(w);
-                Debug.Log("originalPanel:" + originalPanel.gameObject.name + " " +w.gameObject.name+ " "+w.gameObject.activeInHierarchy);
-                if (w.gameObject.activeInHierarchy && w.enabled)
+                panel.RemoveWidget(widget);
+                Debug.Log("originalPanel:" + originalPanel.gameObject.name + " " +widget.gameObject.name+ " "+widget.gameObject.activeInHierarchy);
+                if (widget.gameObject.activeInHierarchy && widget.enabled)
                 {
-                    w.panel = originalPanel;
-                    originalPanel.AddWidget(w);
+                    widget.panel = originalPanel;
+                    originalPanel.AddWidget(widget);
                     
                 }
                 else
                 {
-                    w.panel = null;
+                    widget.panel = null;
                 }
 
-                w.MarkAsChanged();
+                widget.MarkAsChanged();
             }
-            Debug.Log("Check object:" + i.g.name);
-                i.g.layer = i.originalLayer;
+            Debug.Log("Check object:" + info.uiObject.name);
+                info.uiObject.layer = info.originalLayer;
         }
 
 
@@ -1044,10 +1044,10 @@ public class TutorialsStory1Helper : MonoBehaviour
 
         if (disableOriginalMessage)
         {
-            UIButtonMessage[] components = triggerObject.GetComponents<UIButtonMessage>();
+            UIButtonMessage[] buttonMessages = triggerObject.GetComponents<UIButtonMessage>();
 
-            foreach(UIButtonMessage bm in components){
-                bm.enabled = true;
+            foreach(UIButtonMessage buttonMessage in buttonMessages){
+                buttonMessage.enabled = true;
             }
         }
     }
@@ -1082,11 +1082,11 @@ public class Tutorials_18_Controller : TutorialsBase
 
         playerTutorialsController.OnStateOver(18);
         playerTutorialsController.loadTutorialsState(19, 0.2f);
-        TweenAlpha al = transform.GetChild(0).gameObject.AddComponent<TweenAlpha>();
+        TweenAlpha fadeOut = transform.GetChild(0).gameObject.AddComponent<TweenAlpha>();
 
-        al.duration = 0.35f;
-        al.from = 1f;
-        al.to = 0f;
+        fadeOut.duration = 0.35f;
+        fadeOut.from = 1f;
+        fadeOut.to = 0f;
         controller.ShowMaskDisappear();
         enabled = false;
         Destroy(gameObject, 0.4f);
@@ -1163,11 +1163,11 @@ public class Tutorials_1_Controller : TutorialsBase
             Destroy(messageThumb);
             playerTutorialsController.OnStateOver(25);
             playerTutorialsController.loadTutorialsState(26, 0.35f);
-            TweenAlpha al = transform.GetChild(0).gameObject.AddComponent<TweenAlpha>();
+            TweenAlpha fadeOut = transform.GetChild(0).gameObject.AddComponent<TweenAlpha>();
 
-            al.duration = 0.35f;
-            al.from = 1f;
-            al.to = 0f;
+            fadeOut.duration = 0.35f;
+            fadeOut.from = 1f;
+            fadeOut.to = 0f;
             controller.ShowMaskDisappear();
             enabled = false;
 
