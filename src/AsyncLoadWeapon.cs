@@ -2,32 +2,32 @@ using UnityEngine;
 
 public class AsyncLoadWeapon : MonoBehaviour
 {
-    GameObject g;
+    GameObject model;
     void OnEnable()
     {
-        if (g == null)
+        if (model == null)
         {
             // The prefab path comes from this object's name under Resources/weapon.
-            g = Instantiate(Resources.Load("weapon/" + name)) as GameObject;
+            model = Instantiate(Resources.Load("weapon/" + name)) as GameObject;
 
-            g.transform.parent = gameObject.transform;
-            g.transform.localPosition = new Vector3(0, 0, 0);
-            g.transform.localScale = new Vector3(1, 1, 1);
+            model.transform.parent = gameObject.transform;
+            model.transform.localPosition = new Vector3(0, 0, 0);
+            model.transform.localScale = new Vector3(1, 1, 1);
 
-            Renderer[] r = g.GetComponentsInChildren<Renderer>();
+            Renderer[] renderers = model.GetComponentsInChildren<Renderer>();
             System.Collections.Generic.List<Material> mats = new System.Collections.Generic.List<Material>();
-            foreach (Renderer i in r)
+            foreach (Renderer childRenderer in renderers)
             {
                 // Only Mobile/Diffuse renderers get the blink material; the others keep theirs.
-                if (i.sharedMaterial.shader.name == "Mobile/Diffuse")
+                if (childRenderer.sharedMaterial.shader.name == "Mobile/Diffuse")
                 {
-                    Debug.Log("r.name:" + i.gameObject.name);
-                    Material m = new Material(Shader.Find("Custom/WeaponBlinkSurface"));
+                    Debug.Log("r.name:" + childRenderer.gameObject.name);
+                    Material blinkMaterial = new Material(Shader.Find("Custom/WeaponBlinkSurface"));
                     // Copying the main texture keeps the weapon looking the same under the new
                     // shader.
-                    m.SetTexture("_MainTex", i.sharedMaterial.GetTexture("_MainTex"));
-                    i.material = m;
-                    mats.Add(m);
+                    blinkMaterial.SetTexture("_MainTex", childRenderer.sharedMaterial.GetTexture("_MainTex"));
+                    childRenderer.material = blinkMaterial;
+                    mats.Add(blinkMaterial);
                 }
             }
             // A WeaponUIBlink component must be on this object, or this line throws.
@@ -36,12 +36,12 @@ public class AsyncLoadWeapon : MonoBehaviour
     }
     void OnDisable()
     {
-        if (g != null)
+        if (model != null)
         {
             // The blink materials are this object's own, so they go with the model.
-            foreach (Material m in GetComponent<WeaponUIBlink>().mats)
-                Destroy(m);
-            Destroy(g);
+            foreach (Material mat in GetComponent<WeaponUIBlink>().mats)
+                Destroy(mat);
+            Destroy(model);
         }
     }
 	void Start ()

@@ -43,7 +43,7 @@ public class CameraBoom : MonoBehaviour
 		// A random roll angle varies the punch direction. The same rotation drives both the
 		// position and the weapon camera punch.
 		Quaternion rotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(0f, 360f));
-		object[] args = new object[]
+		object[] positionArgs = new object[]
 		{
 			"amount",
 			rotation * new Vector3(0.6f, 0.6f, 0f),
@@ -51,15 +51,15 @@ public class CameraBoom : MonoBehaviour
 			1f
 		};
 		// Punches this object's position and the weapon camera's rotation for 1 s each.
-		iTween.PunchPosition(base.gameObject, iTween.Hash(args));
-		object[] args2 = new object[]
+		iTween.PunchPosition(base.gameObject, iTween.Hash(positionArgs));
+		object[] rotationArgs = new object[]
 		{
 			"amount",
 			rotation * new Vector3(1f, 1f, 0f),
 			"time",
 			1f
 		};
-		iTween.PunchRotation(this.weaponCamera, iTween.Hash(args2));
+		iTween.PunchRotation(this.weaponCamera, iTween.Hash(rotationArgs));
 	}
 
 	private void Start()

@@ -32,46 +32,46 @@ public class UIWeaponStarController : MonoBehaviour
         stars = new UISprite[maxStar];
         for (int i = 0; i < maxStar; i++)
         {
-            GameObject g = Instantiate(bgStar) as GameObject;
-            g.transform.parent = transform;
-            g.transform.localScale = bgStar.transform.localScale;
+            GameObject background = Instantiate(bgStar) as GameObject;
+            background.transform.parent = transform;
+            background.transform.localScale = bgStar.transform.localScale;
             if(isLeft)
             {
                 // Right-aligned: the last star sits at x 0. Example: 5 stars at distance 30 span
                 // -120 to 0.
-                g.transform.localPosition = new Vector3((i - maxStar+1) * distance, 0);
+                background.transform.localPosition = new Vector3((i - maxStar+1) * distance, 0);
             }
             else if(isRight)
             {
                 // Left-aligned: the first star sits at x 0 and the row extends right.
-                g.transform.localPosition = new Vector3(i * distance, 0);
+                background.transform.localPosition = new Vector3(i * distance, 0);
             }
             else
             {
                 // Centred: 5 stars at distance 30 span -60 to 60.
-                g.transform.localPosition = new Vector3(i * distance - distance * (maxStar - 1) / 2, 0);
+                background.transform.localPosition = new Vector3(i * distance - distance * (maxStar - 1) / 2, 0);
             }
         }
 
         for (int i = 0; i < maxStar; i++)
         {
-            GameObject g = Instantiate(originalStar) as GameObject;
-            g.transform.parent = transform;
-            g.transform.localScale = originalStar.transform.localScale;
+            GameObject star = Instantiate(originalStar) as GameObject;
+            star.transform.parent = transform;
+            star.transform.localScale = originalStar.transform.localScale;
             if(isLeft)
             {
-                g.transform.localPosition = new Vector3((i - maxStar+1) * distance, 0,0);
+                star.transform.localPosition = new Vector3((i - maxStar+1) * distance, 0,0);
             }
             else if(isRight)
             {
-                g.transform.localPosition = new Vector3(i * distance, 0, 0);
+                star.transform.localPosition = new Vector3(i * distance, 0, 0);
             }
             else
             {
                 // In the centred layout, z -1 puts the filled stars in front of the backgrounds.
-                g.transform.localPosition = new Vector3(i * distance - distance * (maxStar - 1) / 2, 0, -1);
+                star.transform.localPosition = new Vector3(i * distance - distance * (maxStar - 1) / 2, 0, -1);
             }
-            stars[i] = g.GetComponent<UISprite>();
+            stars[i] = star.GetComponent<UISprite>();
             // Only the first currentStar stars are shown filled; the rest stay hidden.
             if (i <= currentStar-1)
             {
@@ -117,7 +117,7 @@ public class UIWeaponStarController : MonoBehaviour
         Debug.Log("StarFx:"+fx.transform.localPosition + " star:" +stars[currentStar - 1].transform.localPosition);
         // Plays the "starAnimation" frames once at 11 fps on the newest star, then restores the
         // plain sprite after one second.
-        anim = (UISpriteAnimation) stars[currentStar - 1].gameObject.AddComponent<UISpriteAnimation>();
+        anim = stars[currentStar - 1].gameObject.AddComponent<UISpriteAnimation>();
         anim.namePrefix = "starAnimation";
         anim.framesPerSecond = 11;
         anim.loop = false;
