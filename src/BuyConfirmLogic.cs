@@ -54,16 +54,12 @@ public class BuyConfirmLogic : MonoBehaviour
 		if (w.nextLevelResource.gold > 0)
 		{
 			this.priceSprite.spriteName = "gold";
-			UILabel goldPriceLabel = this.price;
-			Resource nextLevelResource = w.nextLevelResource;
-			goldPriceLabel.text = nextLevelResource.gold.ToString();
+			this.price.text = w.nextLevelResource.gold.ToString();
 		}
 		else
 		{
 			this.priceSprite.spriteName = "cash";
-			UILabel cashPriceLabel = this.price;
-			Resource nextLevelResource2 = w.nextLevelResource;
-			cashPriceLabel.text = nextLevelResource2.cash.ToString();
+			this.price.text = w.nextLevelResource.cash.ToString();
 		}
 		// Resizes the sprite to fit its newly chosen image.
 		this.priceSprite.MakePixelPerfect();

@@ -35,13 +35,13 @@ public class ShopItemBuyConfirm : MonoBehaviour {
 		descriptionLabel.text = GameSetting.GetInstance().wordManager.GetWord(item.description);
 		if(item.resource.cash>0){
 			priceSprite.spriteName = "cash";
-			Resource r = item.resource * defaultBuyNum;
-			priceLabel.text = r.cash.ToString();
+			Resource totalPrice = item.resource * defaultBuyNum;
+			priceLabel.text = totalPrice.cash.ToString();
 			
 		}else{
 			priceSprite.spriteName = "gold";
-			Resource r = item.resource * defaultBuyNum;
-			priceLabel.text = r.gold.ToString();
+			Resource totalPrice = item.resource * defaultBuyNum;
+			priceLabel.text = totalPrice.gold.ToString();
 			
 		}
 		

@@ -32,12 +32,12 @@ public class ShopItemCell : MonoBehaviour {
 		numLabel.text = GameSetting.GetInstance().getPackItemNum(item.id).ToString();
 		if(item.resource.cash>0){
 			priceSprite.spriteName= "cash";
-			Resource r = item.resource * defaultBuyNum;
-			priceLabel.text =r.cash.ToString();			
+			Resource totalPrice = item.resource * defaultBuyNum;
+			priceLabel.text =totalPrice.cash.ToString();			
 		}else{
 			priceSprite.spriteName= "gold";
-			Resource r = item.resource * defaultBuyNum;
-			priceLabel.text = r.gold.ToString();			
+			Resource totalPrice = item.resource * defaultBuyNum;
+			priceLabel.text = totalPrice.gold.ToString();			
 		}
 	}
 }
