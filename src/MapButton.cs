@@ -17,7 +17,7 @@ public class MapButton : MonoBehaviour
 		{
 			_missionIndex = value;
 			// Setting the index reads the missions array, so an out-of-range index throws.
-			StaticMissionContent.Mission m = GameSetting.GetInstance().staticMissionContent.missions[_missionIndex];
+			StaticMissionContent.Mission mission = GameSetting.GetInstance().staticMissionContent.missions[_missionIndex];
 		}
 	}
 

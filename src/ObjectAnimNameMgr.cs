@@ -199,14 +199,14 @@ public class ObjectAnimNameMgr
         InitAnimName(_objName, anim);
     }
 
-    void InitAnimName(string _objName, AnimData _animName){
+    void InitAnimName(string _objName, AnimData _anim){
         if (dic_anim_name.ContainsKey(_objName)){
-            dic_anim_name[_objName].Add(_animName);
+            dic_anim_name[_objName].Add(_anim);
         }
         else {
-            List<AnimData> list = new List<AnimData>();
-            list.Add(_animName);
-            dic_anim_name.Add(_objName, list);
+            List<AnimData> anims = new List<AnimData>();
+            anims.Add(_anim);
+            dic_anim_name.Add(_objName, anims);
         }
     }
     #endregion
@@ -214,10 +214,10 @@ public class ObjectAnimNameMgr
 
     public string GetAnimName(string _objName, string _key){
         if (dic_anim_name.ContainsKey(_objName)){
-            List<AnimData> list = dic_anim_name[_objName];
-            for (int i = 0; i < list.Count; i++){
-                if (list[i].animKey.Equals(_key)){
-                    return list[i].animName;
+            List<AnimData> anims = dic_anim_name[_objName];
+            for (int i = 0; i < anims.Count; i++){
+                if (anims[i].animKey.Equals(_key)){
+                    return anims[i].animName;
                 }
             }
         }

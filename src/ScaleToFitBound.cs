@@ -53,12 +53,12 @@ public class ScaleToFitBound : MonoBehaviour {
             // Without a sprite, fill the screen height and scale the width by the same factor.
             // Bounds 200x100 on a 600px screen give 1200x600. Without bounds the scale is left as it is.
             rate = bounds.x / bounds.y;
-            float s = bounds.y / Screen.height;
+            float boundsPerPixel = bounds.y / Screen.height;
 
            float  height = 0, width = 0;
 
             height = Screen.height;
-            width = bounds.x / s;
+            width = bounds.x / boundsPerPixel;
             transform.localScale=new Vector3 (width,height,1.0f);
              
         }

@@ -51,31 +51,31 @@ public class UICalcColliderExpression : MonoBehaviour {
         //calc position 
         if (colliderXExpressionStack != null) {
             float x = CalcExpression.Calc(colliderXExpressionStack, GetValue);
-            BoxCollider b = GetComponent<BoxCollider>();
-            Vector3 center = b.center;
+            BoxCollider boxCollider = GetComponent<BoxCollider>();
+            Vector3 center = boxCollider.center;
             center.x = x;
-            b.center = center;
+            boxCollider.center = center;
         }
         if (colliderYExpressionStack != null) {
             float y = CalcExpression.Calc(colliderYExpressionStack, GetValue);
-            BoxCollider b = GetComponent<BoxCollider>();
-            Vector3 center = b.center;
+            BoxCollider boxCollider = GetComponent<BoxCollider>();
+            Vector3 center = boxCollider.center;
             center.y = y;
-            b.center = center;
+            boxCollider.center = center;
         }
         if (colliderWidthExpressionStack != null) {
             float width = CalcExpression.Calc(colliderWidthExpressionStack, GetValue);
-            BoxCollider b = GetComponent<BoxCollider>();
-            Vector3 size = b.size;
+            BoxCollider boxCollider = GetComponent<BoxCollider>();
+            Vector3 size = boxCollider.size;
             size.x = width;
-            b.size = size;
+            boxCollider.size = size;
         }
         if (colliderHeightExpressionStack != null) {
             float height = CalcExpression.Calc(colliderHeightExpressionStack, GetValue);
-            BoxCollider b = GetComponent<BoxCollider>();
-            Vector3 size = b.size;
+            BoxCollider boxCollider = GetComponent<BoxCollider>();
+            Vector3 size = boxCollider.size;
             size.y = height;
-            b.size = size;
+            boxCollider.size = size;
         }
     }
 

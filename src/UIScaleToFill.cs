@@ -16,14 +16,14 @@ public class UIScaleToFill : MonoBehaviour
     }
     // Update is called once per frame
     void Update() {
-        float x = 0;
-        float y = 0;
+        float targetX = 0;
+        float targetY = 0;
         if (anchor == null) {
-            x = root.GetFixedWidth();
-            y = root.manualHeight;
+            targetX = root.GetFixedWidth();
+            targetY = root.manualHeight;
         } else {
-            x = anchor.localScale.x;
-            y = anchor.localScale.y;
+            targetX = anchor.localScale.x;
+            targetY = anchor.localScale.y;
         }
         // A y scale of zero makes the ratio undefined.
         float ratio = transform.localScale.x / transform.localScale.y;
@@ -32,12 +32,12 @@ public class UIScaleToFill : MonoBehaviour
         
         // For example, a target of 1000 by 600 and a scale of 200 by 100 give 5 against 6, so y
         // becomes 600 and x becomes 1200.
-        if (x / transform.localScale.x > y / transform.localScale.y) {
-            size.x = x;
-            size.y = x / ratio;
+        if (targetX / transform.localScale.x > targetY / transform.localScale.y) {
+            size.x = targetX;
+            size.y = targetX / ratio;
         } else {
-            size.x = y * ratio;
-            size.y = y;
+            size.x = targetY * ratio;
+            size.y = targetY;
         }
         transform.localScale = size;
     }
