@@ -115,15 +115,15 @@ public class GameEntry : MonoBehaviour
 	private void AddMissionPosition(int index, Vector2 position)
 	{
 		Debug.Log("AddMissionPosition :" + index);
-		List<PlayerConfiguration.MissionInfo> list = new List<PlayerConfiguration.MissionInfo>(GameSetting.GetInstance().playerConfiguration.missionInfoList);
+		List<PlayerConfiguration.MissionInfo> missionInfos = new List<PlayerConfiguration.MissionInfo>(GameSetting.GetInstance().playerConfiguration.missionInfoList);
 		PlayerConfiguration.MissionInfo missionInfo = new PlayerConfiguration.MissionInfo
 		{
 			index = index,
 			x = position.x,
 			y = position.y
 		};
-		list.Add(missionInfo);
-		GameSetting.GetInstance().playerConfiguration.missionInfoList = list.ToArray();
+		missionInfos.Add(missionInfo);
+		GameSetting.GetInstance().playerConfiguration.missionInfoList = missionInfos.ToArray();
 	}
 
 	public void checkOfferGift()
@@ -132,21 +132,21 @@ public class GameEntry : MonoBehaviour
 
 	public bool OnLevelHardOfferWeapon()
 	{
-		int num = UnityEngine.Random.Range(0, 100);
+		int chance = UnityEngine.Random.Range(0, 100);
 		if (Time.realtimeSinceStartup - GameSetting.firstLoadTime < 360f)
 		{
 			return false;
 		}
-		if (num > 30)
+		if (chance > 30)
 		{
 			return false;
 		}
-		int num2 = CheckLevelHardWeaponGiftId();
-		if (num2 == -1)
+		int giftBillingId = CheckLevelHardWeaponGiftId();
+		if (giftBillingId == -1)
 		{
 			return false;
 		}
-		return OnOfferWeapon(num2);
+		return OnOfferWeapon(giftBillingId);
 	}
 
 	private int CheckLevelHardWeaponGiftId()
@@ -297,13 +297,13 @@ public class GameEntry : MonoBehaviour
 				SaveOfferWeaponId(offerGiftBillingId);
 				return true;
 			}
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num < 30)
+			int chance = UnityEngine.Random.Range(0, 100);
+			if (chance < 30)
 			{
-				int num2 = CheckFailWeaponGiftId();
-				if (num2 != -1)
+				int giftBillingId = CheckFailWeaponGiftId();
+				if (giftBillingId != -1)
 				{
-					processFailRecommend(num2);
+					processFailRecommend(giftBillingId);
 					return true;
 				}
 			}
@@ -333,18 +333,15 @@ public class GameEntry : MonoBehaviour
 	public void generateDebugStory()
 	{
 		StaticMissionContent.Mission[] missions = GameSetting.GetInstance().staticMissionContent.missions;
-		int num = missions.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < missions.Length; i++)
 		{
-			int num2 = i;
-			StaticMissionContent.Mission mission = missions[num2];
-			Vector3 vector = new Vector3((float)((i % 2 * 2 - 1) * 100), (float)(-(i / 2 - 3)) * 30f, -1f);
-			GameObject gameObject = UnityEngine.Object.Instantiate(mapButton) as GameObject;
-			DebugMapButton component = gameObject.GetComponent<DebugMapButton>();
-			component.missionIndex = num2;
-			gameObject.transform.parent = debugMapButtonPanel;
-			gameObject.transform.localPosition = vector;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			Vector3 position = new Vector3((i % 2 * 2 - 1) * 100, -(i / 2 - 3) * 30f, -1f);
+			GameObject button = UnityEngine.Object.Instantiate(mapButton) as GameObject;
+			DebugMapButton debugButton = button.GetComponent<DebugMapButton>();
+			debugButton.missionIndex = i;
+			button.transform.parent = debugMapButtonPanel;
+			button.transform.localPosition = position;
+			button.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 		debugMapButtonPanel.gameObject.GetComponent<UIGrid>().Reposition();
 	}
@@ -353,130 +350,129 @@ public class GameEntry : MonoBehaviour
 	{
 		RefreshMissionPosition();
 		bool[] missionPrecess = GameSetting.GetInstance().playerConfiguration.missionPrecess;
-		int num = 0;
+		int doneCount = 0;
 		for (int i = 2; i < missionPrecess.Length; i++)
 		{
 			if (missionPrecess[i])
 			{
-				num++;
+				doneCount++;
 			}
 		}
-		int num2 = 2 + (int)((float)num / (float)missionPrecess.Length * 4f);
-		if (num == 0)
+		int buttonCount = 2 + (int)((float)doneCount / missionPrecess.Length * 4f);
+		if (doneCount == 0)
 		{
-			num2 = 1;
+			buttonCount = 1;
 		}
-		if (num >= 4 && num2 <= 3)
+		if (doneCount >= 4 && buttonCount <= 3)
 		{
-			num2 = 3;
+			buttonCount = 3;
 		}
-		Debug.Log("num:" + num2);
-		int[] array = new int[num2];
-		for (int j = 0; j < num2; j++)
+		Debug.Log("num:" + buttonCount);
+		int[] missionIndexes = new int[buttonCount];
+		for (int i = 0; i < buttonCount; i++)
 		{
-			array[j] = -1;
+			missionIndexes[i] = -1;
 		}
-		int num3 = 0;
-		for (int k = 2; k < missionPrecess.Length; k++)
+		int filled = 0;
+		for (int i = 2; i < missionPrecess.Length; i++)
 		{
-			if (!missionPrecess[k])
+			if (!missionPrecess[i])
 			{
-				array[num3++] = k;
-				if (num3 >= num2)
+				missionIndexes[filled++] = i;
+				if (filled >= buttonCount)
 				{
 					break;
 				}
 			}
 		}
-		for (int l = 0; l < num2; l++)
+		for (int slot = 0; slot < buttonCount; slot++)
 		{
-			if (array[l] >= 0)
+			if (missionIndexes[slot] >= 0)
 			{
 				continue;
 			}
-			bool flag = false;
+			bool found = false;
 			PlayerConfiguration.MissionInfo[] missionInfoList = GameSetting.GetInstance().playerConfiguration.missionInfoList;
-			PlayerConfiguration.MissionInfo[] array2 = missionInfoList;
-			foreach (PlayerConfiguration.MissionInfo missionInfo in array2)
+			foreach (PlayerConfiguration.MissionInfo missionInfo in missionInfoList)
 			{
-				bool flag2 = true;
-				for (int m = 0; m < num2; m++)
+				bool unused = true;
+				for (int other = 0; other < buttonCount; other++)
 				{
-					if (array[m] == missionInfo.index && array[m] > 0)
+					if (missionIndexes[other] == missionInfo.index && missionIndexes[other] > 0)
 					{
-						flag2 = false;
+						unused = false;
 					}
 				}
-				if (flag2)
+				if (unused)
 				{
-					array[l] = missionInfo.index;
-					flag = true;
+					missionIndexes[slot] = missionInfo.index;
+					found = true;
 				}
 			}
-			if (flag)
+			if (found)
 			{
 				continue;
 			}
-			bool flag3 = false;
+			bool duplicate = false;
 			do
 			{
-				array[l] = UnityEngine.Random.Range(100, 145);
-				flag3 = false;
-				for (int n = 0; n < num2; n++)
+				missionIndexes[slot] = UnityEngine.Random.Range(100, 145);
+				duplicate = false;
+				for (int other = 0; other < buttonCount; other++)
 				{
-					if (n != l && array[n] == array[l])
+					if (other != slot && missionIndexes[other] == missionIndexes[slot])
 					{
-						flag3 = true;
+						duplicate = true;
 					}
 				}
 			}
-			while (flag3);
+			while (duplicate);
 		}
-		for (int num4 = 0; num4 < num2; num4++)
+		for (int i = 0; i < buttonCount; i++)
 		{
-			Vector2 missionPosition = GetMissionPosition(array[num4]);
+			Vector2 missionPosition = GetMissionPosition(missionIndexes[i]);
 			if (missionPosition.x == 0f)
 			{
-				missionPosition = GameSetting.GetInstance().list_missionPos[num4];
+				missionPosition = GameSetting.GetInstance().list_missionPos[i];
 			}
-			Debug.Log("missionIndex[i]:" + array[num4]);
-			StaticMissionContent.Mission mission = GameSetting.GetInstance().staticMissionContent.missions[array[num4]];
-			GameObject gameObject = null;
+			Debug.Log("missionIndex[i]:" + missionIndexes[i]);
+			StaticMissionContent.Mission mission = GameSetting.GetInstance().staticMissionContent.missions[missionIndexes[i]];
+			GameObject button = null;
 			if (mission.type == "boss")
 			{
-				gameObject = UnityEngine.Object.Instantiate(bossMapButton) as GameObject;
+				button = UnityEngine.Object.Instantiate(bossMapButton) as GameObject;
 			}
 			if (mission.type == "killAll")
 			{
-				gameObject = UnityEngine.Object.Instantiate(killAllMapButton) as GameObject;
+				button = UnityEngine.Object.Instantiate(killAllMapButton) as GameObject;
 			}
 			if (mission.type == "protect")
 			{
-				gameObject = UnityEngine.Object.Instantiate(protectMapButton) as GameObject;
+				button = UnityEngine.Object.Instantiate(protectMapButton) as GameObject;
 			}
 			if (mission.type == "timeLimit")
 			{
-				gameObject = UnityEngine.Object.Instantiate(timeLimitMapButton) as GameObject;
+				button = UnityEngine.Object.Instantiate(timeLimitMapButton) as GameObject;
 			}
-			gameObject.transform.parent = mapButtonPanel;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localRotation = Quaternion.identity;
-			gameObject.transform.localPosition = new Vector3(missionPosition.x, missionPosition.y, -1f);
-			gameObject.GetComponent<MapButton>().missionIndex = array[num4];
-			gameObject.SetActive(true);
-			if (gameObject.GetComponent<MapButton>().colorChangerSprie != null && mission.type == "killAll")
+			button.transform.parent = mapButtonPanel;
+			button.transform.localScale = Vector3.one;
+			button.transform.localRotation = Quaternion.identity;
+			button.transform.localPosition = new Vector3(missionPosition.x, missionPosition.y, -1f);
+			button.GetComponent<MapButton>().missionIndex = missionIndexes[i];
+			button.SetActive(true);
+			if (button.GetComponent<MapButton>().colorChangerSprie != null && mission.type == "killAll")
 			{
 				if (mission.difficulty == 5)
 				{
-					gameObject.GetComponent<MapButton>().colorChangerSprie.color = new Color(1f, 0f, 0f, 1f);
+					button.GetComponent<MapButton>().colorChangerSprie.color = new Color(1f, 0f, 0f, 1f);
 				}
 				else if (mission.difficulty >= 3)
 				{
-					gameObject.GetComponent<MapButton>().colorChangerSprie.color = new Color(1f, 0.73f, 0f, 1f);
+					button.GetComponent<MapButton>().colorChangerSprie.color = new Color(1f, 0.73f, 0f, 1f);
 				}
 				else
 				{
-					gameObject.GetComponent<MapButton>().colorChangerSprie.color = new Color(1f, 1f, 1f, 1f);
+					button.GetComponent<MapButton>().colorChangerSprie.color = new Color(1f, 1f, 1f, 1f);
 				}
 			}
 		}
@@ -491,8 +487,7 @@ public class GameEntry : MonoBehaviour
 			GameSetting.GetInstance().playerConfiguration.missionInfoList = new PlayerConfiguration.MissionInfo[0];
 		}
 		PlayerConfiguration.MissionInfo[] missionInfoList = GameSetting.GetInstance().playerConfiguration.missionInfoList;
-		PlayerConfiguration.MissionInfo[] array = missionInfoList;
-		foreach (PlayerConfiguration.MissionInfo missionInfo in array)
+		foreach (PlayerConfiguration.MissionInfo missionInfo in missionInfoList)
 		{
 			if (missionInfo.index == index)
 			{
@@ -520,10 +515,10 @@ public class GameEntry : MonoBehaviour
 		GiftDialogController.SetDialogType(_type);
 		GameObject giftObject = GetGiftObject(_type);
 		giftObject.SetActive(true);
-		GiftDialogController component = giftObject.GetComponent<GiftDialogController>();
-		if (component != null)
+		GiftDialogController dialog = giftObject.GetComponent<GiftDialogController>();
+		if (dialog != null)
 		{
-			component.curGameEntry = this;
+			dialog.curGameEntry = this;
 		}
 	}
 
@@ -552,11 +547,11 @@ public class GameEntry : MonoBehaviour
 
 	public void OnAnnouncement()
 	{
-		GameObject original = Resources.Load("Gift/Announcement") as GameObject;
-		GameObject gameObject = UnityEngine.Object.Instantiate(original) as GameObject;
-		gameObject.transform.parent = specialOffParent;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -140f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject announcementPrefab = Resources.Load("Gift/Announcement") as GameObject;
+		GameObject popup = UnityEngine.Object.Instantiate(announcementPrefab) as GameObject;
+		popup.transform.parent = specialOffParent;
+		popup.transform.localPosition = new Vector3(0f, 0f, -140f);
+		popup.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	public void OnMoreGame()
@@ -604,21 +599,21 @@ public class GameEntry : MonoBehaviour
 
 	public void OnDailyTasks()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(dailyTaskObject) as GameObject;
-		gameObject.transform.parent = specialOffParent;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -140f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.GetComponent<DailyTaskViewController>().gameEntry = this;
-		gameObject.GetComponent<DailyTaskViewController>().updateData();
-		gameObject.SetActive(true);
+		GameObject popup = UnityEngine.Object.Instantiate(dailyTaskObject) as GameObject;
+		popup.transform.parent = specialOffParent;
+		popup.transform.localPosition = new Vector3(0f, 0f, -140f);
+		popup.transform.localScale = new Vector3(1f, 1f, 1f);
+		popup.GetComponent<DailyTaskViewController>().gameEntry = this;
+		popup.GetComponent<DailyTaskViewController>().updateData();
+		popup.SetActive(true);
 	}
 
 	public void ShowPanelHint()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(panelHint) as GameObject;
-		gameObject.transform.parent = specialOffParent;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -160f);
+		GameObject hint = UnityEngine.Object.Instantiate(panelHint) as GameObject;
+		hint.transform.parent = specialOffParent;
+		hint.transform.localScale = new Vector3(1f, 1f, 1f);
+		hint.transform.localPosition = new Vector3(0f, 0f, -160f);
 	}
 
 	public void OnDebug()
@@ -644,12 +639,12 @@ public class GameEntry : MonoBehaviour
 	public void OnEndlessSniper()
 	{
 		Debug.Log("OnEndlessSniper");
-		GameObject gameObject = UnityEngine.Object.Instantiate(endlessSniperMissionGameObject) as GameObject;
-		gameObject.transform.parent = missionInfoParent;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -140f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.GetComponent<EndlessSniperMissionViewController>().gameEntry = this;
-		gameObject.GetComponent<EndlessSniperMissionViewController>().updateData();
+		GameObject popup = UnityEngine.Object.Instantiate(endlessSniperMissionGameObject) as GameObject;
+		popup.transform.parent = missionInfoParent;
+		popup.transform.localPosition = new Vector3(0f, 0f, -140f);
+		popup.transform.localScale = new Vector3(1f, 1f, 1f);
+		popup.GetComponent<EndlessSniperMissionViewController>().gameEntry = this;
+		popup.GetComponent<EndlessSniperMissionViewController>().updateData();
 	}
 
 	public void OnEquipManager()
@@ -660,14 +655,14 @@ public class GameEntry : MonoBehaviour
 
 	public void OnOnlineRewards()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(onlineRewardObject) as GameObject;
-		gameObject.transform.parent = specialOffParent;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -140f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.GetComponent<OnlineRewardsViewController>().topBarLogic = topBarLogic;
-		gameObject.GetComponent<OnlineRewardsViewController>().gameEntry = this;
-		gameObject.GetComponent<OnlineRewardsViewController>().updateData();
-		gameObject.SetActive(true);
+		GameObject popup = UnityEngine.Object.Instantiate(onlineRewardObject) as GameObject;
+		popup.transform.parent = specialOffParent;
+		popup.transform.localPosition = new Vector3(0f, 0f, -140f);
+		popup.transform.localScale = new Vector3(1f, 1f, 1f);
+		popup.GetComponent<OnlineRewardsViewController>().topBarLogic = topBarLogic;
+		popup.GetComponent<OnlineRewardsViewController>().gameEntry = this;
+		popup.GetComponent<OnlineRewardsViewController>().updateData();
+		popup.SetActive(true);
 	}
 
 	public void OnPaySuccess()
@@ -734,14 +729,14 @@ public class GameEntry : MonoBehaviour
 	{
 		StaticMissionContent.Mission mission = GameSetting.GetInstance().staticMissionContent.missions[index];
 		LevelController.nextMission = mission;
-		GameObject gameObject = UnityEngine.Object.Instantiate(missionInfoObject) as GameObject;
-		gameObject.name = missionInfoObject.name + "_C";
-		gameObject.transform.parent = missionInfoParent;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		gameObject.GetComponent<MissionInfoController>().mission = mission;
-		gameObject.GetComponent<MissionInfoController>().curCurGameEntry = this;
-		gameObject.GetComponent<MissionInfoController>().UpdateUI();
+		GameObject missionInfo = UnityEngine.Object.Instantiate(missionInfoObject) as GameObject;
+		missionInfo.name = missionInfoObject.name + "_C";
+		missionInfo.transform.parent = missionInfoParent;
+		missionInfo.transform.localScale = new Vector3(1f, 1f, 1f);
+		missionInfo.transform.localPosition = new Vector3(0f, 0f, 0f);
+		missionInfo.GetComponent<MissionInfoController>().mission = mission;
+		missionInfo.GetComponent<MissionInfoController>().curCurGameEntry = this;
+		missionInfo.GetComponent<MissionInfoController>().UpdateUI();
 	}
 
 	public void OnShowTutorials0MissionInfo()
@@ -763,13 +758,13 @@ public class GameEntry : MonoBehaviour
 	public void OnSpecialOff()
 	{
 		GameSetting.GetInstance().needPopupSpecialOff = false;
-		GameObject gameObject = UnityEngine.Object.Instantiate(specialOffObject) as GameObject;
-		gameObject.transform.parent = specialOffParent;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -140f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.GetComponent<SpecialOffPopupController>().gameEntry = this;
-		gameObject.GetComponent<SpecialOffPopupController>().updateData();
-		gameObject.SetActive(true);
+		GameObject popup = UnityEngine.Object.Instantiate(specialOffObject) as GameObject;
+		popup.transform.parent = specialOffParent;
+		popup.transform.localPosition = new Vector3(0f, 0f, -140f);
+		popup.transform.localScale = new Vector3(1f, 1f, 1f);
+		popup.GetComponent<SpecialOffPopupController>().gameEntry = this;
+		popup.GetComponent<SpecialOffPopupController>().updateData();
+		popup.SetActive(true);
 	}
 
 	public void OnSpinner()
@@ -837,13 +832,13 @@ public class GameEntry : MonoBehaviour
 
 	public void ShowLuckOfMoney(Resource r)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(luckOfMoneyGameObject) as GameObject;
-		gameObject.transform.parent = specialOffParent;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -140f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = base.gameObject;
-		gameObject.GetComponent<LuckOfMoneyController>().resource = r;
-		gameObject.GetComponent<LuckOfMoneyController>().updateData();
+		GameObject popup = UnityEngine.Object.Instantiate(luckOfMoneyGameObject) as GameObject;
+		popup.transform.parent = specialOffParent;
+		popup.transform.localPosition = new Vector3(0f, 0f, -140f);
+		popup.transform.localScale = new Vector3(1f, 1f, 1f);
+		popup.GetComponent<LuckOfMoneyController>().pushNotificationObject = base.gameObject;
+		popup.GetComponent<LuckOfMoneyController>().resource = r;
+		popup.GetComponent<LuckOfMoneyController>().updateData();
 	}
 
 	private void Start()
@@ -904,26 +899,26 @@ public class GameEntry : MonoBehaviour
 		else if (GameSetting.GetInstance().playerConfiguration.tutorialsState <= 15)
 		{
 			flag = false;
-			GameObject gameObject = null;
-			gameObject = UnityEngine.Object.Instantiate(killAllMapButton) as GameObject;
-			gameObject.name = "Tutorials_Story_0";
-			gameObject.transform.parent = mapButtonPanel;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.transform.localRotation = Quaternion.identity;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, -1f);
-			gameObject.GetComponent<MapButton>().missionIndex = 0;
+			GameObject tutorialButton = null;
+			tutorialButton = UnityEngine.Object.Instantiate(killAllMapButton) as GameObject;
+			tutorialButton.name = "Tutorials_Story_0";
+			tutorialButton.transform.parent = mapButtonPanel;
+			tutorialButton.transform.localScale = new Vector3(1f, 1f, 1f);
+			tutorialButton.transform.localRotation = Quaternion.identity;
+			tutorialButton.transform.localPosition = new Vector3(0f, 0f, -1f);
+			tutorialButton.GetComponent<MapButton>().missionIndex = 0;
 		}
 		else
 		{
 			flag = false;
-			GameObject gameObject2 = null;
-			gameObject2 = UnityEngine.Object.Instantiate(killAllMapButton) as GameObject;
-			gameObject2.name = "Tutorials_Story_1";
-			gameObject2.transform.parent = mapButtonPanel;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject2.transform.localRotation = Quaternion.identity;
-			gameObject2.transform.localPosition = new Vector3(0f, 0f, -1f);
-			gameObject2.GetComponent<MapButton>().missionIndex = 1;
+			GameObject tutorialButton = null;
+			tutorialButton = UnityEngine.Object.Instantiate(killAllMapButton) as GameObject;
+			tutorialButton.name = "Tutorials_Story_1";
+			tutorialButton.transform.parent = mapButtonPanel;
+			tutorialButton.transform.localScale = new Vector3(1f, 1f, 1f);
+			tutorialButton.transform.localRotation = Quaternion.identity;
+			tutorialButton.transform.localPosition = new Vector3(0f, 0f, -1f);
+			tutorialButton.GetComponent<MapButton>().missionIndex = 1;
 		}
 		if (LevelController.GetInstance().transmitObject != null && LevelController.GetInstance().transmitObject is UserWeapon)
 		{
@@ -959,8 +954,8 @@ public class GameEntry : MonoBehaviour
 		{
 			spinnerNewSignObject.SetActive(false);
 		}
-		bool flag3 = checkFailRecommend();
-		if (!flag3)
+		bool failOfferShown = checkFailRecommend();
+		if (!failOfferShown)
 		{
 			checkOfferGift();
 		}
@@ -989,7 +984,7 @@ public class GameEntry : MonoBehaviour
 		if (startOpenTimer)
 		{
 			giftOpenTimer += Time.deltaTime;
-			if (giftOpenTimer >= 4f)
+			if (giftOpenTimer >= OpenTrigger)
 			{
 				giftOpenTimer = 0f;
 				startOpenTimer = false;
