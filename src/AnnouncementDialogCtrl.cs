@@ -73,18 +73,18 @@ public class AnnouncementDialogCtrl : MonoBehaviour
         Destroy(this.gameObject);
     }
     // コンテンツ初期化
-    private void InitContents(int index, GameObject _obj, string _text)
+    private void InitContents(int index, GameObject _template, string _text)
     {
         // Shifting the index by one places the first clone one interval below its template rather
         // than on top of it.
         index++;
 
-        GameObject clone = Instantiate(_obj) as GameObject;
+        GameObject clone = Instantiate(_template) as GameObject;
         clone.SetActive(true);
-        clone.transform.parent = _obj.transform.parent;
-        clone.transform.localScale = _obj.transform.localScale;
+        clone.transform.parent = _template.transform.parent;
+        clone.transform.localScale = _template.transform.localScale;
 
-        Vector3 pos = _obj.transform.localPosition;
+        Vector3 pos = _template.transform.localPosition;
         clone.transform.localPosition = new Vector3(pos.x, pos.y - index * INTERVAL, pos.z);
 
         // テキスト取得

@@ -21,11 +21,10 @@ public abstract class BaseTrigger : MonoBehaviour
 		{
 			return true;
 		}
-		BaseTrigger[] array = this.subTriggers;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.subTriggers.Length; i++)
 		{
-			BaseTrigger baseTrigger = array[i];
-			if (baseTrigger.HandleEvaluate(fsm))
+			BaseTrigger subTrigger = this.subTriggers[i];
+			if (subTrigger.HandleEvaluate(fsm))
 			{
 				return true;
 			}
@@ -36,12 +35,12 @@ public abstract class BaseTrigger : MonoBehaviour
 	public bool HandleEvaluate(AIBehaviors fsm)
 	{
 		// Short-circuits, so a disabled trigger never runs Evaluate.
-		bool flag = base.enabled && this.Evaluate(fsm) && this.CheckSubTriggers(fsm);
-		if (flag)
+		bool fired = base.enabled && this.Evaluate(fsm) && this.CheckSubTriggers(fsm);
+		if (fired)
 		{
 			this.ChangeToTransitionState(fsm);
 		}
-		return flag;
+		return fired;
 	}
 
 	public void HandleInit()

@@ -20,16 +20,16 @@ public class MissionNotificationController : MonoBehaviour
     /// Words appear one after another. Each waits for the display time returned by the previous
     /// word.
     /// </summary>
-    public void ShowNotification(string[] ws)
+    public void ShowNotification(string[] words)
     {
-        StartCoroutine(ShowNotificationDelay(ws));
+        StartCoroutine(ShowNotificationDelay(words));
     }
 
-    IEnumerator ShowNotificationDelay(string[] ws)
+    IEnumerator ShowNotificationDelay(string[] words)
     {
-        for (int i = 0; i < ws.Length; i++)
+        for (int i = 0; i < words.Length; i++)
         {
-            String w = ws[i];
+            String word = words[i];
             GameObject go = Instantiate(originalObject) as GameObject;
             // The clone is activated explicitly, and its scale is copied from the template because
             // reparenting keeps world scale.
@@ -37,9 +37,9 @@ public class MissionNotificationController : MonoBehaviour
             go.transform.parent = transform;
             go.transform.localPosition = new Vector3(0, 0, 0);
             go.transform.localScale = originalObject.transform.localScale;
-            Debug.Log("ws:" + w);
-            float delta = go.GetComponent<MissionNotificationWord>().ShowNotification(w);
-            yield return new WaitForSeconds(delta);
+            Debug.Log("ws:" + word);
+            float stayTime = go.GetComponent<MissionNotificationWord>().ShowNotification(word);
+            yield return new WaitForSeconds(stayTime);
         }
     }
 }

@@ -16,17 +16,17 @@ public class MissionNotificationWord : MonoBehaviour {
 	    
 	}
 
-	IEnumerator moveUp(float deltath)
+	IEnumerator moveUp(float stayTime)
 	{
-		Debug.Log("delta:" + deltath);
+		Debug.Log("delta:" + stayTime);
 		// Leaving starts 0.2 s before the returned time. The word rises 20 units and fades over
 		// 0.5 s, so it overlaps the next word, and it is destroyed 1 s later.
-		yield return new WaitForSeconds(deltath - 0.2f);
-		object[] args = new object[]{"position", transform.localPosition + new Vector3(0, 20, 0), "time", 0.5f, "islocal", true};
-		iTween.MoveTo(gameObject,iTween.Hash(args));
+		yield return new WaitForSeconds(stayTime - 0.2f);
+		object[] moveArgs = new object[]{"position", transform.localPosition + new Vector3(0, 20, 0), "time", 0.5f, "islocal", true};
+		iTween.MoveTo(gameObject,iTween.Hash(moveArgs));
 		
-		object[] args2 = new object[]{"from", 1f, "to", 0f, "time", 0.5f, "onupdate", "updateColor", "onupdatetarget", gameObject};
-		iTween.ValueTo(gameObject,iTween.Hash(args2));
+		object[] fadeArgs = new object[]{"from", 1f, "to", 0f, "time", 0.5f, "onupdate", "updateColor", "onupdatetarget", gameObject};
+		iTween.ValueTo(gameObject,iTween.Hash(fadeArgs));
 		Destroy(gameObject, 1);
 		
 	}
@@ -52,9 +52,9 @@ public class MissionNotificationWord : MonoBehaviour {
 		
 		typewriteEffect.ShowText(word);
 		// charsPerSecond must be non-zero.
-		float delta = (float)word.Length / typewriteEffect.charsPerSecond + 1;
-		StartCoroutine(moveUp(delta));
-        return delta;
+		float stayTime = (float)word.Length / typewriteEffect.charsPerSecond + 1;
+		StartCoroutine(moveUp(stayTime));
+        return stayTime;
 	}
 
 	/// <summary>

@@ -27,11 +27,11 @@ public class SlideBarValueAnimation : MonoBehaviour
 		// endValue.
 		if(startAnimation&&startAnimationTime+duration+0.1f>Time.time&&duration>0)
 		{
-			float  x = Mathf.Lerp(startValue,endValue,(Time.time-startAnimationTime)/duration);
-			if(x!=1)
+			float  value = Mathf.Lerp(startValue,endValue,(Time.time-startAnimationTime)/duration);
+			if(value!=1)
 			{
 				// Only the fractional part is shown, so 1.3 draws as 0.3 and exactly 1 draws as 0.
-				slider.sliderValue = x - (int)x;
+				slider.sliderValue = value - (int)value;
 			}else{
 				slider.sliderValue =0;
 			}

@@ -7,10 +7,10 @@ public class WordManager
 	{
 		//构造初始化语言包
 		TextAsset en = Resources.Load(GameSetting.RES_TEXT_WORD_CN,typeof(TextAsset)) as TextAsset;
-        string[] texts = en.text.Split('\n');
-        foreach(string text in texts)
+        string[] lines = en.text.Split('\n');
+        foreach(string line in lines)
         {
-            string[] kv = text.Trim().Split('\t');
+            string[] kv = line.Trim().Split('\t');
             if(kv.Length==2)
             {
                 enDic.Add(kv[0],kv[1]);
