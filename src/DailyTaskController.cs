@@ -143,16 +143,16 @@ public class DailyTaskController
         }
     }
 
-    public void getReward(PlayerConfiguration.DailyTask d)
+    public void getReward(PlayerConfiguration.DailyTask task)
     {
         // The guard stops a second call from paying twice. The game is saved straight after
         // paying.
-        if (d.process >= d.goalProcess && d.isDailyTask && !d.isCollected)
+        if (task.process >= task.goalProcess && task.isDailyTask && !task.isCollected)
         {
-            ThirdPartUtil.CountlyEvent("DAILY_TASK", "TASK", d.name);
-            gameSetting.addCash(d.cashReward);
-            gameSetting.addGold(d.goldReward);
-            d.isCollected = true;
+            ThirdPartUtil.CountlyEvent("DAILY_TASK", "TASK", task.name);
+            gameSetting.addCash(task.cashReward);
+            gameSetting.addGold(task.goldReward);
+            task.isCollected = true;
             gameSetting.save();
         }
     }
@@ -161,14 +161,14 @@ public class DailyTaskController
     {
 
         PlayerConfiguration.DailyTask[] todayTasks = todayTask();
-        int completeM = 0;
+        int completedCount = 0;
         // Only the first three active tasks count. Slot 9 is the highest active index, so it lands
         // in todayTasks[3].
         for (int i = 0; i < 3; ++i)
         {
             if (isTaskCompleted(todayTasks[i]))
             {
-                completeM++;
+                completedCount++;
             }
             if (isTaskCompleted(todayTasks[i]) && !todayTasks[i].isCollected)
             {
@@ -177,16 +177,16 @@ public class DailyTaskController
         }
         // The complete-all reward is pending once all three are done and it has not been
         // collected.
-        if (completeM == 3 && !todayTasks[3].isCollected)
+        if (completedCount == 3 && !todayTasks[3].isCollected)
             return true;
         return false;
     }
 
     public bool isAllCollect()
     {
-        foreach (PlayerConfiguration.DailyTask t in todayTask())
+        foreach (PlayerConfiguration.DailyTask task in todayTask())
         {
-            if (!t.isCollected)
+            if (!task.isCollected)
             {
                 return false;
             }
@@ -194,24 +194,24 @@ public class DailyTaskController
         return true;
     }
 
-    public bool isTaskCompleted(PlayerConfiguration.DailyTask d)
+    public bool isTaskCompleted(PlayerConfiguration.DailyTask task)
     {
-        return d.process >= d.goalProcess && d.isDailyTask;
+        return task.process >= task.goalProcess && task.isDailyTask;
     }
 
     public PlayerConfiguration.DailyTask[] todayTask()
     {
         // Expects at most four active slots, as checkTime sets them. Unfilled entries stay null.
-        PlayerConfiguration.DailyTask[] t = new PlayerConfiguration.DailyTask[4];
+        PlayerConfiguration.DailyTask[] tasks = new PlayerConfiguration.DailyTask[4];
         int count = 0;
         for (int i = 0; i < 10; i++)
         {
             if (gameSetting.playerConfiguration.dailyTasks[i].isDailyTask)
             {
-                t[count++] = gameSetting.playerConfiguration.dailyTasks[i];
+                tasks[count++] = gameSetting.playerConfiguration.dailyTasks[i];
             }
         }
-        return t;
+        return tasks;
     }
 
     public enum Type

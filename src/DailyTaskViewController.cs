@@ -14,8 +14,8 @@ public class DailyTaskViewController : MonoBehaviour
     public GameObject goldObject;
     public GameObject cashObject;
     private bool canCollectAll = false;
-    GameObject fc;
-    GameObject fg;
+    GameObject flyingCash;
+    GameObject flyingGold;
 
     private bool isAnimation = false;
 
@@ -26,8 +26,8 @@ public class DailyTaskViewController : MonoBehaviour
     public System.Collections.IEnumerator addResource(bool hasGold)
     {
         yield return new WaitForSeconds(1);
-        Destroy(fc);
-        Destroy(fg);
+        Destroy(flyingCash);
+        Destroy(flyingGold);
         if (hasGold)
         {
             gameEntry.topBarGoldObject.GetComponent<TweenScale>().enabled = true;
@@ -57,38 +57,38 @@ public class DailyTaskViewController : MonoBehaviour
             // pay once the three tasks are done.
             todayTasks[3].process = todayTasks[3].goalProcess;
             GameSetting.GetInstance().dailyTaskController.getReward(todayTasks[3]);
-            fg = Instantiate(goldObject) as GameObject;
-            fc = Instantiate(cashObject) as GameObject;
-            fg.transform.parent = goldObject.transform.parent;
-            fg.transform.localScale = goldObject.transform.localScale;
-            fg.transform.localPosition = goldObject.transform.localPosition;
-            fc.transform.parent = cashObject.transform.parent;
-            fc.transform.localScale = cashObject.transform.localScale;
-            fc.transform.localPosition = cashObject.transform.localPosition;
+            flyingGold = Instantiate(goldObject) as GameObject;
+            flyingCash = Instantiate(cashObject) as GameObject;
+            flyingGold.transform.parent = goldObject.transform.parent;
+            flyingGold.transform.localScale = goldObject.transform.localScale;
+            flyingGold.transform.localPosition = goldObject.transform.localPosition;
+            flyingCash.transform.parent = cashObject.transform.parent;
+            flyingCash.transform.localScale = cashObject.transform.localScale;
+            flyingCash.transform.localPosition = cashObject.transform.localPosition;
 
             // The middle waypoint mirrors the label's x around the icon and sits halfway in y, so
             // the path bows outward. With the icon at x 0 and the label at x 1, the midpoint x is
             // -1.
-            Vector3 targetMid = new Vector3(2 * fc.transform.position.x - gameEntry.topBarLogic.cashLabel.transform.position.x, (fc.transform.position.y + gameEntry.topBarLogic.cashLabel.transform.position.y) / 2, fc.transform.position.z);
-            Vector3[] pathsc = new Vector3[] { fc.transform.position, targetMid, new Vector3(gameEntry.topBarLogic.cashLabel.transform.position.x, gameEntry.topBarLogic.cashLabel.transform.position.y, fc.transform.position.z) };
-            object[] argsc = new object[]
+            Vector3 cashMid = new Vector3(2 * flyingCash.transform.position.x - gameEntry.topBarLogic.cashLabel.transform.position.x, (flyingCash.transform.position.y + gameEntry.topBarLogic.cashLabel.transform.position.y) / 2, flyingCash.transform.position.z);
+            Vector3[] cashPath = new Vector3[] { flyingCash.transform.position, cashMid, new Vector3(gameEntry.topBarLogic.cashLabel.transform.position.x, gameEntry.topBarLogic.cashLabel.transform.position.y, flyingCash.transform.position.z) };
+            object[] cashArgs = new object[]
             {
-                "path", pathsc,
+                "path", cashPath,
                 "islocal", false,
                 "easetype", iTween.EaseType.easeInQuad,
                 "time", 1.0f
             };
-            iTween.MoveTo(fc, iTween.Hash(argsc));
-            Vector3 targetMid1 = new Vector3(2 * fg.transform.position.x - gameEntry.topBarLogic.goldLabel.transform.position.x, (fg.transform.position.y + gameEntry.topBarLogic.goldLabel.transform.position.y) / 2, fg.transform.position.z);
-            Vector3[] pathsg = new Vector3[] { fg.transform.position, targetMid1, new Vector3(gameEntry.topBarLogic.goldLabel.transform.position.x, gameEntry.topBarLogic.goldLabel.transform.position.y, fg.transform.position.z) };
-            object[] argsg = new object[]
+            iTween.MoveTo(flyingCash, iTween.Hash(cashArgs));
+            Vector3 goldMid = new Vector3(2 * flyingGold.transform.position.x - gameEntry.topBarLogic.goldLabel.transform.position.x, (flyingGold.transform.position.y + gameEntry.topBarLogic.goldLabel.transform.position.y) / 2, flyingGold.transform.position.z);
+            Vector3[] goldPath = new Vector3[] { flyingGold.transform.position, goldMid, new Vector3(gameEntry.topBarLogic.goldLabel.transform.position.x, gameEntry.topBarLogic.goldLabel.transform.position.y, flyingGold.transform.position.z) };
+            object[] goldArgs = new object[]
             {
-                "path", pathsg,
+                "path", goldPath,
                 "islocal", false,
                 "easetype", iTween.EaseType.easeInQuad,
                 "time", 1.0f
             };
-            iTween.MoveTo(fg, iTween.Hash(argsg));
+            iTween.MoveTo(flyingGold, iTween.Hash(goldArgs));
             // The 1 s wait matches the 1.0 s tween, so the icons land before the top bar updates.
             StartCoroutine(addResource(true));
             updateAllTask();
@@ -113,19 +113,19 @@ public class DailyTaskViewController : MonoBehaviour
     public void updateAllTask()
     {
         PlayerConfiguration.DailyTask[] todayTasks = GameSetting.GetInstance().dailyTaskController.todayTask();
-        int completeM = 0;
+        int completedCount = 0;
         for (int i = 0; i < 3; ++i)
         {
             if (GameSetting.GetInstance().dailyTaskController.isTaskCompleted(todayTasks[i]))
             {
-                completeM++;
+                completedCount++;
             }
         }
 
-        finishAllTaskLabel.text = GameSetting.GetInstance().wordManager.GetWord("uiDailyTask13") + " " + completeM + "/3";
+        finishAllTaskLabel.text = GameSetting.GetInstance().wordManager.GetWord("uiDailyTask13") + " " + completedCount + "/3";
         // The button is live only when all three tasks are done and the reward is untaken. Its
         // sprite shows which.
-        if (completeM == 3 && !todayTasks[3].isCollected)
+        if (completedCount == 3 && !todayTasks[3].isCollected)
         {
             rewardBtnBg.spriteName = "b1";
             canCollectAll = true;
@@ -147,7 +147,7 @@ public class DailyTaskViewController : MonoBehaviour
             Destroy(gameObject);
             return;
         }
-        int completeM = 0;
+        int completedCount = 0;
         // Old rows are destroyed, and their OnDestroy drops their task listener.
         foreach (Transform child in cellParent)
         {
@@ -158,23 +158,23 @@ public class DailyTaskViewController : MonoBehaviour
         // reached through the button.
         for (int i = 0; i < 3; ++i)
         {
-            GameObject g = Instantiate(cell) as GameObject;
-            g.transform.parent = cellParent;
-            g.transform.localPosition = new Vector3(0, 0, 0);
-            g.transform.localScale = new Vector3(1, 1, 1);
-            g.GetComponent<DailyTaskCell>().index = i;
-            g.GetComponent<DailyTaskCell>().task = todayTasks[i];
-            g.GetComponent<DailyTaskCell>().dailyTaskViewController = this;
-            g.GetComponent<DailyTaskCell>().updateData();
+            GameObject cellObject = Instantiate(cell) as GameObject;
+            cellObject.transform.parent = cellParent;
+            cellObject.transform.localPosition = new Vector3(0, 0, 0);
+            cellObject.transform.localScale = new Vector3(1, 1, 1);
+            cellObject.GetComponent<DailyTaskCell>().index = i;
+            cellObject.GetComponent<DailyTaskCell>().task = todayTasks[i];
+            cellObject.GetComponent<DailyTaskCell>().dailyTaskViewController = this;
+            cellObject.GetComponent<DailyTaskCell>().updateData();
             if (GameSetting.GetInstance().dailyTaskController.isTaskCompleted(todayTasks[i]))
             {
-                completeM++;
+                completedCount++;
             }
         }
         cellParent.GetComponent<UIGrid>().Reposition();
 
-        finishAllTaskLabel.text = GameSetting.GetInstance().wordManager.GetWord("uiDailyTask13") + " " + completeM + "/3";
-        if (completeM == 3 && !todayTasks[3].isCollected)
+        finishAllTaskLabel.text = GameSetting.GetInstance().wordManager.GetWord("uiDailyTask13") + " " + completedCount + "/3";
+        if (completedCount == 3 && !todayTasks[3].isCollected)
         {
             rewardBtnBg.spriteName = "b1";
             canCollectAll = true;
