@@ -47,27 +47,27 @@ public class NewWeaponNotification : MonoBehaviour {
 		GameObject.Destroy(gameObject);
 	}
 	
-	public void setWeaponInfo(UserWeapon w){
-		weapon = w;
+	public void setWeaponInfo(UserWeapon newWeapon){
+		weapon = newWeapon;
 		// The gold price wins whenever it is above zero; otherwise cash is shown, even when cash
 		// is zero.
-		if(w.nextLevelResource.gold>0){
+		if(newWeapon.nextLevelResource.gold>0){
 			priceSprite.spriteName = "gold";
-			price.text = w.nextLevelResource.gold+"";
+			price.text = newWeapon.nextLevelResource.gold+"";
 		}else{
 			priceSprite.spriteName = "cash";
-			price.text = w.nextLevelResource.cash+"";
+			price.text = newWeapon.nextLevelResource.cash+"";
 		}
-		name.text = w.showName;
+		name.text = newWeapon.showName;
 		damageLabel.text = weapon.Rdamage+"";
 		weaponSprite.spriteName = weapon.name;
 		// Background width is the max ratio times maxProcessBgWidth plus 12, e.g. 0.5*204+12 =
 		// 114. Height stays 13.
-		damageProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRdamage*maxProcessBgWidth+12,13,0));
-		accProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRacc*maxProcessBgWidth+12,13,0));
-		fireProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRfireRate*maxProcessBgWidth+12,13,0));
-		reloadProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRreloadRate*maxProcessBgWidth+12,13,0));
-		clipProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)w.maxRammo*maxProcessBgWidth+12,13,0));
+		damageProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)newWeapon.maxRdamage*maxProcessBgWidth+12,13,0));
+		accProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)newWeapon.maxRacc*maxProcessBgWidth+12,13,0));
+		fireProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)newWeapon.maxRfireRate*maxProcessBgWidth+12,13,0));
+		reloadProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)newWeapon.maxRreloadRate*maxProcessBgWidth+12,13,0));
+		clipProgressBg.transform.localScale = WeaponUIProgress.AdjustScaleByCellWidth(new Vector3((float)newWeapon.maxRammo*maxProcessBgWidth+12,13,0));
 		// Fill bars are sized against their backgrounds, so the backgrounds must be scaled first.
 		damageProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(damageProgressBg,weapon.Rdamage,weapon.maxRdamage,damageProgress);
 		accProgress.transform.localScale = WeaponUIProgress.GetScaleByRate(accProgressBg,weapon.Racc,weapon.maxRacc,accProgress);

@@ -95,9 +95,9 @@ public class PlayerWeapons : MonoBehaviour
 	{
 		currentIndex = index;
 		isReloading = false;
-		foreach (GameObject w in weaponObjects)
+		foreach (GameObject weaponObject in weaponObjects)
 		{
-			w.SetActive(w.name == weapon.name);
+			weaponObject.SetActive(weaponObject.name == weapon.name);
 		}
 		playerPropsManager.OnUpdateWeaponFireRate((float)weapon.fireRate);
 		showAmmo();
@@ -160,9 +160,9 @@ public class PlayerWeapons : MonoBehaviour
 	public void hideWeaponAnimational()
 	{
 		isFiring = false;
-		foreach (GameObject w in weaponObjects)
+		foreach (GameObject weaponObject in weaponObjects)
 		{
-			w.SetActive(false);
+			weaponObject.SetActive(false);
 		}
 	}
 }

@@ -96,9 +96,9 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback, IPauseCallback
 		proofSlider.sliderValue = proofRate;
 	}
 
-	public void OnUpdateAmmo(int ammo, int max, bool isInfinity, bool hasGoldenClip)
+	public void OnUpdateAmmo(int ammo, int spare, bool isInfinity, bool hasGoldenClip)
 	{
-		ammoLabel.text = isInfinity ? "--" : ammo + "/" + max;
+		ammoLabel.text = isInfinity ? "--" : ammo + "/" + spare;
 	}
 
 	public void OnUpdateOil(float ammo, bool hasGoldenClip)
@@ -121,16 +121,16 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback, IPauseCallback
 		fireRateLabel.text = fireRate.ToString("0.00");
 	}
 
-	public void OnUpdateKillNum(int num, int sum)
+	public void OnUpdateKillNum(int killed, int total)
 	{
-		killLabel.text = num + "/" + sum;
+		killLabel.text = killed + "/" + total;
 	}
 
-	public void OnUpdateKillStreak(int num)
+	public void OnUpdateKillStreak(int streak)
 	{
-		if (num > 1)
+		if (streak > 1)
 		{
-			killStreakLabel.text = "x" + num;
+			killStreakLabel.text = "x" + streak;
 			flash(killStreakLabel);
 		}
 	}
@@ -209,32 +209,32 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback, IPauseCallback
 
 	public void OnUserItem(WeaponConfiguration.ShopItem item)
 	{
-		WeaponConfiguration c = GameSetting.GetInstance().weaponConfiguration;
-		if (item.id == c.healthRecover.id)
+		WeaponConfiguration config = GameSetting.GetInstance().weaponConfiguration;
+		if (item.id == config.healthRecover.id)
 		{
 			playerPropsManager.healthRecover();
 		}
-		else if (item.id == c.normalGrenade.id)
+		else if (item.id == config.normalGrenade.id)
 		{
 			playerPropsManager.throwNormalGrenade();
 		}
-		else if (item.id == c.highGrenade.id)
+		else if (item.id == config.highGrenade.id)
 		{
 			playerPropsManager.throwHighGrenade();
 		}
-		else if (item.id == c.burnGrenade.id)
+		else if (item.id == config.burnGrenade.id)
 		{
 			playerPropsManager.throwBurnGrenade();
 		}
-		else if (item.id == c.zombieAttractTarget.id)
+		else if (item.id == config.zombieAttractTarget.id)
 		{
 			playerPropsManager.throwZombieAttracTarget();
 		}
-		else if (item.id == c.timeFreeze.id)
+		else if (item.id == config.timeFreeze.id)
 		{
 			playerPropsManager.timeFreeze();
 		}
-		else if (item.id == c.headLargen.id)
+		else if (item.id == config.headLargen.id)
 		{
 			playerPropsManager.useHeadLargen();
 		}
@@ -263,27 +263,27 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback, IPauseCallback
 		pauseManager.gameObject.SetActive(true);
 	}
 
-	public void OnUpdateSoundState(bool flag)
+	public void OnUpdateSoundState(bool isOn)
 	{
-		GameSetting.GetInstance().playerConfiguration.isSoundOn = flag;
+		GameSetting.GetInstance().playerConfiguration.isSoundOn = isOn;
 		GameSetting.GetInstance().save();
 	}
 
-	public void OnUpdateMusicState(bool flag)
+	public void OnUpdateMusicState(bool isOn)
 	{
-		GameSetting.GetInstance().playerConfiguration.isMusicOn = flag;
+		GameSetting.GetInstance().playerConfiguration.isMusicOn = isOn;
 		GameSetting.GetInstance().save();
 		playerPropsManager.updateMusicState();
 	}
 
 	// The aim and fire buttons go to the left hand's side, or back to the right's; no setting keeps it.
-	public void OnUpdateLeftHandAimState(bool flag)
+	public void OnUpdateLeftHandAimState(bool isLeftHand)
 	{
 		foreach (Transform button in leftHandAimButtons)
 		{
-			Vector3 p = button.localPosition;
-			p.x = flag ? -Mathf.Abs(p.x) : Mathf.Abs(p.x);
-			button.localPosition = p;
+			Vector3 position = button.localPosition;
+			position.x = isLeftHand ? -Mathf.Abs(position.x) : Mathf.Abs(position.x);
+			button.localPosition = position;
 		}
 	}
 
@@ -300,9 +300,9 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback, IPauseCallback
 		playerPropsManager.OnContinue();
 	}
 
-	public void OnUpdateSensitivity(float v)
+	public void OnUpdateSensitivity(float sensitivity)
 	{
-		GameSetting.GetInstance().playerConfiguration.sensitivity = v;
+		GameSetting.GetInstance().playerConfiguration.sensitivity = sensitivity;
 		GameSetting.GetInstance().save();
 		playerPropsManager.OnUpdateSensitivity();
 	}

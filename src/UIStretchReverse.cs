@@ -81,13 +81,13 @@ public class UIStretchReverse : MonoBehaviour
                 }
                 else
                 {
-                    Vector4 v = panelContainer.clipRange;
+                    Vector4 clipRange = panelContainer.clipRange;
                     // clipRange holds the centre in x,y and the size in z,w. Example:
                     // (0,0,400,300) gives x -200, y -150.
-                    mRect.x = v.x - v.z * 0.5f;
-                    mRect.y = v.y - v.w * 0.5f;
-                    mRect.width = v.z;
-                    mRect.height = v.w;
+                    mRect.x = clipRange.x - clipRange.z * 0.5f;
+                    mRect.y = clipRange.y - clipRange.w * 0.5f;
+                    mRect.width = clipRange.z;
+                    mRect.height = clipRange.w;
                 }
             }
             else if (widgetContainer != null)
@@ -115,31 +115,31 @@ public class UIStretchReverse : MonoBehaviour
             }
             else return;
 
-            float resize = mRect.width;
-            float resizeheight = mRect.height;
+            float rectWidth = mRect.width;
+            float rectHeight = mRect.height;
 
-			if (adjustment != 1f && resizeheight > 1f)
+			if (adjustment != 1f && rectHeight > 1f)
 			{
 				// Converts pixels to the root's virtual units. Example: activeHeight 640 and a
 				// height of 1280 give scale 0.5, so 1920x1280 becomes 960x640.
-				float scale = mRoot.activeHeight / resizeheight;
-                resize *= scale;
-                resizeheight *= scale;
+				float scale = mRoot.activeHeight / rectHeight;
+                rectWidth *= scale;
+                rectHeight *= scale;
 			}
-            Vector3 scale1 = mTrans.localScale;
+            Vector3 localScale = mTrans.localScale;
             // Both axes follow height here, so screen width has no effect.
             if (style == Style.BasedOnHeight)
             {
-                scale1.y = relativeSize.x * resizeheight;
-                scale1.x = relativeSize.y * resizeheight;
+                localScale.y = relativeSize.x * rectHeight;
+                localScale.x = relativeSize.y * rectHeight;
             }
             else
             {
-                if (style == Style.Both || style == Style.Horizontal) scale1.y = relativeSize.x * resize;
-                if (style == Style.Both || style == Style.Vertical) scale1.x = relativeSize.y * resizeheight;
+                if (style == Style.Both || style == Style.Horizontal) localScale.y = relativeSize.x * rectWidth;
+                if (style == Style.Both || style == Style.Vertical) localScale.x = relativeSize.y * rectHeight;
             }
             // Assigns only on change, so the transform is not dirtied every frame.
-            if (mTrans.localScale != scale1) mTrans.localScale = scale1;
+            if (mTrans.localScale != localScale) mTrans.localScale = localScale;
 
 		}
 	}
