@@ -63,21 +63,20 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 	private Vector3 findEmptyPosition()
 	{
 			Vector3 result;
-			float num = 8f;
-			FPSPlayer component = base.transform.GetComponentInChildren<FPSPlayer>();
-			Vector3 vector = component.transform.rotation * new Vector3(0f, 0f, 1f);
-			vector.y = 0f;
-			Debug.Log("director:" + vector);
-			Ray ray = new Ray(component.transform.position, vector);
+			FPSPlayer fpsPlayer = base.transform.GetComponentInChildren<FPSPlayer>();
+			Vector3 direction = fpsPlayer.transform.rotation * new Vector3(0f, 0f, 1f);
+			direction.y = 0f;
+			Debug.Log("director:" + direction);
+			Ray ray = new Ray(fpsPlayer.transform.position, direction);
 			RaycastHit raycastHit;
-			if (Physics.Raycast(ray, out raycastHit, num, 1 << LayerMask.NameToLayer("World Collision")))
+			if (Physics.Raycast(ray, out raycastHit, THROW_ZOMBIE_TARGET_START_DISTANCE, 1 << LayerMask.NameToLayer("World Collision")))
 			{
 					result = raycastHit.point;
 					Debug.Log("HERE11111");
 			}
 			else
 			{
-					result = component.transform.position + vector * 8f;
+					result = fpsPlayer.transform.position + direction * THROW_ZOMBIE_TARGET_START_DISTANCE;
 					Debug.Log("HERE22222");
 			}
 			return result;
@@ -85,7 +84,7 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 
 	public int getDamageReceiveRate()
 	{
-		return (int)((float)this.player.damageHasReceived / (float)(this.player.maximumHitPoints + this.player.currentMaxmumProofPoints) * 100f);
+		return (int)(this.player.damageHasReceived / (this.player.maximumHitPoints + this.player.currentMaxmumProofPoints) * 100f);
 	}
 
 	public int getHp()
@@ -102,8 +101,8 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 	{
 			if (Time.time - this.lastUseItemTime >= 0.5f && this.setting.GetPackItem(this.setting.weaponConfiguration.healthRecover.id) != null && this.setting.GetPackItem(this.setting.weaponConfiguration.healthRecover.id).num > 0)
 			{
-					FPSPlayer componentInChildren = base.transform.GetComponentInChildren<FPSPlayer>();
-					if (componentInChildren.IsHpFull())
+					FPSPlayer fpsPlayer = base.transform.GetComponentInChildren<FPSPlayer>();
+					if (fpsPlayer.IsHpFull())
 					{
 							return;
 					}
@@ -112,7 +111,7 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 							this.audioSource.PlayOneShot(this.addHpAudio);
 					}
 					this.lastUseItemTime = Time.time;
-					componentInChildren.HealPlayer(this.healthRecoverPoint);
+					fpsPlayer.HealPlayer(this.healthRecoverPoint);
 					UserPack.PackItem packItem = this.setting.GetPackItem(this.setting.weaponConfiguration.healthRecover.id);
 					packItem.num--;
 					this.setting.save();
@@ -121,23 +120,23 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 
 	private bool isPositionInZombieRange(Vector2 position)
 	{
-			float num = 0.5f;
-			GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-			Debug.Log("Checking zombies:" + array.Length);
-			List<GameObject> list = new List<GameObject>(array);
-			List<GameObject> list2 = new List<GameObject>();
-			foreach (GameObject current in list)
+			float range = 0.5f;
+			GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+			Debug.Log("Checking zombies:" + zombies.Length);
+			List<GameObject> inRange = new List<GameObject>(zombies);
+			List<GameObject> outOfRange = new List<GameObject>();
+			foreach (GameObject zombie in inRange)
 			{
-					if (Mathf.Abs(current.transform.position.x - position.x) > num || Mathf.Abs(current.transform.position.z - position.y) > num)
+					if (Mathf.Abs(zombie.transform.position.x - position.x) > range || Mathf.Abs(zombie.transform.position.z - position.y) > range)
 					{
-							list2.Add(current);
+							outOfRange.Add(zombie);
 					}
 			}
-			foreach (GameObject current2 in list2)
+			foreach (GameObject zombie in outOfRange)
 			{
-					list.Remove(current2);
+					inRange.Remove(zombie);
 			}
-			return list.Count > 0;
+			return inRange.Count > 0;
 	}
 	public void OnAim()
 	{
@@ -198,11 +197,11 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 		this.playerWeapons.OnSwapWeapon();
 	}
 
-	public void OnUpdateAmmo(int ammo, int max, bool isInfinity, bool hasGoldenClip)
+	public void OnUpdateAmmo(int ammo, int spare, bool isInfinity, bool hasGoldenClip)
 	{
 			if (this.snipUIManager != null)
 			{
-					this.snipUIManager.OnUpdateAmmo(ammo, max, isInfinity, hasGoldenClip);
+					this.snipUIManager.OnUpdateAmmo(ammo, spare, isInfinity, hasGoldenClip);
 			}
 	}
 
@@ -361,37 +360,37 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 					UserPack.PackItem packItem = this.setting.GetPackItem(this.setting.weaponConfiguration.burnGrenade.id);
 					packItem.num--;
 					this.setting.save();
-					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/grenades_3"), this.player.transform.position + this.player.transform.rotation * new Vector3(1f, 1f, 0f), UnityEngine.Random.rotation);
-					gameObject.GetComponent<BurnGrenade>().damage = this.setting.weaponConfiguration.burnGrenade.damage;
-					gameObject.SetActive(true);
-					GameObject gameObject2 = GameObject.Find("FPS Weapons");
-					if (gameObject2 == null)
+					GameObject grenade = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/grenades_3"), this.player.transform.position + this.player.transform.rotation * new Vector3(1f, 1f, 0f), UnityEngine.Random.rotation);
+					grenade.GetComponent<BurnGrenade>().damage = this.setting.weaponConfiguration.burnGrenade.damage;
+					grenade.SetActive(true);
+					GameObject fpsWeapons = GameObject.Find("FPS Weapons");
+					if (fpsWeapons == null)
 					{
 							Debug.LogError("cannot find BoxColliderect");
 					}
-					Ray ray = new Ray(gameObject2.transform.position, gameObject2.transform.rotation * new Vector3(0f, 0f, Grenade.throwRange));
+					Ray ray = new Ray(fpsWeapons.transform.position, fpsWeapons.transform.rotation * new Vector3(0f, 0f, Grenade.throwRange));
 					RaycastHit raycastHit;
 					if (Physics.Raycast(ray, out raycastHit, Grenade.throwRange, 1 << LayerMask.NameToLayer("Zombie")))
 					{
-							Vector3 position = gameObject.transform.position;
-							Vector3 position2 = raycastHit.collider.gameObject.transform.position;
-							float num = 0.5f;
-							float num2 = position.x - position2.x;
-							float num3 = position.y - position2.y;
-							float num4 = position.z - position2.z;
-							float num5 = -100f * num2 / num;
-							float num6 = -100f * num4 / num;
-							float num7 = 500f * num - 100f * num3 / num;
-							gameObject.rigidbody.AddForceAtPosition(new Vector3(num5, num7, num6), position);
+							Vector3 grenadePosition = grenade.transform.position;
+							Vector3 zombiePosition = raycastHit.collider.gameObject.transform.position;
+							float flightTime = 0.5f;
+							float dx = grenadePosition.x - zombiePosition.x;
+							float dy = grenadePosition.y - zombiePosition.y;
+							float dz = grenadePosition.z - zombiePosition.z;
+							float forceX = -100f * dx / flightTime;
+							float forceZ = -100f * dz / flightTime;
+							float forceY = 500f * flightTime - 100f * dy / flightTime;
+							grenade.rigidbody.AddForceAtPosition(new Vector3(forceX, forceY, forceZ), grenadePosition);
 					}
 					else
 					{
-							Vector3 vector = new Vector3(0f, 300f, 2000f);
-							float num8 = vector.y * 0.001f + Mathf.Sqrt(Mathf.Pow(0.01f * vector.y, 2f) + 20f * (5f + gameObject2.transform.position.y)) / 10f;
-							vector.x = -1f / num8 / 0.02f;
-							Vector3 force = gameObject2.transform.rotation * vector;
-							Debug.Log("orignalF :" + vector.x + " " + num8);
-							gameObject.rigidbody.AddForce(force);
+							Vector3 localForce = new Vector3(0f, 300f, 2000f);
+							float flightTime = localForce.y * 0.001f + Mathf.Sqrt(Mathf.Pow(0.01f * localForce.y, 2f) + 20f * (5f + fpsWeapons.transform.position.y)) / 10f;
+							localForce.x = -1f / flightTime / 0.02f;
+							Vector3 force = fpsWeapons.transform.rotation * localForce;
+							Debug.Log("orignalF :" + localForce.x + " " + flightTime);
+							grenade.rigidbody.AddForce(force);
 					}
 			}
 	}
@@ -404,37 +403,37 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 					UserPack.PackItem packItem = this.setting.GetPackItem(this.setting.weaponConfiguration.highGrenade.id);
 					packItem.num--;
 					this.setting.save();
-					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/grenades_2"), this.player.transform.position + this.player.transform.rotation * new Vector3(1f, 1f, 0f), UnityEngine.Random.rotation);
-					gameObject.GetComponent<HighGrenade>().damage = this.setting.weaponConfiguration.highGrenade.damage;
-					gameObject.SetActive(true);
-					GameObject gameObject2 = GameObject.Find("FPS Weapons");
-					if (gameObject2 == null)
+					GameObject grenade = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/grenades_2"), this.player.transform.position + this.player.transform.rotation * new Vector3(1f, 1f, 0f), UnityEngine.Random.rotation);
+					grenade.GetComponent<HighGrenade>().damage = this.setting.weaponConfiguration.highGrenade.damage;
+					grenade.SetActive(true);
+					GameObject fpsWeapons = GameObject.Find("FPS Weapons");
+					if (fpsWeapons == null)
 					{
 							Debug.LogError("cannot find BoxColliderect");
 					}
-					Ray ray = new Ray(gameObject2.transform.position, gameObject2.transform.rotation * new Vector3(0f, 0f, Grenade.throwRange));
+					Ray ray = new Ray(fpsWeapons.transform.position, fpsWeapons.transform.rotation * new Vector3(0f, 0f, Grenade.throwRange));
 					RaycastHit raycastHit;
 					if (Physics.Raycast(ray, out raycastHit, Grenade.throwRange, 1 << LayerMask.NameToLayer("Zombie")))
 					{
-							Vector3 position = gameObject.transform.position;
-							Vector3 position2 = raycastHit.collider.gameObject.transform.position;
-							float num = 0.5f;
-							float num2 = position.x - position2.x;
-							float num3 = position.y - position2.y;
-							float num4 = position.z - position2.z;
-							float num5 = -100f * num2 / num;
-							float num6 = -100f * num4 / num;
-							float num7 = 500f * num - 100f * num3 / num;
-							gameObject.rigidbody.AddForceAtPosition(new Vector3(num5, num7, num6), position);
+							Vector3 grenadePosition = grenade.transform.position;
+							Vector3 zombiePosition = raycastHit.collider.gameObject.transform.position;
+							float flightTime = 0.5f;
+							float dx = grenadePosition.x - zombiePosition.x;
+							float dy = grenadePosition.y - zombiePosition.y;
+							float dz = grenadePosition.z - zombiePosition.z;
+							float forceX = -100f * dx / flightTime;
+							float forceZ = -100f * dz / flightTime;
+							float forceY = 500f * flightTime - 100f * dy / flightTime;
+							grenade.rigidbody.AddForceAtPosition(new Vector3(forceX, forceY, forceZ), grenadePosition);
 					}
 					else
 					{
-							Vector3 vector = new Vector3(0f, 300f, 2000f);
-							float num8 = vector.y * 0.001f + Mathf.Sqrt(Mathf.Pow(0.01f * vector.y, 2f) + 20f * (5f + gameObject2.transform.position.y)) / 10f;
-							vector.x = -1f / num8 / 0.02f;
-							Vector3 force = gameObject2.transform.rotation * vector;
-							Debug.Log("orignalF :" + vector.x + " " + num8);
-							gameObject.rigidbody.AddForce(force);
+							Vector3 localForce = new Vector3(0f, 300f, 2000f);
+							float flightTime = localForce.y * 0.001f + Mathf.Sqrt(Mathf.Pow(0.01f * localForce.y, 2f) + 20f * (5f + fpsWeapons.transform.position.y)) / 10f;
+							localForce.x = -1f / flightTime / 0.02f;
+							Vector3 force = fpsWeapons.transform.rotation * localForce;
+							Debug.Log("orignalF :" + localForce.x + " " + flightTime);
+							grenade.rigidbody.AddForce(force);
 					}
 			}
 	}
@@ -445,45 +444,45 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 		{
 			return;
 		}
-		GameSetting instance = GameSetting.GetInstance();
-		if (instance.GetPackItem(instance.weaponConfiguration.normalGrenade.id) != null && instance.GetPackItem(instance.weaponConfiguration.normalGrenade.id).num > 0)
+		GameSetting gameSetting = GameSetting.GetInstance();
+		if (gameSetting.GetPackItem(gameSetting.weaponConfiguration.normalGrenade.id) != null && gameSetting.GetPackItem(gameSetting.weaponConfiguration.normalGrenade.id).num > 0)
 		{
 			this.lastUseItemTime = Time.time;
-			UserPack.PackItem packItem = instance.GetPackItem(instance.weaponConfiguration.normalGrenade.id);
+			UserPack.PackItem packItem = gameSetting.GetPackItem(gameSetting.weaponConfiguration.normalGrenade.id);
 			packItem.num--;
-			instance.save();
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/grenades_1"), this.player.transform.position + this.player.transform.rotation * new Vector3(1f, 1f, 0f), UnityEngine.Random.rotation);
-			gameObject.GetComponent<Grenade>().damage = instance.weaponConfiguration.normalGrenade.damage;
-			gameObject.SetActive(true);
-			GameObject gameObject2 = GameObject.Find("FPS Weapons");
-			if (gameObject2 == null)
+			gameSetting.save();
+			GameObject grenade = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/grenades_1"), this.player.transform.position + this.player.transform.rotation * new Vector3(1f, 1f, 0f), UnityEngine.Random.rotation);
+			grenade.GetComponent<Grenade>().damage = gameSetting.weaponConfiguration.normalGrenade.damage;
+			grenade.SetActive(true);
+			GameObject fpsWeapons = GameObject.Find("FPS Weapons");
+			if (fpsWeapons == null)
 			{
 				Debug.LogError("cannot find BoxColliderect");
 			}
-			Ray ray = new Ray(gameObject2.transform.position, gameObject2.transform.rotation * new Vector3(0f, 0f, Grenade.throwRange));
-			Debug.DrawRay(gameObject2.transform.position, gameObject2.transform.rotation * new Vector3(0f, 0f, Grenade.throwRange), Color.blue, 5f);
+			Ray ray = new Ray(fpsWeapons.transform.position, fpsWeapons.transform.rotation * new Vector3(0f, 0f, Grenade.throwRange));
+			Debug.DrawRay(fpsWeapons.transform.position, fpsWeapons.transform.rotation * new Vector3(0f, 0f, Grenade.throwRange), Color.blue, 5f);
 			RaycastHit raycastHit;
 			if (Physics.Raycast(ray, out raycastHit, Grenade.throwRange, 1 << LayerMask.NameToLayer("Zombie")))
 			{
-				Vector3 position = gameObject.transform.position;
-				Vector3 position2 = raycastHit.collider.gameObject.transform.position;
-				float num = 0.5f;
-				float num2 = position.x - position2.x;
-				float num3 = position.y - position2.y;
-				float num4 = position.z - position2.z;
-				float num5 = -150f * num2 / num;
-				float num6 = -150f * num4 / num;
-				float num7 = 800f * num - 150f * num3 / num;
-				gameObject.rigidbody.AddForceAtPosition(new Vector3(num5, num7, num6), position);
+				Vector3 grenadePosition = grenade.transform.position;
+				Vector3 zombiePosition = raycastHit.collider.gameObject.transform.position;
+				float flightTime = 0.5f;
+				float dx = grenadePosition.x - zombiePosition.x;
+				float dy = grenadePosition.y - zombiePosition.y;
+				float dz = grenadePosition.z - zombiePosition.z;
+				float forceX = -150f * dx / flightTime;
+				float forceZ = -150f * dz / flightTime;
+				float forceY = 800f * flightTime - 150f * dy / flightTime;
+				grenade.rigidbody.AddForceAtPosition(new Vector3(forceX, forceY, forceZ), grenadePosition);
 			}
 			else
 			{
-				Vector3 vector = new Vector3(0f, 30f, 2000f);
-				float num8 = vector.y * 0.001f + Mathf.Sqrt(Mathf.Pow(0.01f * vector.y, 2f) + 20f * (5f + gameObject2.transform.position.y)) / 10f;
-				vector.x = -1f / num8 / 0.02f;
-				Vector3 force = gameObject2.transform.rotation * vector;
-				Debug.Log("orignalF :" + vector.x + " " + num8);
-				gameObject.rigidbody.AddForce(force);
+				Vector3 localForce = new Vector3(0f, 30f, 2000f);
+				float flightTime = localForce.y * 0.001f + Mathf.Sqrt(Mathf.Pow(0.01f * localForce.y, 2f) + 20f * (5f + fpsWeapons.transform.position.y)) / 10f;
+				localForce.x = -1f / flightTime / 0.02f;
+				Vector3 force = fpsWeapons.transform.rotation * localForce;
+				Debug.Log("orignalF :" + localForce.x + " " + flightTime);
+				grenade.rigidbody.AddForce(force);
 			}
 		}
 	}
@@ -495,12 +494,12 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 			return;
 		}
 		this.lastUseItemTime = Time.time;
-		Vector3 vector = this.findEmptyPosition();
-		Debug.Log("Find SelfDestructTarget:" + vector.x + " " + vector.y);
-		Vector3 position = new Vector3(vector.x, base.transform.position.y - 0.3f, vector.z);
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/SelfDestructTarget"), position, Quaternion.LookRotation(new Vector3(-position.x + base.transform.position.x, 0f, -position.z + base.transform.position.z)));
-		gameObject.SetActive(true);
-		this.zombieAttractTarget = gameObject.GetComponent<ZombieAttractTarget>();
+		Vector3 emptyPosition = this.findEmptyPosition();
+		Debug.Log("Find SelfDestructTarget:" + emptyPosition.x + " " + emptyPosition.y);
+		Vector3 position = new Vector3(emptyPosition.x, base.transform.position.y - 0.3f, emptyPosition.z);
+		GameObject target = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/SelfDestructTarget"), position, Quaternion.LookRotation(new Vector3(-position.x + base.transform.position.x, 0f, -position.z + base.transform.position.z)));
+		target.SetActive(true);
+		this.zombieAttractTarget = target.GetComponent<ZombieAttractTarget>();
 		this.zombieAttractTarget.mPlayerPropsManager = this;
 		if (this.updateZombieTargetHandle != null)
 		{
@@ -517,18 +516,17 @@ public class PlayerPropsManager : MonoBehaviour,IPlayerState,IZombieEnvironment
 							this.audioSource.PlayOneShot(this.zombieAttractTargetAudio);
 					}
 					this.lastUseItemTime = Time.time;
-					Vector3 vector = this.findEmptyPosition();
-					Debug.Log("Find throwZombieAttracTarget:" + vector.x + " " + vector.y);
-					Vector3 position = vector;
+					Vector3 position = this.findEmptyPosition();
+					Debug.Log("Find throwZombieAttracTarget:" + position.x + " " + position.y);
 					Ray ray = new Ray(position, new Vector3(0f, -1f, 0f));
 					RaycastHit raycastHit;
 					if (Physics.Raycast(ray, out raycastHit, Grenade.throwRange, 1 << LayerMask.NameToLayer("World Collision")))
 					{
 							position = raycastHit.point + new Vector3(0f, 0.1f, 0f);
 					}
-					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ZombieAttractTarget"), position, Quaternion.LookRotation(new Vector3(-position.x + base.transform.position.x, 0f, -position.z + base.transform.position.z)));
-					gameObject.SetActive(true);
-					this.zombieAttractTarget = gameObject.GetComponent<ZombieAttractTarget>();
+					GameObject target = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ZombieAttractTarget"), position, Quaternion.LookRotation(new Vector3(-position.x + base.transform.position.x, 0f, -position.z + base.transform.position.z)));
+					target.SetActive(true);
+					this.zombieAttractTarget = target.GetComponent<ZombieAttractTarget>();
 					this.zombieAttractTarget.mPlayerPropsManager = this;
 					if (this.updateZombieTargetHandle != null)
 					{
