@@ -32,24 +32,24 @@ public class BossAI : ZombieAI
 			this.obstacle.enabled = false;
 		}
 		this.agent.enabled = true;
-		float num = 1f;
+		float motionSpeed = 1f;
 		if (this.playerPropsManager != null)
 		{
-			num = this.playerPropsManager.zombieMotionSpeed;
+			motionSpeed = this.playerPropsManager.zombieMotionSpeed;
 		}
 		// The player's zombieMotionSpeed multiplies both speeds and defaults to 1 when there is no
 		// props manager.
-		this.agent.speed = this.getSpeed() * num;
-		this.agent.angularSpeed = this.angularSpeed * num;
+		this.agent.speed = this.getSpeed() * motionSpeed;
+		this.agent.angularSpeed = this.angularSpeed * motionSpeed;
 		// Retargets at most every 3 s. The spread on each axis is the squared offset / 25, so
 		// being 10 units away in x gives ±4.
 		if (this.lastModifiedTargetTime == 0f || Time.time - this.lastModifiedTargetTime > 3f)
 		{
-			float num2 = Mathf.Pow(this.agent.gameObject.transform.position.x - this.GetTargetObject().transform.position.x, 2f) / 25f;
-			float num3 = Mathf.Pow(this.agent.gameObject.transform.position.z - this.GetTargetObject().transform.position.z, 2f) / 25f;
+			float spreadX = Mathf.Pow(this.agent.gameObject.transform.position.x - this.GetTargetObject().transform.position.x, 2f) / 25f;
+			float spreadZ = Mathf.Pow(this.agent.gameObject.transform.position.z - this.GetTargetObject().transform.position.z, 2f) / 25f;
 			this.target = this.GetTargetObject().transform.position;
-			this.target.x += UnityEngine.Random.Range(-num2, num2);
-			this.target.z += UnityEngine.Random.Range(-num3, num3);
+			this.target.x += UnityEngine.Random.Range(-spreadX, spreadX);
+			this.target.z += UnityEngine.Random.Range(-spreadZ, spreadZ);
 			this.lastModifiedTargetTime = Time.time;
 		}
 		// Set every frame, but the target only changes when retargeting above.

@@ -24,46 +24,46 @@ public class BurnGrenade : MonoBehaviour
 		// The main camera needs a grenadeBoom receiver, such as CameraBoom, because this
 		// SendMessage requires one.
 		Camera.main.gameObject.SendMessage("grenadeBoom");
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.particleObject, base.transform.position, Quaternion.identity);
-		UnityEngine.Object.Destroy(gameObject, 3f);
+		GameObject particles = (GameObject)UnityEngine.Object.Instantiate(this.particleObject, base.transform.position, Quaternion.identity);
+		UnityEngine.Object.Destroy(particles, 3f);
 		base.GetComponent<MeshRenderer>().enabled = false;
-		List<GameObject> list = new List<GameObject>(GameObject.FindGameObjectsWithTag("Zombie"));
-		List<GameObject> list2 = new List<GameObject>();
+		List<GameObject> zombies = new List<GameObject>(GameObject.FindGameObjectsWithTag("Zombie"));
+		List<GameObject> outOfRange = new List<GameObject>();
 		Vector3 position = base.transform.position;
-		foreach (GameObject current in list)
+		foreach (GameObject zombie in zombies)
 		{
 			// A cheap square test on x and z drops far zombies before the exact circle test below.
 			// Height is ignored in both.
-			if (Mathf.Abs(current.transform.position.x - position.x) > this.radius || Mathf.Abs(current.transform.position.z - position.z) > this.radius)
+			if (Mathf.Abs(zombie.transform.position.x - position.x) > this.radius || Mathf.Abs(zombie.transform.position.z - position.z) > this.radius)
 			{
-				list2.Add(current);
+				outOfRange.Add(zombie);
 			}
 		}
-		foreach (GameObject item in list2)
+		foreach (GameObject item in outOfRange)
 		{
-			list.Remove(item);
+			zombies.Remove(item);
 		}
-		Vector2 a = new Vector2(base.transform.position.x, base.transform.position.z);
-		foreach (GameObject gameObject2 in list)
+		Vector2 center = new Vector2(base.transform.position.x, base.transform.position.z);
+		foreach (GameObject zombie in zombies)
 		{
-			Vector2 vector = new Vector2(gameObject2.transform.position.x, gameObject2.transform.position.z);
-			if (Vector2.Distance(a, vector) > this.radius)
+			Vector2 zombiePos = new Vector2(zombie.transform.position.x, zombie.transform.position.z);
+			if (Vector2.Distance(center, zombiePos) > this.radius)
 			{
-				list2.Add(gameObject2);
+				outOfRange.Add(zombie);
 			}
 		}
-		foreach (GameObject item2 in list2)
+		foreach (GameObject item in outOfRange)
 		{
-			list.Remove(item2);
+			zombies.Remove(item);
 		}
-		foreach (GameObject gameObject3 in list)
+		foreach (GameObject zombie in zombies)
 		{
-			Vector2 vector2 = new Vector2(gameObject3.transform.position.x, gameObject3.transform.position.z);
-			float num = Vector2.Distance(a, vector2);
+			Vector2 zombiePos = new Vector2(zombie.transform.position.x, zombie.transform.position.z);
+			float distance = Vector2.Distance(center, zombiePos);
 			// The scale runs from 1.0 at the centre to 0.5 at the edge.
-			gameObject3.SendMessage("OnExplode", (float)this.damage * (1f - 0.5f * num / this.radius));
+			zombie.SendMessage("OnExplode", this.damage * (1f - 0.5f * distance / this.radius));
 			// Both messages require a receiver: ZombieAI takes them.
-			gameObject3.SendMessage("GotBurned", this.damage);
+			zombie.SendMessage("GotBurned", this.damage);
 		}
 		// The object lingers for 2 s with its mesh hidden before it is destroyed.
 		base.StartCoroutine(this.destroySelf());
@@ -83,13 +83,13 @@ public class BurnGrenade : MonoBehaviour
 		yield break;
 	}
 
-	private void OnCollisionEnter(Collision c)
+	private void OnCollisionEnter(Collision collision)
 	{
 		// Only the first collision counts. Hitting a zombie bursts at once, and anything else
 		// starts a 1 s fuse.
 		if (!this.hasBursted)
 		{
-			if (c.collider.gameObject.layer == LayerMask.NameToLayer("Zombie"))
+			if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Zombie"))
 			{
 				this.burst();
 			}

@@ -76,9 +76,9 @@ public class CameraKick : MonoBehaviour
 	void Update () {
         if (Time.timeScale >= 0.01f)
         {
-            FPSRigidBodyWalker fPSRigidBodyWalker = playerObj.GetComponent<FPSRigidBodyWalker>();
-            Ironsights himSightsScript = this.playerObj.GetComponent<Ironsights>(); // 获取Ironsights 脚本
-            FPSPlayer component = this.playerObj.GetComponent<FPSPlayer>(); // 获取FPSPlayer 脚本
+            FPSRigidBodyWalker walker = playerObj.GetComponent<FPSRigidBodyWalker>();
+            Ironsights ironsights = this.playerObj.GetComponent<Ironsights>(); // 获取Ironsights 脚本
+            FPSPlayer fpsPlayer = this.playerObj.GetComponent<FPSPlayer>(); // 获取FPSPlayer 脚本
 
             //playerObj.transform 是玩家物体对应的“变换（Transform）”信息
             //right是变换的X轴，用这个朝向乘以dampOriginX，就是相对于玩家的X偏移。dampOriginX是在Scene Editor中配置的。
@@ -126,7 +126,7 @@ public class CameraKick : MonoBehaviour
             this.landElapsedTime = Time.time - this.landStartTime;
 
             // 下落动画
-            if ((fPSRigidBodyWalker.fallingDistance < 1.25f) && !fPSRigidBodyWalker.jumping)
+            if ((walker.fallingDistance < 1.25f) && !walker.jumping)
             {
                 if (!this.landState)
                 {
@@ -158,7 +158,7 @@ public class CameraKick : MonoBehaviour
 
 
 
-            if (!component.zoomed)
+            if (!fpsPlayer.zoomed)
             {
                 this.gunDown = landValue / 96f;
             }
@@ -166,7 +166,7 @@ public class CameraKick : MonoBehaviour
             {
                 this.gunDown = landValue / 192f;
             }
-            himSightsScript.jumpAmt = this.gunDown;
+            ironsights.jumpAmt = this.gunDown;
         }
 	}
 }

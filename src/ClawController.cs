@@ -23,12 +23,12 @@ public class ClawController : MonoBehaviour {
 	public void ShowClaw(bool isLeft){
 		if(sprite.alpha <= 0){
 			sprite.alpha = 1.167f ; 
-			Vector3 pos = sprite.transform.localScale;
-			pos.x = Mathf.Abs(pos.x);
+			Vector3 scale = sprite.transform.localScale;
+			scale.x = Mathf.Abs(scale.x);
 			if(isLeft == false){
-				pos.x = -pos.x;
+				scale.x = -scale.x;
 			}
-			sprite.transform.localScale = pos;
+			sprite.transform.localScale = scale;
 		}
 	}
 }
