@@ -28,19 +28,19 @@ public class PlayerTutorialsController : MonoBehaviour {
     {
         if (state == 25 || state == 26 || state == 31 || state == 32)
         {
-            UIRoot _temp_root = this.gameObject.GetComponent<UIRoot>();
-            if (_temp_root != null)
+            UIRoot root = this.gameObject.GetComponent<UIRoot>();
+            if (root != null)
             {
-                _temp_root.manualHeight = 640;
+                root.manualHeight = 640;
             }
         }
         yield return new WaitForSeconds(delay);
-        string name = "Tutorials/Tutorials_" + state;
+        string path = "Tutorials/Tutorials_" + state;
         if (isEndlessSniper)
         {
-            name = "Tutorials/Tutorials_Endless_" + state;
+            path = "Tutorials/Tutorials_Endless_" + state;
         }
-        GameObject tutorials = Instantiate(Resources.Load(name)) as GameObject;
+        GameObject tutorials = Instantiate(Resources.Load(path)) as GameObject;
         tutorials.transform.parent = parent;
         tutorials.transform.localScale = new Vector3(1f, 1f, 1f);
         tutorials.transform.localPosition = new Vector3(0f, 0f, 0f);

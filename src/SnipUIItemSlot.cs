@@ -33,11 +33,11 @@ public class SnipUIItemSlot : MonoBehaviour
 	
 	public void updateData()
 	{
-		int num = GameSetting.GetInstance().getPackItemNum(item.id);
+		int count = GameSetting.GetInstance().getPackItemNum(item.id);
 		label.text = GameSetting.GetInstance().getPackItemNum(item.id)+"";
 		// The slot is greyed out and disabled when none are left, or when it holds the health
 		// recovery item while the enemy type is Protect.
-		if(num <= 0 || (iUIItemSlotCallback.enemyType == SFSM_Sniper_Zombie.StoryEnemyType.Protect && item == GameSetting.GetInstance().weaponConfiguration.healthRecover ))
+		if(count <= 0 || (iUIItemSlotCallback.enemyType == SFSM_Sniper_Zombie.StoryEnemyType.Protect && item == GameSetting.GetInstance().weaponConfiguration.healthRecover ))
 		{
 			label.gameObject.SetActive(false);
 			sprite.color = new Color(0.5f,0.5f,0.5f,1f);

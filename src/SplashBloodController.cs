@@ -5,16 +5,16 @@ public class SplashBloodController : MonoBehaviour
 {
 	public SplashBlood[] bloods;
 	public void SplashBlood(){
-		List<SplashBlood> t = new List<SplashBlood> ();
+		List<SplashBlood> hidden = new List<SplashBlood> ();
 		for (int i = 0; i<bloods.Length; i++) {
 			if(!bloods[i].isShowing()){
-				t.Add(bloods[i]);
+				hidden.Add(bloods[i]);
 			}
 		}
-		if (t.Count > 0) {
-			SplashBlood b = t [Random.Range (0, t.Count)];
-			if (b != null) {
-				b.ShowBlood ();
+		if (hidden.Count > 0) {
+			SplashBlood blood = hidden [Random.Range (0, hidden.Count)];
+			if (blood != null) {
+				blood.ShowBlood ();
 			}
 		}
 	}

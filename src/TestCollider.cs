@@ -20,10 +20,10 @@ public class TestCollider : MonoBehaviour {
     {
         while (true)
         {
-            GameObject gg = Instantiate(g1) as GameObject;
-            gg.transform.parent = gameObject.transform;
-            gg.transform.localPosition = Vector3.zero;
-            gg.transform.localRotation = Random.rotation;
+            GameObject copy = Instantiate(g1) as GameObject;
+            copy.transform.parent = gameObject.transform;
+            copy.transform.localPosition = Vector3.zero;
+            copy.transform.localRotation = Random.rotation;
             count++;
             yield return new WaitForSeconds(0.5f);
         }

@@ -52,9 +52,9 @@ public class TweenAlphaGroup : UITweener
         {
             if (mWidgets != null && mWidgets.Length > 0)
             {
-                foreach (UIWidget w in mWidgets)
+                foreach (UIWidget widget in mWidgets)
                 {
-                    w.alpha = value;
+                    widget.alpha = value;
                 }
             }
             else if (mPanel != null)
@@ -71,19 +71,19 @@ public class TweenAlphaGroup : UITweener
 
     static public TweenAlphaGroup Begin(GameObject go, float duration, float alpha)
     {
-        TweenAlphaGroup c = UITweener.Begin<TweenAlphaGroup>(go, duration);
+        TweenAlphaGroup tween = UITweener.Begin<TweenAlphaGroup>(go, duration);
         // The tween starts from the current alpha, so it continues from wherever the group already
         // is.
-        c.from = c.alpha;
-        c.to = alpha;
+        tween.from = tween.alpha;
+        tween.to = alpha;
 
         // A zero or negative duration applies the target alpha at once and stops the tweener.
         if (duration <= 0f)
         {
-            c.Sample(1f, true);
-            c.enabled = false;
+            tween.Sample(1f, true);
+            tween.enabled = false;
         }
-        return c;
+        return tween;
     }
 
     /// <summary>
