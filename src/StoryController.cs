@@ -25,7 +25,7 @@ public class StoryController : MonoBehaviour, IStoryController
         double rate = 1;
         if(currentStoryGameObject != null)
         {
-            rate = (double)mission.zombieCashRate;
+            rate = mission.zombieCashRate;
             gold = (int)(gold * rate);
             currentStoryGameObject.SendMessage("addHeadShot", gold);
         }
@@ -95,29 +95,29 @@ public class StoryController : MonoBehaviour, IStoryController
             // Reuses a story object already in the scene by name, or else instantiates the prefab
             // under Resources/Story. Renaming drops Unity's "(Clone)" suffix, so a later Find by
             // story name matches it.
-            GameObject storyResource = GameObject.Find(mission.story);
-            if (storyResource == null)
-                storyResource = Instantiate(Resources.Load("Story/" +
+            GameObject storyObject = GameObject.Find(mission.story);
+            if (storyObject == null)
+                storyObject = Instantiate(Resources.Load("Story/" +
                     mission.story)) as GameObject;
-            storyResource.name = mission.story;
+            storyObject.name = mission.story;
 
-            SFSM_Sniper_Zombie sm = storyResource.GetComponent<SFSM_Sniper_Zombie>();
+            SFSM_Sniper_Zombie sm = storyObject.GetComponent<SFSM_Sniper_Zombie>();
             startStory(sm, mission);
 
             StartCoroutine(checkMeetZombiesDelay(sm));
         }
     }
 
-    public void updateKillStreak(int num)
+    public void updateKillStreak(int killStreak)
     {
-        snipUIManager.OnUpdateKillStreak(num);
+        snipUIManager.OnUpdateKillStreak(killStreak);
     }
 
-    public void OnUpdateKillNum(int num, int sum)
+    public void OnUpdateKillNum(int kills, int total)
     {
         if (snipUIManager != null)
         {
-            snipUIManager.OnUpdateKillNum(num, sum);
+            snipUIManager.OnUpdateKillNum(kills, total);
         }
     }
 
@@ -148,13 +148,13 @@ public class StoryController : MonoBehaviour, IStoryController
     {
         if (mission != null)
         {
-            GameObject storyResource = GameObject.Find(mission.story);
-            if (storyResource == null)
-                storyResource = Instantiate(Resources.Load("Story/" +
+            GameObject storyObject = GameObject.Find(mission.story);
+            if (storyObject == null)
+                storyObject = Instantiate(Resources.Load("Story/" +
                     mission.story)) as GameObject;
-            storyResource.name = mission.story;
-            SFSM_Sniper_Zombie zombie_sm = storyResource.GetComponent<SFSM_Sniper_Zombie>();
-            startStory(zombie_sm, mission);
+            storyObject.name = mission.story;
+            SFSM_Sniper_Zombie sm = storyObject.GetComponent<SFSM_Sniper_Zombie>();
+            startStory(sm, mission);
         }
     }
 
@@ -195,15 +195,15 @@ public class StoryController : MonoBehaviour, IStoryController
             }
         }
         // Removes duplicates and keeps the first-seen order.
-        List<string> outLists = new List<string>();
+        List<string> uniqueTypes = new List<string>();
         for (int i = 0; i < storyZombieTypes.Length; ++i)
         {
-            if (!outLists.Contains(storyZombieTypes[i]))
+            if (!uniqueTypes.Contains(storyZombieTypes[i]))
             {
-                outLists.Add(storyZombieTypes[i]);
+                uniqueTypes.Add(storyZombieTypes[i]);
             }
         }
-        storyZombieTypes = outLists.ToArray();
+        storyZombieTypes = uniqueTypes.ToArray();
         List<string> newZombieTypes = new List<string>();
         Dictionary<string, bool> newZombieTypesDictionary = new Dictionary<string, bool>();   
         // For the first story ever played, all its types are recorded as met and no panel is
@@ -243,11 +243,11 @@ public class StoryController : MonoBehaviour, IStoryController
             newZombieTypesDictionary[alreadyMeetTypes[i]] = true;
         }
 
-        int z = 0;
+        int index = 0;
         string[] newAlreadyMeetTypes = new string[newZombieTypesDictionary.Count];
         foreach(string key in newZombieTypesDictionary.Keys)
         {
-            newAlreadyMeetTypes[z++] = key;
+            newAlreadyMeetTypes[index++] = key;
         }
 
         GameSetting.GetInstance().playerConfiguration.meetZombieTypes = newAlreadyMeetTypes;

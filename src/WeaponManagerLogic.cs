@@ -34,16 +34,16 @@ public class WeaponManagerLogic : MonoBehaviour
 
 	void Start ()
 	{
-		WeaponConfiguration.Weapon[] list = GameSetting.GetInstance ().weaponConfiguration.weapons;
+		WeaponConfiguration.Weapon[] weaponConfigs = GameSetting.GetInstance ().weaponConfiguration.weapons;
 		UserWeapon transmitWeapon = LevelController.GetInstance ().transmitObject as UserWeapon;
 		if (transmitWeapon != null) {
 			LevelController.GetInstance ().transmitObject = null;
 		}
-		weapons = new UserWeapon[list.Length];
+		weapons = new UserWeapon[weaponConfigs.Length];
 		int index = 0;
-		for (int i = 0; i < list.Length; i++) {
-			weapons [i] = new UserWeapon (list [i], GameSetting.GetInstance ());
-			if (transmitWeapon != null && transmitWeapon.id == list [i].id) {
+		for (int i = 0; i < weaponConfigs.Length; i++) {
+			weapons [i] = new UserWeapon (weaponConfigs [i], GameSetting.GetInstance ());
+			if (transmitWeapon != null && transmitWeapon.id == weaponConfigs [i].id) {
 				index = i;
 			}
 			GameObject cell = Instantiate (weaponCell) as GameObject;
@@ -126,11 +126,11 @@ public class WeaponManagerLogic : MonoBehaviour
 		OnEquip ();
 	}
 
-	public void ShowLuckOfMoney (Resource r)
+	public void ShowLuckOfMoney (Resource cost)
 	{
 		LuckOfMoneyController luck = ShowPopup (luckOfMoneyGameObject).GetComponent<LuckOfMoneyController> ();
 		luck.pushNotificationObject = gameObject;
-		luck.resource = r;
+		luck.resource = cost;
 		luck.updateData ();
 	}
 
@@ -148,11 +148,11 @@ public class WeaponManagerLogic : MonoBehaviour
 
 	GameObject ShowPopup (GameObject prefab)
 	{
-		GameObject g = Instantiate (prefab) as GameObject;
-		g.transform.parent = popupParent;
-		g.transform.localPosition = new Vector3 (0, 0, -15);
-		g.transform.localScale = new Vector3 (1, 1, 1);
-		return g;
+		GameObject popup = Instantiate (prefab) as GameObject;
+		popup.transform.parent = popupParent;
+		popup.transform.localPosition = new Vector3 (0, 0, -15);
+		popup.transform.localScale = new Vector3 (1, 1, 1);
+		return popup;
 	}
 
 	public void updateWeaponData (bool isUpgrade)
@@ -185,10 +185,10 @@ public class WeaponManagerLogic : MonoBehaviour
 		ammoLabel.text = weapon.restAmmo.ToString ();
 		ammoPriceLabel.text = weapon.buyAmmoResource ().cash.ToString ();
 		foreach (Transform cell in grid.transform) {
-			UserWeapon w = weapons [int.Parse (cell.name)];
-			cell.Find ("icon").GetComponent<UISprite> ().spriteName = w.name;
-			cell.Find ("lock").gameObject.SetActive (w.isLocked);
-			cell.Find ("level").GetComponent<UILabel> ().text = w.hasWeapon () ? "Lv." + (w.level + 1) : "";
+			UserWeapon cellWeapon = weapons [int.Parse (cell.name)];
+			cell.Find ("icon").GetComponent<UISprite> ().spriteName = cellWeapon.name;
+			cell.Find ("lock").gameObject.SetActive (cellWeapon.isLocked);
+			cell.Find ("level").GetComponent<UILabel> ().text = cellWeapon.hasWeapon () ? "Lv." + (cellWeapon.level + 1) : "";
 		}
 		topBar.updateUserInfo ();
 	}
