@@ -30,94 +30,94 @@ public class SpinnerManager : MonoBehaviour
 	public TopBarLogic topBar;
 
 
-	private List<SpinnerItem> item4List;
-	private List<SpinnerItem> item3List;
+	private List<SpinnerItem> moneyItemList;
+	private List<SpinnerItem> propItemList;
 
 	private SpinnerItem[] slotItemList;
 
 
 	public int currentIndex  = -1;
-	private List<SpinnerItem> item1List;
+	private List<SpinnerItem> gearItemList;
 
 	private bool isInSpin;
 
 	float minTotalRate = 30000;
 	void buildItemList(){
-		item1List = new List<SpinnerItem> ();
-		item3List = new List<SpinnerItem> ();
-		item4List = new List<SpinnerItem> ();
+		gearItemList = new List<SpinnerItem> ();
+		propItemList = new List<SpinnerItem> ();
+		moneyItemList = new List<SpinnerItem> ();
 
 		//4个组合
-		int a = 0;
-		SpinnerItem item_a0;
+		int count = 0;
+		SpinnerItem moneyItem;
 
-		item_a0 = new SpinnerItem ("cash1", 1500,10000,false);
-		item4List.Add (item_a0);
+		moneyItem = new SpinnerItem ("cash1", 1500,10000,false);
+		moneyItemList.Add (moneyItem);
 
-		item_a0 = new SpinnerItem ("cash2", 3000,5000,false);
-		item4List.Add (item_a0);
+		moneyItem = new SpinnerItem ("cash2", 3000,5000,false);
+		moneyItemList.Add (moneyItem);
 
-		item_a0 = new SpinnerItem ("cash3", 5000,1000,false);
-		item4List.Add (item_a0);
+		moneyItem = new SpinnerItem ("cash3", 5000,1000,false);
+		moneyItemList.Add (moneyItem);
 
-		item_a0 = new SpinnerItem ("gold1", 5,10000,false);
-		item4List.Add (item_a0);
+		moneyItem = new SpinnerItem ("gold1", 5,10000,false);
+		moneyItemList.Add (moneyItem);
 
-		item_a0 = new SpinnerItem ("gold2", 15,5000,false);
-		item4List.Add (item_a0);
+		moneyItem = new SpinnerItem ("gold2", 15,5000,false);
+		moneyItemList.Add (moneyItem);
 
-		item_a0 = new SpinnerItem ("gold3", 30,500,false);
-		item4List.Add (item_a0);
+		moneyItem = new SpinnerItem ("gold3", 30,500,false);
+		moneyItemList.Add (moneyItem);
 
 		
 		//3个卡片
-		a = Random.Range(1,4);
-		SpinnerItem item_b0 = new SpinnerItem ("normalGrenade", a,5000,false);
-		item3List.Add (item_b0);
+		count = Random.Range(1,4);
+		SpinnerItem propItem = new SpinnerItem ("normalGrenade", count,5000,false);
+		propItemList.Add (propItem);
 
-		a = Random.Range(1,4);
-		item_b0 = new SpinnerItem ("highGrenade", a,2000,false);
-		item3List.Add (item_b0);
+		count = Random.Range(1,4);
+		propItem = new SpinnerItem ("highGrenade", count,2000,false);
+		propItemList.Add (propItem);
 
-		a = Random.Range(1,4);
-		item_b0 = new SpinnerItem ("burnGrenade", a,2000,false);
-		item3List.Add (item_b0);
+		count = Random.Range(1,4);
+		propItem = new SpinnerItem ("burnGrenade", count,2000,false);
+		propItemList.Add (propItem);
 
-		a = Random.Range(1,4);
-		item_b0 = new SpinnerItem ("healthRecover", a,5000,false);
-		item3List.Add (item_b0);
+		count = Random.Range(1,4);
+		propItem = new SpinnerItem ("healthRecover", count,5000,false);
+		propItemList.Add (propItem);
 
-		a = Random.Range(1,3);
-		item_b0 = new SpinnerItem ("timeFreeze", a,2000,false);
-		item3List.Add (item_b0);
+		count = Random.Range(1,3);
+		propItem = new SpinnerItem ("timeFreeze", count,2000,false);
+		propItemList.Add (propItem);
 
-		a = Random.Range(1,3);
-		item_b0 = new SpinnerItem ("headLargen", a,3000,false);
-		item3List.Add (item_b0);
+		count = Random.Range(1,3);
+		propItem = new SpinnerItem ("headLargen", count,3000,false);
+		propItemList.Add (propItem);
 
-		a = Random.Range(1,3);
-		item_b0 = new SpinnerItem ("zombieAttractTarget", a,1000,false);
-		item3List.Add (item_b0);
+		count = Random.Range(1,3);
+		propItem = new SpinnerItem ("zombieAttractTarget", count,1000,false);
+		propItemList.Add (propItem);
 
 
-		SpinnerItem f_0_1 = new SpinnerItem("bulletProof1",50,false);
-		item1List.Add (f_0_1);
-		SpinnerItem f_0_2 = new SpinnerItem("bulletProof2",10,false);
-		item1List.Add (f_0_2);
-		SpinnerItem f_0_3 = new SpinnerItem("bulletProof3",5,false);
-		item1List.Add (f_0_3);
+		SpinnerItem bulletProof1 = new SpinnerItem("bulletProof1",50,false);
+		gearItemList.Add (bulletProof1);
+		SpinnerItem bulletProof2 = new SpinnerItem("bulletProof2",10,false);
+		gearItemList.Add (bulletProof2);
+		SpinnerItem bulletProof3 = new SpinnerItem("bulletProof3",5,false);
+		gearItemList.Add (bulletProof3);
 
-		SpinnerItem f_1_1 = new SpinnerItem("glove1",50,false);
-		item1List.Add (f_1_1);
-		SpinnerItem f_1_2 = new SpinnerItem("glove2",10,false);
-		item1List.Add (f_1_2);
-		SpinnerItem f_1_3 = new SpinnerItem("glove3",5,false);
-		item1List.Add (f_1_3);
+		SpinnerItem glove1 = new SpinnerItem("glove1",50,false);
+		gearItemList.Add (glove1);
+		SpinnerItem glove2 = new SpinnerItem("glove2",10,false);
+		gearItemList.Add (glove2);
+		SpinnerItem glove3 = new SpinnerItem("glove3",5,false);
+		gearItemList.Add (glove3);
 
-		SpinnerItem goldenC = new SpinnerItem("goldenClip",1,false);
-		item1List.Add (goldenC);
-		SpinnerItem goldenB = new SpinnerItem("goldenBullet",3,false);
-		item1List.Add (goldenB);
+		SpinnerItem goldenClip = new SpinnerItem("goldenClip",1,false);
+		gearItemList.Add (goldenClip);
+		SpinnerItem goldenBullet = new SpinnerItem("goldenBullet",3,false);
+		gearItemList.Add (goldenBullet);
 
 	}
 
@@ -127,41 +127,41 @@ public class SpinnerManager : MonoBehaviour
 			Debug.Log ("OnClosePrize");
 			Destroy (maskBg.GetComponent<TweenAlpha> ());
 			maskBg.gameObject.SetActive (false);
-			SpinnerItem c_item = slotItemList [currentIndex];
+			SpinnerItem prize = slotItemList [currentIndex];
 
-			c_item.hasReceived = true;
+			prize.hasReceived = true;
 			saveSlots ();
 
-			if (c_item.name.StartsWith ("gold")) {
-				GameSetting.GetInstance ().addResource (new Resource (c_item.count,0));
+			if (prize.name.StartsWith ("gold")) {
+				GameSetting.GetInstance ().addResource (new Resource (prize.count,0));
 			}
 
-			if (c_item.name.StartsWith ("cash")) {
-				GameSetting.GetInstance ().addResource (new Resource (0,c_item.count));
+			if (prize.name.StartsWith ("cash")) {
+				GameSetting.GetInstance ().addResource (new Resource (0,prize.count));
 			}
 
-			if (c_item.name == "normalGrenade") {
-				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.normalGrenade, c_item.count);
+			if (prize.name == "normalGrenade") {
+				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.normalGrenade, prize.count);
 			}
-			if (c_item.name == "highGrenade") {
-				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.highGrenade, c_item.count);
+			if (prize.name == "highGrenade") {
+				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.highGrenade, prize.count);
 			}
-			if (c_item.name == "burnGrenade") {
-				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.burnGrenade, c_item.count);
+			if (prize.name == "burnGrenade") {
+				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.burnGrenade, prize.count);
 			}
-			if (c_item.name == "healthRecover") {
-				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.healthRecover, c_item.count);
+			if (prize.name == "healthRecover") {
+				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.healthRecover, prize.count);
 			}
-			if (c_item.name == "timeFreeze") {
-				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.timeFreeze, c_item.count);
+			if (prize.name == "timeFreeze") {
+				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.timeFreeze, prize.count);
 			}
-			if (c_item.name == "headLargen") {
-				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.headLargen, c_item.count);
+			if (prize.name == "headLargen") {
+				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.headLargen, prize.count);
 			}
-			if (c_item.name == "zombieAttractTarget") {
-				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.zombieAttractTarget, c_item.count);
+			if (prize.name == "zombieAttractTarget") {
+				GameSetting.GetInstance ().rewardItems (GameSetting.GetInstance ().weaponConfiguration.zombieAttractTarget, prize.count);
 			}
-			if (c_item.name == "glove1") {
+			if (prize.name == "glove1") {
 				if (GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.gloves [0].id) > 0) {
 					GameSetting.GetInstance ().addResource (GameSetting.GetInstance ().weaponConfiguration.gloves [0].resource);
 				} else {
@@ -169,7 +169,7 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 			}
-			if (c_item.name == "glove2") {
+			if (prize.name == "glove2") {
 				if (GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.gloves [1].id) > 0) {
 					GameSetting.GetInstance ().addResource (GameSetting.GetInstance ().weaponConfiguration.gloves [1].resource);
 				} else {
@@ -177,7 +177,7 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 			}
-			if (c_item.name == "glove3") {
+			if (prize.name == "glove3") {
 				if (GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.gloves [2].id) > 0) {
 					GameSetting.GetInstance ().addResource (GameSetting.GetInstance ().weaponConfiguration.gloves [2].resource);
 				} else {
@@ -185,7 +185,7 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 			}
-			if (c_item.name == "bulletProof1") {
+			if (prize.name == "bulletProof1") {
 				if (GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [0].id) > 0) {
 					GameSetting.GetInstance ().addResource (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [0].resource);
 				} else {
@@ -193,7 +193,7 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 			}
-			if (c_item.name == "bulletProof2") {
+			if (prize.name == "bulletProof2") {
 				if (GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [1].id) > 0) {
 					GameSetting.GetInstance ().addResource (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [1].resource);
 				} else {
@@ -201,7 +201,7 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 			}
-			if (c_item.name == "bulletProof3") {
+			if (prize.name == "bulletProof3") {
 				if (GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [2].id) > 0) {
 					GameSetting.GetInstance ().addResource (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [2].resource);
 				} else {
@@ -209,7 +209,7 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 			}
-			if (c_item.name == "goldenClip") {
+			if (prize.name == "goldenClip") {
 				if (GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.goldenClip.id) > 0) {
 					GameSetting.GetInstance ().addResource (GameSetting.GetInstance ().weaponConfiguration.goldenClip.resource);
 				} else {
@@ -217,7 +217,7 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 			}
-			if (c_item.name == "goldenBullet") {
+			if (prize.name == "goldenBullet") {
 				if (GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.goldenBullet.id) > 0) {
 					GameSetting.GetInstance ().addResource (GameSetting.GetInstance ().weaponConfiguration.goldenBullet.resource);
 				} else {
@@ -225,8 +225,8 @@ public class SpinnerManager : MonoBehaviour
 				}
 
 			}
-			if (c_item.name == "freeSpin") {
-				GameSetting.GetInstance ().playerConfiguration.freeSpinCount += c_item.count;
+			if (prize.name == "freeSpin") {
+				GameSetting.GetInstance ().playerConfiguration.freeSpinCount += prize.count;
 				if(GameSetting.GetInstance ().playerConfiguration.freeSpinCount > 99){
 					GameSetting.GetInstance ().playerConfiguration.freeSpinCount = 99;
 				}
@@ -331,11 +331,11 @@ public class SpinnerManager : MonoBehaviour
 					totalRate += slotItemList [i].rate;
 				}
 				
-				float r = Random.Range (0.0f, totalRate*1.0f);
+				float roll = Random.Range (0.0f, totalRate*1.0f);
 				int side = 7;
 				for (int i = 0; i<8; i++) {
-					Debug.Log ("i:"+i+" "+rates[i]+" "+r);
-					if (r < rates [i]) {
+					Debug.Log ("i:"+i+" "+rates[i]+" "+roll);
+					if (roll < rates [i]) {
 						side = i - 1;
 						break;
 					}
@@ -361,35 +361,35 @@ public class SpinnerManager : MonoBehaviour
 
 	private void randomSlots(){
 		slotItemList = new SpinnerItem[8];
-		List<SpinnerItem> tempList = new List<SpinnerItem>();
+		List<SpinnerItem> items = new List<SpinnerItem>();
 		
-		int r2 = Random.Range (1, 3);
-		tempList.AddRange (GetRandomItem (r2, item1List));
+		int gearCount = Random.Range (1, 3);
+		items.AddRange (GetRandomItem (gearCount, gearItemList));
 
-		int r1 = Random.Range (3, 4);
-		tempList.AddRange (GetRandomItem (r1, item3List));
+		int propCount = Random.Range (3, 4);
+		items.AddRange (GetRandomItem (propCount, propItemList));
 		
-		tempList.AddRange (GetRandomItem (8 - tempList.Count, item4List));
+		items.AddRange (GetRandomItem (8 - items.Count, moneyItemList));
 		
 		
-		slotItemList = tempList.ToArray ();
+		slotItemList = items.ToArray ();
 		saveSlots ();
 	}
-	private List<SpinnerItem> GetRandomItem(int num, List<SpinnerItem> itemList){
+	private List<SpinnerItem> GetRandomItem(int count, List<SpinnerItem> itemList){
 		List<SpinnerItem> items = new List<SpinnerItem> ();
 
-		int[] index = new int[itemList.Count];
+		int[] indices = new int[itemList.Count];
 		for (int i = 0; i<itemList.Count; i++) {
-			index [i] = i;
+			indices [i] = i;
 		}
-		for (int i = 0; i<num; i++) {
-			int r = Random.Range (0, itemList.Count);
-			int temp = index [i];
-			index [i] = index [r];
-			index [r] = temp;
+		for (int i = 0; i<count; i++) {
+			int pick = Random.Range (0, itemList.Count);
+			int temp = indices [i];
+			indices [i] = indices [pick];
+			indices [pick] = temp;
 		}
-		for (int i = 0; i<num; i++) {
-			items.Add (itemList [index [i]]);
+		for (int i = 0; i<count; i++) {
+			items.Add (itemList [indices [i]]);
 		}
 		return items;
 	}
@@ -421,38 +421,38 @@ public class SpinnerManager : MonoBehaviour
 		GameSetting.GetInstance ().save ();
 	}
 	
-	public void ShowLuckOfMoney(Resource r){
-		GameObject cncObject = Instantiate (luckOfMoneyGameObject) as GameObject;
+	public void ShowLuckOfMoney(Resource cost){
+		GameObject luckObject = Instantiate (luckOfMoneyGameObject) as GameObject;
 		
-		cncObject.transform.parent = popupParent;
-		cncObject.transform.localPosition = new Vector3(0,0,-10);
-		cncObject.transform.localScale = new Vector3(1,1,1);
-		cncObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
-		cncObject.GetComponent<LuckOfMoneyController>().resource = r;
-		cncObject.GetComponent<LuckOfMoneyController>().updateData();
+		luckObject.transform.parent = popupParent;
+		luckObject.transform.localPosition = new Vector3(0,0,-10);
+		luckObject.transform.localScale = new Vector3(1,1,1);
+		luckObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
+		luckObject.GetComponent<LuckOfMoneyController>().resource = cost;
+		luckObject.GetComponent<LuckOfMoneyController>().updateData();
 	}
 
 	public void ShowPrize(){
-		GameObject tipsObject = Instantiate (prizeGameObject) as GameObject;
+		GameObject prizeObject = Instantiate (prizeGameObject) as GameObject;
 		
-		tipsObject.transform.parent = popupParent;
-		tipsObject.transform.localPosition = new Vector3(0,0,-10);
-		tipsObject.transform.localScale = new Vector3(1,1,1);
+		prizeObject.transform.parent = popupParent;
+		prizeObject.transform.localPosition = new Vector3(0,0,-10);
+		prizeObject.transform.localScale = new Vector3(1,1,1);
 
-		SpinnerItem c_item = slotItemList [currentIndex];
-		tipsObject.GetComponent<SpinnerPriceController> ().spinnerManager = this;
-		tipsObject.GetComponent<SpinnerPriceController> ().setSlotContent (c_item.count, c_item.name);
+		SpinnerItem prize = slotItemList [currentIndex];
+		prizeObject.GetComponent<SpinnerPriceController> ().spinnerManager = this;
+		prizeObject.GetComponent<SpinnerPriceController> ().setSlotContent (prize.count, prize.name);
 	}
 
 	public IEnumerator SpinOver(){
 		NGUITools.PlaySound (giftClip);
 		maskBg.gameObject.SetActive (true);
 		maskBg.transform.localRotation = Quaternion.Euler (0, 0, rotationItem.transform.localRotation.eulerAngles.z -(currentIndex-1) * 45);
-		TweenAlpha tA = maskBg.gameObject.AddComponent<TweenAlpha >() as TweenAlpha;
-		tA.from = 0;
-		tA.to = 1;
-		tA.duration = 0.5f;
-		tA.style = UITweener.Style.PingPong;
+		TweenAlpha pulse = maskBg.gameObject.AddComponent<TweenAlpha >();
+		pulse.from = 0;
+		pulse.to = 1;
+		pulse.duration = 0.5f;
+		pulse.style = UITweener.Style.PingPong;
 		yield return new WaitForSeconds(1.5f);
 		ShowPrize ();
 		uicamera.enableMouseOrTouch();
