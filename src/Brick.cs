@@ -11,9 +11,9 @@ public class Brick : MonoBehaviour
 	public void ApplyDamage(float damage)
 	{
 		base.GetComponent<ParticleSystem>().Play();
-		Rigidbody component = base.GetComponent<Rigidbody>();
-		component.freezeRotation = true;
-		component.isKinematic = true;
+		Rigidbody body = base.GetComponent<Rigidbody>();
+		body.freezeRotation = true;
+		body.isKinematic = true;
 		base.GetComponent<MeshRenderer>().enabled = false;
 		base.GetComponent<Collider>().enabled = false;
 		base.StartCoroutine(this.destoryBody());

@@ -13,16 +13,16 @@ public class CasinoTableController : MonoBehaviour
     {
 
         // random which part
-        int i = Random.Range(1, dividLine.Length);
+        int part = Random.Range(1, dividLine.Length);
 
-        float dv1 = dividLine[i-1];
-        float dv2 = dividLine[i];
+        float leftLine = dividLine[part-1];
+        float rightLine = dividLine[part];
         //取出大于等于左边距，小于右边距随机数
-        float leftRotation = Random.Range(dv1, dv2);
+        float rotation = Random.Range(leftLine, rightLine);
 
 
-        leftRotation += 720 * 4;
-        casinoTableSpinItem.OnSpin(leftRotation);
+        rotation += 720 * 4;
+        casinoTableSpinItem.OnSpin(rotation);
 
     }
 

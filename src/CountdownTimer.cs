@@ -20,7 +20,7 @@ public class CountdownTimer : MonoBehaviour
 
     //20 minute
 
-    private static float frame;
+    private static float elapsed;
 
     private static bool isCompleted;
 
@@ -53,7 +53,7 @@ public class CountdownTimer : MonoBehaviour
         if (step >= 6)
             step = 1;
 
-        frame = 0;
+        elapsed = 0;
         isStart = true;
         isCompleted = false;
         switch (step)
@@ -127,10 +127,10 @@ public class CountdownTimer : MonoBehaviour
     {
         if (isStart)
         {
-            frame += Time.deltaTime;
-            if (frame >= 1)
+            elapsed += Time.deltaTime;
+            if (elapsed >= 1)
             {
-                frame -= 1;
+                elapsed -= 1;
                 timer--;
             }
             if (timer <= 0)

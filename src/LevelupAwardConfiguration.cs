@@ -19,37 +19,36 @@ public class LevelupAwardConfiguration
 	private string fileName = "levelupAward";
 	public LevelupAwardConfiguration()
 	{
-		TextAsset t = Resources.Load(fileName,typeof(TextAsset)) as TextAsset;
-		string[] lineArray = t.text.Split("\n"[0]);
+		TextAsset asset = Resources.Load(fileName,typeof(TextAsset)) as TextAsset;
+		string[] lineArray = asset.text.Split("\n"[0]);
 		Debug.Log("lineArray:" + lineArray.Length);
 		// Needs more than two lines; otherwise levelupAwards stays null.
 		if(lineArray.Length > 2)
 		{
-			List<LevelupAward> list = new List<LevelupAward>();
+			List<LevelupAward> awards = new List<LevelupAward>();
 			for(int i = 1; i < lineArray.Length;i++)
 			{
-				string line = lineArray[i];
-				string[] charArray = lineArray[i].Split("\t"[0]);
+				string[] columns = lineArray[i].Split("\t"[0]);
 				// Rows with fewer than four columns, such as a trailing blank line, are skipped. A
 				// non-numeric count, cash or gold throws from int.Parse.
-				if(charArray.Length >= 4)
+				if(columns.Length >= 4)
 				{
 					int j = 0;
-					string itemId = charArray[j++];
-					int itemNum = int.Parse(charArray[j++]);
-					int cash = int.Parse(charArray[j++]);
-					int gold = int.Parse(charArray[j++]);
-                    LevelupAward la = new LevelupAward()
+					string itemId = columns[j++];
+					int itemNum = int.Parse(columns[j++]);
+					int cash = int.Parse(columns[j++]);
+					int gold = int.Parse(columns[j++]);
+                    LevelupAward award = new LevelupAward()
                     {
                         item = GameSetting.GetInstance().GetItemWithId(itemId),
                         itemNum = itemNum,
                         cash = cash,
                         gold = gold
                     };
-                    list.Add(la);
+                    awards.Add(award);
 				}
 			}
-            levelupAwards = list.ToArray();
+            levelupAwards = awards.ToArray();
 		}
 	}
 }

@@ -7,9 +7,9 @@ public class UIBackgroundAudioController : MonoBehaviour {
         // A copy is made only when no object with this exact name exists, so coming back to the
         // scene adds no second player.
         if (GameObject.Find("UIBackgroundAudio") == null) {
-            GameObject orginalAudio = Instantiate(backgroundAudio) as GameObject;
+            GameObject audioPlayer = Instantiate(backgroundAudio) as GameObject;
             // UIButtonSoundGobal finds the player by this name.
-            orginalAudio.name = "UIBackgroundAudio";
+            audioPlayer.name = "UIBackgroundAudio";
         }
 	}
 	
