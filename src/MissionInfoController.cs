@@ -38,17 +38,17 @@ public class MissionInfoController : MonoBehaviour {
 
     public void OnGotoRecomendWeapon()
     {
-        UserWeapon w = null;
+        UserWeapon weapon = null;
         // A null id or one of length 0 or 1 counts as no recommendation.
         if(mission.recommendWeapon != null && mission.recommendWeapon.Length > 1)
         {
-            w = GameSetting.GetInstance().weaponWithId(mission.recommendWeapon);
+            weapon = GameSetting.GetInstance().weaponWithId(mission.recommendWeapon);
         }
         // Opens the weapon screen only when the id resolves. The weapon is handed over through
         // transmitObject before loading.
-        if (w != null)
+        if (weapon != null)
         {
-            LevelController.GetInstance().transmitObject = w;
+            LevelController.GetInstance().transmitObject = weapon;
             LevelController.GetInstance().loadLevel("weapon");
         }
     }
@@ -59,14 +59,14 @@ public class MissionInfoController : MonoBehaviour {
         if (mission != null)
         {
             missionDescription.text = WordManager.Trim(mission.missionDescription);
-            UserWeapon w = null;
+            UserWeapon weapon = null;
             if (mission.recommendWeapon != null && mission.recommendWeapon.Length > 1)
             {
-                w = GameSetting.GetInstance().weaponWithId(mission.recommendWeapon);
+                weapon = GameSetting.GetInstance().weaponWithId(mission.recommendWeapon);
             }
-            if (w != null)
+            if (weapon != null)
             {
-                recommendWeaponSprite.spriteName = w.name;
+                recommendWeaponSprite.spriteName = weapon.name;
                 recommendObj.SetActive(true);
             }
             else

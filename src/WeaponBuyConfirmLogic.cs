@@ -65,9 +65,8 @@ public class WeaponBuyConfirmLogic : MonoBehaviour
 	{
 		Vector3 scale = Vector3.zero;
 		int width = 0;
-		Vector3 element = _scale;
-		width = ((int)(element.x / CELL_WIDTH)) * CELL_WIDTH + 4;
-		scale = new Vector3 (width, element.y, element.z);
+		width = ((int)(_scale.x / CELL_WIDTH)) * CELL_WIDTH + 4;
+		scale = new Vector3 (width, _scale.y, _scale.z);
 		return scale;
 	}
 	

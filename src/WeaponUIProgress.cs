@@ -27,20 +27,19 @@ public class WeaponUIProgress : MonoBehaviour {
 	public static Vector3 AdjustScaleByCellWidth(Vector3 _scale)
 	{
 		Vector3 retScale = Vector3.zero;
-		Vector3 vec = _scale;
-        int w = (int)(vec.x * 1.00f  / CELL_WIDTH) * CELL_WIDTH + 5;
-        retScale = new Vector3(w, CELL_HEIGHT, vec.z);
+        int width = (int)(_scale.x * 1.00f  / CELL_WIDTH) * CELL_WIDTH + 5;
+        retScale = new Vector3(width, CELL_HEIGHT, _scale.z);
 
 		return retScale;
 	}
 
 	public static Vector3 GetScaleByRate(UISprite _bg, double _rate, double _maxRate, UISprite _dst){
 		
-		Vector3 vec = _bg.transform.localScale;
-		vec.x -= 5;
+		Vector3 bgScale = _bg.transform.localScale;
+		bgScale.x -= 5;
 		float rate = (float)_rate / (float)_maxRate;
 		
-		return new Vector3(rate * vec.x, _dst.transform.localScale.y, _dst.transform.localScale.z);
+		return new Vector3(rate * bgScale.x, _dst.transform.localScale.y, _dst.transform.localScale.z);
 	}
 	
 	public void aimTo(float rate,float nextLevelRate,float time)
