@@ -6,12 +6,12 @@ public class ProtectTarget : MonoBehaviour {
 	public float hp = 100;
     private float maxHp;
 
-    private StoryController sc;
+    private StoryController storyController;
     private void Start ()
     {
-        sc = GameObject.Find("!!!FPS Player Main").GetComponent<StoryController>();
+        storyController = GameObject.Find("!!!FPS Player Main").GetComponent<StoryController>();
 	    maxHp = hp;
-        sc.OnNPCUpdateHp(hp / maxHp);
+        storyController.OnNPCUpdateHp(hp / maxHp);
 	}
 
     /// <summary>
@@ -19,7 +19,7 @@ public class ProtectTarget : MonoBehaviour {
     /// </summary>
     public void ApplyDamage(Damage d) {
         float damage = d.damage;
-        if (sc.isProtectMode)
+        if (storyController.isProtectMode)
         {
             // Once hp reaches 0, later hits skip this block, so die starts only once.
             if (hp > 0)
@@ -27,16 +27,16 @@ public class ProtectTarget : MonoBehaviour {
                 hp -= damage;
                 // While alive the shown percent never drops below 1; for example, hp 0.5 of max 100
                 // gives 0, shown as 1. The killing hit shows 0.
-                int npcHp = (int)((hp/ maxHp) * 100);
-                if (npcHp < 0)
+                int hpPercent = (int)((hp/ maxHp) * 100);
+                if (hpPercent < 0)
                 {
-                    npcHp = 0;
+                    hpPercent = 0;
                 }
-                if (npcHp == 0 && hp > 0)
+                if (hpPercent == 0 && hp > 0)
                 {
-                    npcHp = 1;
+                    hpPercent = 1;
                 }
-                numGroupSign.setNum(npcHp);
+                numGroupSign.setNum(hpPercent);
                 if (hp <= 0)
                 {
                     // Clamped so the ratio sent to the StoryController is never negative.
@@ -44,11 +44,11 @@ public class ProtectTarget : MonoBehaviour {
                     StartCoroutine(die());
                 }
             }
-            else if(sc.isProtectMode)
+            else if(storyController.isProtectMode)
             {
                 numGroupSign.setNum(0);
             }
-            sc.OnNPCUpdateHp(hp / maxHp);
+            storyController.OnNPCUpdateHp(hp / maxHp);
         }
     }
 

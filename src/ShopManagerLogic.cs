@@ -78,14 +78,14 @@ public class ShopManagerLogic : MonoBehaviour {
         }
 	}
 	WeaponConfiguration.ShopItem[] characterList;
-	public void ShowLuckOfMoney(Resource r){
-		GameObject cncObject = Instantiate (luckOfMoneyGameObject) as GameObject;
-		cncObject.transform.parent = camera;
-		cncObject.transform.localPosition = new Vector3(0,0,-15);
-		cncObject.transform.localScale = new Vector3(1,1,1);
-		cncObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
-		cncObject.GetComponent<LuckOfMoneyController>().resource = r;
-		cncObject.GetComponent<LuckOfMoneyController>().updateData();
+	public void ShowLuckOfMoney(Resource resource){
+		GameObject luckOfMoneyObject = Instantiate (luckOfMoneyGameObject) as GameObject;
+		luckOfMoneyObject.transform.parent = camera;
+		luckOfMoneyObject.transform.localPosition = new Vector3(0,0,-15);
+		luckOfMoneyObject.transform.localScale = new Vector3(1,1,1);
+		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
+		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().resource = resource;
+		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().updateData();
 	}
 	void OnLevelWasLoaded(){
 		object transmitObject = LevelController.GetInstance().transmitObject;
@@ -168,13 +168,13 @@ public class ShopManagerLogic : MonoBehaviour {
 
 	}
 	public void UpdateDataInTable(){
-		foreach(Transform t in grid.transform){
+		foreach(Transform cell in grid.transform){
             if (currentForce == Force.CHARACTOR){
-              t.gameObject.GetComponent<ShopCharacterCell>().updateData();
+              cell.gameObject.GetComponent<ShopCharacterCell>().updateData();
             }else if (currentForce == Force.ITEMS){
-              t.gameObject.GetComponent<ShopItemCell>().updateData();
+              cell.gameObject.GetComponent<ShopItemCell>().updateData();
             }else if (currentForce == Force.BAMK){
-				t.gameObject.GetComponent<ShopBankItemCell>().updateData();
+				cell.gameObject.GetComponent<ShopBankItemCell>().updateData();
 			}
         }
 		topBar.SendMessage("updateUserInfo");

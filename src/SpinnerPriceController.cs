@@ -20,45 +20,45 @@ public class SpinnerPriceController : MonoBehaviour
 	public void setSlotContent(int count,string name){
 		debugName = name;
 		sprite.spriteName = name;
-		Resource r = new Resource (0, 0);
-		bool b = false;
+		Resource compensation = new Resource (0, 0);
+		bool owned = false;
 		if ((name=="glove1") && GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.gloves [0].id) > 0) {
-			r = GameSetting.GetInstance ().weaponConfiguration.gloves [0].resource;
-			b = true;
+			compensation = GameSetting.GetInstance ().weaponConfiguration.gloves [0].resource;
+			owned = true;
 		}
 		if ((name=="glove2") && GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.gloves [1].id) > 0) {
-			r = GameSetting.GetInstance ().weaponConfiguration.gloves [1].resource;
-			b = true;
+			compensation = GameSetting.GetInstance ().weaponConfiguration.gloves [1].resource;
+			owned = true;
 		}
 		if ((name=="glove3") && GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.gloves [2].id) > 0) {
-			r = GameSetting.GetInstance ().weaponConfiguration.gloves [2].resource;
-			b = true;
+			compensation = GameSetting.GetInstance ().weaponConfiguration.gloves [2].resource;
+			owned = true;
 		}
 		if ((name=="bulletProof1") && GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [0].id) > 0) {
-			r = GameSetting.GetInstance ().weaponConfiguration.bulletProofs [0].resource;
-			b = true;
+			compensation = GameSetting.GetInstance ().weaponConfiguration.bulletProofs [0].resource;
+			owned = true;
 		}
 		if ((name=="bulletProof2") && GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [1].id) > 0) {
-			r = GameSetting.GetInstance ().weaponConfiguration.bulletProofs [1].resource;
-			b = true;
+			compensation = GameSetting.GetInstance ().weaponConfiguration.bulletProofs [1].resource;
+			owned = true;
 		}
 		if ((name=="bulletProof3") && GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.bulletProofs [2].id) > 0) {
-			r = GameSetting.GetInstance ().weaponConfiguration.bulletProofs [2].resource;
-			b = true;
+			compensation = GameSetting.GetInstance ().weaponConfiguration.bulletProofs [2].resource;
+			owned = true;
 		}
 		if ((name=="goldenClip") && GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.goldenClip.id) > 0) {
-			r = GameSetting.GetInstance ().weaponConfiguration.goldenClip.resource;
-			b = true;
+			compensation = GameSetting.GetInstance ().weaponConfiguration.goldenClip.resource;
+			owned = true;
 		}
 		if ((name=="goldenBullet") && GameSetting.GetInstance ().getPackItemNum (GameSetting.GetInstance ().weaponConfiguration.goldenBullet.id) > 0) {
-			r = GameSetting.GetInstance ().weaponConfiguration.goldenBullet.resource;
-			b = true;
+			compensation = GameSetting.GetInstance ().weaponConfiguration.goldenBullet.resource;
+			owned = true;
 		}
 
 
 
 
-		if (!b) {
+		if (!owned) {
 			if (count > 0) {
 				if (name == "gold" || name == "cash") {
 					label.text = count.ToString ();
@@ -73,14 +73,14 @@ public class SpinnerPriceController : MonoBehaviour
 			hadWord.gameObject.SetActive(false);
 		}else{
 			hadWord.gameObject.SetActive(true);
-			if(r.cash>0){
+			if(compensation.cash>0){
 				hadWord.text = "你已经拥有这个道具，你将获得现金作为补偿!";
 				sprite.spriteName = "cash5";
-				label.text = r.cash.ToString();
+				label.text = compensation.cash.ToString();
 			}else{
 				hadWord.text = "你已经拥有这个道具，你将获得金币作为补偿!";
 				sprite.spriteName = "gold5";
-				label.text = r.gold.ToString();
+				label.text = compensation.gold.ToString();
 			}
 		}
 
