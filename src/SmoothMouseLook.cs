@@ -299,10 +299,10 @@ public class SmoothMouseLook : MonoBehaviour
 						
 						// Recomputes yaw and pitch from the current offset, so control hands back
 						// to the player without a jump.
-						Quaternion quaternion = Quaternion.FromToRotation(currentRotation * Vector3.forward, myTransform.rotation * Vector3.forward);
-						rotationX = quaternion.eulerAngles.y;
+						Quaternion offset = Quaternion.FromToRotation(currentRotation * Vector3.forward, myTransform.rotation * Vector3.forward);
+						rotationX = offset.eulerAngles.y;
 						// eulerAngles.x is downward positive; rotationY is upward positive.
-						rotationY = -quaternion.eulerAngles.x;
+						rotationY = -offset.eulerAngles.x;
 						
 
 						if (Quaternion.Angle(currentRotation, backquaternion) < 0.01f && !mPlayerPropsManager.lockUserBehaviour)

@@ -30,9 +30,9 @@ public class TestStory : MonoBehaviour {
     List<GameObject> GenTweenPathObj() {
         List<GameObject> _list_tweenPathObj = new List<GameObject>();
         for (int i = 0; i < RefernceObj.transform.childCount; i++) {
-            GameObject obj = RefernceObj.transform.GetChild(i).gameObject;
-            if (obj.name.Equals("Event")) {
-                _list_tweenPathObj.Add(obj);
+            GameObject child = RefernceObj.transform.GetChild(i).gameObject;
+            if (child.name.Equals("Event")) {
+                _list_tweenPathObj.Add(child);
             }
         }
         return _list_tweenPathObj;
@@ -44,9 +44,9 @@ public class TestStory : MonoBehaviour {
     List<GameObject> GenTweenPathObjSrc() {
         List<GameObject> _list_tweenPathObj = new List<GameObject>();
         for (int i = 0; i < transform.childCount; i++) {
-            GameObject obj = transform.GetChild(i).gameObject;
-            if (obj.name.StartsWith("TweenPath")) {
-                _list_tweenPathObj.Add(obj);
+            GameObject child = transform.GetChild(i).gameObject;
+            if (child.name.StartsWith("TweenPath")) {
+                _list_tweenPathObj.Add(child);
             }
         }
         return _list_tweenPathObj;
@@ -79,16 +79,16 @@ public class TestStory : MonoBehaviour {
         list_tweenPathObj = GenTweenPathObj();
         List<GameObject> list_tweenPathObjSrc = GenTweenPathObjSrc();
         for (int i = 0; i < list_tweenPathObj.Count; i++) {
-            GameObject obj = list_tweenPathObj[i];
-            iTweenPath _itweenPath = obj.GetComponent<iTweenPath>();
+            GameObject eventObj = list_tweenPathObj[i];
+            iTweenPath _itweenPath = eventObj.GetComponent<iTweenPath>();
             if (_itweenPath == null) {
-                obj.transform.localPosition = list_tweenPathObjSrc[i].transform.localPosition;
+                eventObj.transform.localPosition = list_tweenPathObjSrc[i].transform.localPosition;
             }
             else {
                 // Node j is read from the j-th cube in the marker group, which GenTweenPoint added
                 // in node order.
                 for (int j = 0; j < _itweenPath.nodes.Count; j++) {
-                    List<GameObject> _list = dic_obj_pos[obj];
+                    List<GameObject> markers = dic_obj_pos[eventObj];
                     _itweenPath.nodes[j] = list_tweenPathObjSrc[i].transform.GetChild(j).localPosition;
                 }
             }
@@ -125,35 +125,35 @@ public class TestStory : MonoBehaviour {
     /// Without an iTweenPath, one cube marks the object's position. With one, an empty group holds
     /// one cube per node.
     /// </summary>
-    void GenTweenPoint(GameObject _obj, int _index) {
-        GameObject obj_tween = null;
-        iTweenPath _itweenPath = _obj.GetComponent<iTweenPath>();
+    void GenTweenPoint(GameObject _eventObj, int _index) {
+        GameObject marker = null;
+        iTweenPath _itweenPath = _eventObj.GetComponent<iTweenPath>();
         if (_itweenPath == null) {
-            obj_tween = (GameObject)Instantiate(cubeObj);
-            obj_tween.name = "TweenPath" + _index;
-            SetTransformParent(obj_tween);
+            marker = (GameObject)Instantiate(cubeObj);
+            marker.name = "TweenPath" + _index;
+            SetTransformParent(marker);
             // Set after parenting, so the value is local to this object.
-            obj_tween.transform.localPosition = _obj.transform.localPosition;
-            List<GameObject> _list = new List<GameObject>();
-            _list.Add(obj_tween);
-            dic_obj_pos.Add(_obj, _list);
+            marker.transform.localPosition = _eventObj.transform.localPosition;
+            List<GameObject> markers = new List<GameObject>();
+            markers.Add(marker);
+            dic_obj_pos.Add(_eventObj, markers);
         }
         else {
-            List<GameObject> _list = new List<GameObject>();
-            obj_tween = new GameObject();
-            obj_tween.name = "TweenPath" + _index;
+            List<GameObject> markers = new List<GameObject>();
+            marker = new GameObject();
+            marker.name = "TweenPath" + _index;
 
-            obj_tween.transform.localPosition = Vector3.zero;
-            SetTransformParent(obj_tween);
+            marker.transform.localPosition = Vector3.zero;
+            SetTransformParent(marker);
 
             for (int i = 0; i < _itweenPath.nodes.Count; i++) {
-                GameObject obj_tween_ = (GameObject)Instantiate(cubeObj);
+                GameObject nodeMarker = (GameObject)Instantiate(cubeObj);
                 // Parented first so each node position is local to the group.
-                obj_tween_.transform.parent = obj_tween.transform;
-                obj_tween_.transform.localPosition = _itweenPath.nodes[i];
-                _list.Add(obj_tween_);
+                nodeMarker.transform.parent = marker.transform;
+                nodeMarker.transform.localPosition = _itweenPath.nodes[i];
+                markers.Add(nodeMarker);
             }
-            dic_obj_pos.Add(_obj, _list);
+            dic_obj_pos.Add(_eventObj, markers);
         }
 
     }

@@ -69,7 +69,7 @@ public class WordCountAnimation : MonoBehaviour {
 		{
 			if(startAnimationTime + duration + 0.1f > Time.time)
 			{
-				label.text = formatCount((int)Mathf.Lerp((float)startNum,(float)endNum,(Time.time - startAnimationTime) / duration));
+				label.text = formatCount((int)Mathf.Lerp(startNum,endNum,(Time.time - startAnimationTime) / duration));
 			}
 			else
 			{
