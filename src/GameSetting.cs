@@ -245,9 +245,9 @@ public class GameSetting
 
     public void addPackItem(UserPack.PackItem item)
     {
-        List<UserPack.PackItem> list = new List<UserPack.PackItem>(playerConfiguration.pack.pack);
-        list.Add(item);
-        playerConfiguration.pack.pack = list.ToArray();
+        List<UserPack.PackItem> items = new List<UserPack.PackItem>(playerConfiguration.pack.pack);
+        items.Add(item);
+        playerConfiguration.pack.pack = items.ToArray();
     }
 
     // Adds num of the item to the pack for free; a null item (an award without one) adds nothing.

@@ -24,7 +24,7 @@ public class ScoreController : MonoBehaviour {
 
     public UILabel levelSprite;
 
-	private MissionReward m;
+	private MissionReward reward;
 
     public int testExp = 200;
     public int testMissionTime = 100;
@@ -97,26 +97,26 @@ public class ScoreController : MonoBehaviour {
             cashSlot.label.gameObject.GetComponent<WordCountAnimation>().startAnimation = true;
         }
 
-        WeaponConfiguration.Glove tg = GameSetting.GetInstance().gloveWithId(GameSetting.GetInstance().playerConfiguration.glove.itemId);
+        WeaponConfiguration.Glove glove = GameSetting.GetInstance().gloveWithId(GameSetting.GetInstance().playerConfiguration.glove.itemId);
 
-        if (tg == null)
+        if (glove == null)
         {
             gloveSignObject.SetActive(false);
         }
         else
         {
             gloveSignObject.SetActive(true);
-            if (tg.id == "400001")
+            if (glove.id == "400001")
             {
                 gloveSignObject.GetComponent<UISprite>().spriteName = "glove30";
             }
 
-            if (tg.id == "400002")
+            if (glove.id == "400002")
             {
                 gloveSignObject.GetComponent<UISprite>().spriteName = "glove50";
             }
 
-            if (tg.id == "400003")
+            if (glove.id == "400003")
             {
                 gloveSignObject.GetComponent<UISprite>().spriteName = "glove100";
             }
@@ -130,12 +130,12 @@ public class ScoreController : MonoBehaviour {
         {
             levelUpNotificationObject.gameObject.SetActive(true);
 
-            int tLevel = originalLevel-1;
-            if (tLevel < 0)
+            int awardIndex = originalLevel-1;
+            if (awardIndex < 0)
             {
-                tLevel = 0;
+                awardIndex = 0;
             }
-            levelUpNotificationObject.GetComponent<LevelupController>().award = GameSetting.GetInstance().levelupAwardConfiguration.levelupAwards[tLevel];
+            levelUpNotificationObject.GetComponent<LevelupController>().award = GameSetting.GetInstance().levelupAwardConfiguration.levelupAwards[awardIndex];
 
             levelUpNotificationObject.GetComponent<LevelupController>().scoreControllerGameObject = this.gameObject;
 
@@ -228,17 +228,17 @@ public class ScoreController : MonoBehaviour {
 	void Start () {
         // The result is handed over by the previous scene. When it is missing, inspector test
         // values and the first mission let this scene run alone.
-        m = LevelController.GetInstance().transmitObject as MissionReward;
-		if (m == null) {
-            m = new MissionReward();
-            m.time = testMissionTime;
-            m.kills = testKills;
-            m.headshots = testHeadshots;
-            m.exp = testExp;
-            m.isSuccess = true;
-            m.lostHP = 0;
+        reward = LevelController.GetInstance().transmitObject as MissionReward;
+		if (reward == null) {
+            reward = new MissionReward();
+            reward.time = testMissionTime;
+            reward.kills = testKills;
+            reward.headshots = testHeadshots;
+            reward.exp = testExp;
+            reward.isSuccess = true;
+            reward.lostHP = 0;
          
-            m.mission = GameSetting.GetInstance().staticMissionContent.missions[0];
+            reward.mission = GameSetting.GetInstance().staticMissionContent.missions[0];
 		}
 
         // Must run before the coroutines: it records target positions, moves panels offscreen and
@@ -277,24 +277,24 @@ public class ScoreController : MonoBehaviour {
 		
         // Experience always comes from the mission definition, replacing any transmitted value.
         // Rank D then gets zero and counts as a failure.
-        m.exp = m.mission.exp;
+        reward.exp = reward.mission.exp;
 
 
-        if (m.rank == MissionReward.Rank.D)
+        if (reward.rank == MissionReward.Rank.D)
         {
-            m.exp = (int)(m.mission.exp * 0.0f);
+            reward.exp = (int)(reward.mission.exp * 0.0f);
             GameSetting.GetInstance().failTimes += 1;
         }
 
-        ThirdPartUtil.CountlyEvent("MISSION", m.mission.missionName,m.rank.ToString());
+        ThirdPartUtil.CountlyEvent("MISSION", reward.mission.missionName,reward.rank.ToString());
 
-        Debug.Log("ThirdPartUtil.CountlyEvent:" + m.mission.missionName + " " + m.rank.ToString());
+        Debug.Log("ThirdPartUtil.CountlyEvent:" + reward.mission.missionName + " " + reward.rank.ToString());
 
         // The mission's own gold and cash, scaled by rank: S 1.5, A 1.2, B 1.1, C 1.0, D 0.
-        Resource missionResouce = new Resource (m.mission.gold , m.mission.cash);
+        Resource missionResouce = new Resource (reward.mission.gold , reward.mission.cash);
 
 
-        if(m.rank == MissionReward.Rank.S)
+        if(reward.rank == MissionReward.Rank.S)
         {
 
             missionResouce *= 1.5f;
@@ -302,38 +302,38 @@ public class ScoreController : MonoBehaviour {
             //add dailyTask
             GameSetting.GetInstance().dailyTaskController.addTaskRecord(DailyTaskController.Type.GETS);
         }
-        else if (m.rank == MissionReward.Rank.A)
+        else if (reward.rank == MissionReward.Rank.A)
         {
              missionResouce *= 1.2f;
         }
-        else if (m.rank == MissionReward.Rank.B)
+        else if (reward.rank == MissionReward.Rank.B)
         {
             missionResouce *= 1.1f;
         }
-        else if (m.rank == MissionReward.Rank.C)
+        else if (reward.rank == MissionReward.Rank.C)
         {
             missionResouce *= 1.0f;
         }
-        else if (m.rank == MissionReward.Rank.D)
+        else if (reward.rank == MissionReward.Rank.D)
         {
             missionResouce *= 0.0f;
         }
 
 
-        if(m .isSuccess && m.mission .type =="protect")
+        if(reward .isSuccess && reward.mission .type =="protect")
         {
             GameSetting.GetInstance().dailyTaskController.addTaskRecord(DailyTaskController.Type.COMPELETE_PROTECT_MISSION);
         }
 
 
         //update star mission progress;
-        if (m.isSuccess)
+        if (reward.isSuccess)
         {	
-            GameSetting.GetInstance().completeMission(m.mission);
+            GameSetting.GetInstance().completeMission(reward.mission);
         }
 
-        this.zombieKillAddResource = m.resource;
-        this.headshotAddResource = new Resource (0, m.headshotCash);
+        this.zombieKillAddResource = reward.resource;
+        this.headshotAddResource = new Resource (0, reward.headshotCash);
 
         Debug.Log("missionResouce:" + missionResouce.gold + "head:" + headshotAddResource.gold + " zombieKillAddResource:" + zombieKillAddResource.gold);
 
@@ -363,25 +363,25 @@ public class ScoreController : MonoBehaviour {
         slotGrid.Reposition();
 
         // The item reward needs a positive item count and any rank except D.
-        if (m.mission.reward_item_num > 0 && m.rank != MissionReward.Rank.D)
+        if (reward.mission.reward_item_num > 0 && reward.rank != MissionReward.Rank.D)
         {
-            itemSlot.label.text = m.mission.reward_item_num.ToString();
+            itemSlot.label.text = reward.mission.reward_item_num.ToString();
 
-            WeaponConfiguration.ShopItem item = GameSetting.GetInstance().GetItemWithId(m.mission.reward_item_id);
+            WeaponConfiguration.ShopItem item = GameSetting.GetInstance().GetItemWithId(reward.mission.reward_item_id);
 
             itemSlot.sprite.spriteName = item.altasName;
             itemSlot.sprite.MakePixelPerfect();
 
-            itemSlot.label.text = m.mission.reward_item_num.ToString();
+            itemSlot.label.text = reward.mission.reward_item_num.ToString();
 
-            GameSetting.GetInstance().rewardItems(item , m.mission .reward_item_num);
+            GameSetting.GetInstance().rewardItems(item , reward.mission .reward_item_num);
         }
         else 
         {
             itemSlot.gameObject.SetActive(false);
         }
 
-        if (m.isSuccess)
+        if (reward.isSuccess)
         {
             missionSuccessOrFailSprite.spriteName = "score_mission_success";
         }
@@ -397,7 +397,7 @@ public class ScoreController : MonoBehaviour {
         this.originalXPRate = GameSetting.GetInstance().playerConfiguration.GetLevelRate(); 
         this.originalLevel = GameSetting.GetInstance().playerConfiguration.GetLevel();
 
-        GameSetting.GetInstance().playerConfiguration.experience += m.exp;
+        GameSetting.GetInstance().playerConfiguration.experience += reward.exp;
 
 
         this.XPRate = GameSetting.GetInstance().playerConfiguration.GetLevelRate();
@@ -443,9 +443,9 @@ public class ScoreController : MonoBehaviour {
         headshotsGameObject.transform.localPosition = new Vector3(startXpos, headshotsGameObject.transform.localPosition.y, headshotsGameObject.transform.localPosition.z);
         xpGameObject.transform.localPosition = new Vector3(startXpos, xpGameObject.transform.localPosition.y, xpGameObject.transform.localPosition.z);	
 
-        missionTime.GetComponent<WordCountAnimation>().endNum = m.time;
-        kills.GetComponent<WordCountAnimation>().endNum = m.kills;
-        headshots.GetComponent<WordCountAnimation>().endNum = m.headshots;
+        missionTime.GetComponent<WordCountAnimation>().endNum = reward.time;
+        kills.GetComponent<WordCountAnimation>().endNum = reward.kills;
+        headshots.GetComponent<WordCountAnimation>().endNum = reward.headshots;
 
 
 

@@ -26,45 +26,44 @@ public class StaticMissionContent
 		this.gameSetting = gameSetting;
 		TextAsset content = (Resources.Load(fileName, typeof(TextAsset)) as TextAsset);
 
-        string[] lineArray = content.text.Split(new char[] {'\n'});
-		Debug.Log("lineArray:" + lineArray.Length);
+        string[] lines = content.text.Split(new char[] {'\n'});
+		Debug.Log("lineArray:" + lines.Length);
         // With two or fewer lines, missions stays null.
-        if (lineArray.Length > 2)
+        if (lines.Length > 2)
         {
-			List<Mission> missionArray = new List<Mission>();
-            for (int i = 1; i < lineArray.Length; ++i)
+			List<Mission> missionList = new List<Mission>();
+            for (int i = 1; i < lines.Length; ++i)
             {
-                var text = lineArray[i];
-                string[] detailArray = text.Split(new char[] { '\t' });
+                string[] fields = lines[i].Split(new char[] { '\t' });
 				// Rows with fewer than 10 fields are skipped. Kept rows are read as 16 columns in
 				// this fixed order.
-				if (detailArray.Length < 10)
+				if (fields.Length < 10)
 					continue;
                 // Each mission needs gameSetting because its scaled getters read
                 // completeMissionsCount.
                 Mission mission = new Mission(gameSetting);
                 int j = 0;
-                mission.scen = detailArray[j++];
-                mission.story = detailArray[j++];
+                mission.scen = fields[j++];
+                mission.story = fields[j++];
                 // int.Parse and double.Parse throw on a non-numeric cell, which aborts the whole
                 // load.
-                mission.difficulty = int.Parse(detailArray[j++]);
-                mission.missionName = detailArray[j++];
-                mission.missionDescription = detailArray[j++];
-                mission.type = detailArray[j++];
-                mission.recommendWeapon = detailArray[j++];
-                mission.scenShortcut = detailArray[j++];
-                mission.attack_Rate = double.Parse(detailArray[j++]);
-                mission.hp_rate = double.Parse(detailArray[j++]);
-                mission.zombieCashRate = double.Parse(detailArray[j++]);
-                mission.cash = int.Parse(detailArray[j++]);
-				mission.gold = int.Parse(detailArray[j++]);
-				mission.reward_item_id = detailArray[j++];
-				mission.reward_item_num = int.Parse(detailArray[j++]);
-				mission.exp = int.Parse(detailArray[j++]);
-				missionArray.Add(mission);
+                mission.difficulty = int.Parse(fields[j++]);
+                mission.missionName = fields[j++];
+                mission.missionDescription = fields[j++];
+                mission.type = fields[j++];
+                mission.recommendWeapon = fields[j++];
+                mission.scenShortcut = fields[j++];
+                mission.attack_Rate = double.Parse(fields[j++]);
+                mission.hp_rate = double.Parse(fields[j++]);
+                mission.zombieCashRate = double.Parse(fields[j++]);
+                mission.cash = int.Parse(fields[j++]);
+				mission.gold = int.Parse(fields[j++]);
+				mission.reward_item_id = fields[j++];
+				mission.reward_item_num = int.Parse(fields[j++]);
+				mission.exp = int.Parse(fields[j++]);
+				missionList.Add(mission);
             }
-            missions = missionArray.ToArray();
+            missions = missionList.ToArray();
         }
     }
 
