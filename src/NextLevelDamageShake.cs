@@ -11,14 +11,14 @@ public class NextLevelDamageShake : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Alpha is a triangle wave with a 2-second period, e.g. at time 3.5, l = 1.5, then 0.5.
-		float l = Time.time - (int)(Time.time / 2)*2;
-		if(l> 1)
+		// Alpha is a triangle wave with a 2-second period, e.g. at time 3.5, alpha = 1.5, then 0.5.
+		float alpha = Time.time - (int)(Time.time / 2)*2;
+		if(alpha> 1)
 		{
-			l = 2 - l;
+			alpha = 2 - alpha;
 		}
 		Color color = label.color;
-		color.a = l;
+		color.a = alpha;
 		label.color = color;
 		
 	}

@@ -119,9 +119,9 @@ public class ShopBankItemCell : MonoBehaviour {
 		sprite.MakePixelPerfect();
 		int cent = payment.dollar%100;
 		if(cent>0){
-			buyMoneyLabel.text = ((int)(payment.dollar/100)).ToString()+"."+cent.ToString("00")+"MYR";;
+			buyMoneyLabel.text = (payment.dollar/100).ToString()+"."+cent.ToString("00")+"MYR";;
 		}else{
-			buyMoneyLabel.text = ((int)(payment.dollar/100)).ToString()+"MYR";;
+			buyMoneyLabel.text = (payment.dollar/100).ToString()+"MYR";;
 		}
 		nameLabel.text = payment.name;
 	}

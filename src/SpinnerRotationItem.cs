@@ -24,10 +24,10 @@ public class SpinnerRotationItem : MonoBehaviour
 
 	public void calDownAccelerated(){
 		lastRotation = transform.localRotation.eulerAngles.z;
-		float tt = (maxSpeed * maxSpeed / 2) / upAccelerated;
-		Debug.Log ("Get tt:" + tt);
-		float deltaS = deltaDegree + 360 * n - tt;
-		downAccelerated = (maxSpeed * maxSpeed / 2) / deltaS;
+		float upDegrees = (maxSpeed * maxSpeed / 2) / upAccelerated;
+		Debug.Log ("Get tt:" + upDegrees);
+		float downDegrees = deltaDegree + 360 * n - upDegrees;
+		downAccelerated = (maxSpeed * maxSpeed / 2) / downDegrees;
 	}
 
 	void FixedUpdate(){
@@ -49,15 +49,15 @@ public class SpinnerRotationItem : MonoBehaviour
 			}
 		}
 		if (speed > 0) {
-			Vector3 v = transform.localRotation.eulerAngles;
+			Vector3 angles = transform.localRotation.eulerAngles;
 			float delta = speed*Time.fixedDeltaTime;
-			v.z +=delta;
-			transform.localRotation = Quaternion.Euler (v);
+			angles.z +=delta;
+			transform.localRotation = Quaternion.Euler (angles);
 		}
-		int oldSide = (int)(transform.localRotation.eulerAngles.z/45);
-		int newSide = (int)(lastRotation/45);
-		if (oldSide != newSide) {
-			Debug.Log("Play sound:"+oldSide+" "+newSide);
+		int sector = (int)(transform.localRotation.eulerAngles.z/45);
+		int lastSector = (int)(lastRotation/45);
+		if (sector != lastSector) {
+			Debug.Log("Play sound:"+sector+" "+lastSector);
 			NGUITools.PlaySound (clip);
 		}
 		lastRotation = transform.localRotation.eulerAngles.z;

@@ -32,23 +32,23 @@ public class WeaponDamageAnimation : MonoBehaviour
 	void Update ()
 	{
 		if (Time.time - startTime < duration) {
-			int name = 0;
+			int shownNum = 0;
 			float alpha = 0;
 			if ((Time.time - startTime) < duration / 2) {	
-				name = originalNum;
+				shownNum = originalNum;
 			} else {
-				name = targetNum;
+				shownNum = targetNum;
 			}
 			alpha = Mathf.Abs ((Time.time - startTime) / duration * 2 - 1);
-			Color bc = label.color;
-			bc.a = alpha;
-			label.color = bc;
-			label.text = name.ToString ();
+			Color color = label.color;
+			color.a = alpha;
+			label.color = color;
+			label.text = shownNum.ToString ();
 		} else {
 			label.text = targetNum.ToString ();
-			Color bc = label.color;
-			bc.a = 1;
-			label.color = bc;
+			Color color = label.color;
+			color.a = 1;
+			label.color = color;
 		}
 	}
 }
