@@ -14,13 +14,13 @@ public class Shooter : MonoBehaviour {
         if (Input.GetMouseButtonDown(0)) {
             Ray ray = mainCamera.ScreenPointToRay(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f));
             GameObject go = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-            Transform thisTrans = go.transform;
+            Transform sphereTransform = go.transform;
             Rigidbody rigibody = go.AddComponent<Rigidbody>();
             
             go.renderer.useLightProbes=true;
             go.AddComponent<ProjectileCollider>();
-            thisTrans.position = ray.origin + ray.direction * 0.5f;
-            thisTrans.localScale = thisTrans.localScale * 0.25f;
+            sphereTransform.position = ray.origin + ray.direction * 0.5f;
+            sphereTransform.localScale = sphereTransform.localScale * 0.25f;
             rigibody.AddForce(ray.direction * 1500);
             go.tag="Respawn";
             

@@ -47,13 +47,13 @@ public class UIGridMid : MonoBehaviour
             {
                 if (!hideInactive || NGUITools.GetActive(myTrans.GetChild(i).gameObject)) count++;
             }
-            float x = -((float)count - 1) / 2.0f;
+            float x = -(count - 1) / 2.0f;
             float y = 0;
 
             Debug.Log("x:" + x + " " + cellWidth*x);
             if (sorted)
             {
-                List<Transform> list = new List<Transform>();
+                List<Transform> children = new List<Transform>();
 
                 for (int i = 0; i < myTrans.childCount; ++i)
                 {
@@ -63,17 +63,17 @@ public class UIGridMid : MonoBehaviour
                     {
                         if (!this.hideInactive || NGUITools.GetActive(t.gameObject))
                         {
-                            list.Add(t);
+                            children.Add(t);
                         }
                     }
                 }
 
                 // Sorting by name gives a stable order no matter how the hierarchy is arranged.
-                list.Sort(delegate(Transform a, Transform b) { return string.Compare(a.name, b.name); });
+                children.Sort(delegate(Transform a, Transform b) { return string.Compare(a.name, b.name); });
 
-                for (int i = 0, imax = list.Count; i < imax; ++i)
+                for (int i = 0, imax = children.Count; i < imax; ++i)
                 {
-                    Transform t = list[i];
+                    Transform t = children[i];
 
                     if (NGUITools.GetActive(t.gameObject) || !hideInactive)
                     {

@@ -42,10 +42,10 @@ public class ViewPointController : SZEvent {
         float time = (endTime - startTime);
         if (path != null && time > 0)
         {
-            Vector3[] value = iTweenPath.GetPath(path.pathName);
-            Debug.Log("CheckPath:"+value[value.Length - 1]);
-            value[0] = target.gameObject.transform.position;
-            Vector3 toTarget = value[value.Length -1];
+            Vector3[] points = iTweenPath.GetPath(path.pathName);
+            Debug.Log("CheckPath:"+points[points.Length - 1]);
+            points[0] = target.gameObject.transform.position;
+            Vector3 toTarget = points[points.Length -1];
             // Picks the point on the screen-centre ray whose distance from the camera equals the
             // target's distance to the path end. The target jumps there first, so the move starts
             // from what the camera is looking at.

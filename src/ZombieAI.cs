@@ -29,7 +29,7 @@ public class ZombieAI : MonoBehaviour
 	
 	private float m_fDestruktionSpeed = 0.5f;
 	
-	private float m_fTime;
+	private float dissolveAmount;
 	
 	protected Transform followTarget;
 
@@ -247,20 +247,20 @@ public class ZombieAI : MonoBehaviour
 
             if (state == State.Idle)//随时判断僵尸是否进入移动状态
             {
-                bool check = false;
+                bool inSight = false;
                 if (sightDistance > 0)
                 {
                     if (getDistance() < sightDistance)
                     {
-                        check = true;
+                        inSight = true;
                     }
                 }
                 else
                 {
-                    check = true;
+                    inSight = true;
                 }
 
-                if (check)
+                if (inSight)
                 {
                     state = State.Move;
                     OnChangedToMove();
@@ -288,15 +288,15 @@ public class ZombieAI : MonoBehaviour
 
             if(startDissolve)
             {
-            	m_fTime += Time.deltaTime * m_fDestruktionSpeed;
-				if(m_fTime >= 1)
+            	dissolveAmount += Time.deltaTime * m_fDestruktionSpeed;
+				if(dissolveAmount >= 1)
 				{
 					Destroy(gameObject);
 				}
 				else
 				{
-					Debug.Log("startDissolve:"+m_fTime);
-					mRenderer.material.SetFloat("_Amount", m_fTime);			
+					Debug.Log("startDissolve:"+dissolveAmount);
+					mRenderer.material.SetFloat("_Amount", dissolveAmount);			
 				}
             		
             }
