@@ -133,11 +133,11 @@ public class EquipManagerLogic : MonoBehaviour
 		updateItemSprites ();
 	}
 
-	public void ShowLuckOfMoney (Resource r)
+	public void ShowLuckOfMoney (Resource cost)
 	{
 		LuckOfMoneyController luck = ShowPopup (luckOfMoneyGameObject).GetComponent<LuckOfMoneyController> ();
 		luck.pushNotificationObject = gameObject;
-		luck.resource = r;
+		luck.resource = cost;
 		luck.updateData ();
 	}
 

@@ -735,7 +735,7 @@ public class GameEntry : MonoBehaviour
 		missionInfo.transform.localScale = new Vector3(1f, 1f, 1f);
 		missionInfo.transform.localPosition = new Vector3(0f, 0f, 0f);
 		missionInfo.GetComponent<MissionInfoController>().mission = mission;
-		missionInfo.GetComponent<MissionInfoController>().curCurGameEntry = this;
+		missionInfo.GetComponent<MissionInfoController>().curGameEntry = this;
 		missionInfo.GetComponent<MissionInfoController>().UpdateUI();
 	}
 
@@ -830,14 +830,14 @@ public class GameEntry : MonoBehaviour
 		}
 	}
 
-	public void ShowLuckOfMoney(Resource r)
+	public void ShowLuckOfMoney(Resource cost)
 	{
 		GameObject popup = UnityEngine.Object.Instantiate(luckOfMoneyGameObject) as GameObject;
 		popup.transform.parent = specialOffParent;
 		popup.transform.localPosition = new Vector3(0f, 0f, -140f);
 		popup.transform.localScale = new Vector3(1f, 1f, 1f);
 		popup.GetComponent<LuckOfMoneyController>().pushNotificationObject = base.gameObject;
-		popup.GetComponent<LuckOfMoneyController>().resource = r;
+		popup.GetComponent<LuckOfMoneyController>().resource = cost;
 		popup.GetComponent<LuckOfMoneyController>().updateData();
 	}
 
@@ -854,15 +854,15 @@ public class GameEntry : MonoBehaviour
 		GameSetting.GetInstance().checkTime();
 		Screen.lockCursor = false;
 		Screen.showCursor = true;
-		bool flag = true;
+		bool firstLoad = true;
 		if (GameSetting.GetInstance().notShowAdThisSession)
 		{
-			flag = true;
+			firstLoad = true;
 			fromFirstLoadObject.SetActive(true);
 		}
 		else
 		{
-			flag = false;
+			firstLoad = false;
 		}
 		GameSetting.GetInstance().notShowAdThisSession = false;
 		vungleButton.SetActive(false);
@@ -898,7 +898,7 @@ public class GameEntry : MonoBehaviour
 		}
 		else if (GameSetting.GetInstance().playerConfiguration.tutorialsState <= 15)
 		{
-			flag = false;
+			firstLoad = false;
 			GameObject tutorialButton = null;
 			tutorialButton = UnityEngine.Object.Instantiate(killAllMapButton) as GameObject;
 			tutorialButton.name = "Tutorials_Story_0";
@@ -910,7 +910,7 @@ public class GameEntry : MonoBehaviour
 		}
 		else
 		{
-			flag = false;
+			firstLoad = false;
 			GameObject tutorialButton = null;
 			tutorialButton = UnityEngine.Object.Instantiate(killAllMapButton) as GameObject;
 			tutorialButton.name = "Tutorials_Story_1";
@@ -926,15 +926,15 @@ public class GameEntry : MonoBehaviour
 			newWeaponNotification.setWeaponInfo((UserWeapon)LevelController.GetInstance().transmitObject);
 			newWeaponNotification.gameObject.SetActive(true);
 			LevelController.GetInstance().transmitObject = null;
-			flag = false;
+			firstLoad = false;
 		}
 		else
 		{
-			bool flag2 = false;
-			if (!flag)
+			bool popupShown = false;
+			if (!firstLoad)
 			{
 			}
-			if (!flag2 && GameSetting.GetInstance().needPopupSpecialOff)
+			if (!popupShown && GameSetting.GetInstance().needPopupSpecialOff)
 			{
 			}
 		}

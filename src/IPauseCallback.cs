@@ -6,7 +6,7 @@ using UnityEngine;
 public interface IPauseCallback {
 		void OnUpdateSoundState (bool isOn);
 		void OnUpdateMusicState (bool isOn);
-		void OnUpdateLeftHandAimState (bool isOn);
+		void OnUpdateLeftHandAimState (bool isLeftHand);
 		void OnExit ();
 
 		void OnContinue ();

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MissionInfoController : MonoBehaviour {
 
-    public GameEntry curCurGameEntry;
+    public GameEntry curGameEntry;
     public StaticMissionContent.Mission mission;
     public UILabel missionDescription;
     public UISprite recommendWeaponSprite;
@@ -162,7 +162,7 @@ public class MissionInfoController : MonoBehaviour {
         // After the tutorials, a mission of difficulty 3 or more whose offer is accepted is stored
         // and flagged instead of loaded. Otherwise it loads through the loading screen.
         if (GameSetting.GetInstance().isTutorialsOver && mission.difficulty >= 3
-            && curCurGameEntry.OnLevelHardOfferWeapon())
+            && curGameEntry.OnLevelHardOfferWeapon())
         {
             GameSetting.nextMission = mission;
             GameSetting.GetInstance().isLevelHardOfferWeapon = true;

@@ -38,9 +38,9 @@ public class ShopBankBuyConfirm : MonoBehaviour {
 		itemSprite.MakePixelPerfect();
 		int cent = payment.dollar%100;
 		if(cent>0){
-			buyMoneyLabel.text = ((int)(payment.dollar/100)).ToString()+"."+cent.ToString("00");
+			buyMoneyLabel.text = (payment.dollar/100).ToString()+"."+cent.ToString("00");
 		}else{
-			buyMoneyLabel.text = ((int)(payment.dollar/100)).ToString();
+			buyMoneyLabel.text = (payment.dollar/100).ToString();
 		}
 		
 		

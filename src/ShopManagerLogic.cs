@@ -78,13 +78,13 @@ public class ShopManagerLogic : MonoBehaviour {
         }
 	}
 	WeaponConfiguration.ShopItem[] characterList;
-	public void ShowLuckOfMoney(Resource resource){
+	public void ShowLuckOfMoney(Resource cost){
 		GameObject luckOfMoneyObject = Instantiate (luckOfMoneyGameObject) as GameObject;
 		luckOfMoneyObject.transform.parent = camera;
 		luckOfMoneyObject.transform.localPosition = new Vector3(0,0,-15);
 		luckOfMoneyObject.transform.localScale = new Vector3(1,1,1);
 		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
-		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().resource = resource;
+		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().resource = cost;
 		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().updateData();
 	}
 	void OnLevelWasLoaded(){

@@ -121,9 +121,9 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback, IPauseCallback
 		fireRateLabel.text = fireRate.ToString("0.00");
 	}
 
-	public void OnUpdateKillNum(int killed, int total)
+	public void OnUpdateKillNum(int kills, int total)
 	{
-		killLabel.text = killed + "/" + total;
+		killLabel.text = kills + "/" + total;
 	}
 
 	public void OnUpdateKillStreak(int streak)

@@ -422,14 +422,14 @@ public class SpinnerManager : MonoBehaviour
 	}
 	
 	public void ShowLuckOfMoney(Resource cost){
-		GameObject luckObject = Instantiate (luckOfMoneyGameObject) as GameObject;
+		GameObject luckOfMoneyObject = Instantiate (luckOfMoneyGameObject) as GameObject;
 		
-		luckObject.transform.parent = popupParent;
-		luckObject.transform.localPosition = new Vector3(0,0,-10);
-		luckObject.transform.localScale = new Vector3(1,1,1);
-		luckObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
-		luckObject.GetComponent<LuckOfMoneyController>().resource = cost;
-		luckObject.GetComponent<LuckOfMoneyController>().updateData();
+		luckOfMoneyObject.transform.parent = popupParent;
+		luckOfMoneyObject.transform.localPosition = new Vector3(0,0,-10);
+		luckOfMoneyObject.transform.localScale = new Vector3(1,1,1);
+		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
+		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().resource = cost;
+		luckOfMoneyObject.GetComponent<LuckOfMoneyController>().updateData();
 	}
 
 	public void ShowPrize(){
